@@ -7,6 +7,7 @@ namespace VelmeFen.DeviceIOLibrary
     {
         USB,
         Bluetooth,
-        BluetoothLE
+        BluetoothLE,
+        BLUETOOTH = Bluetooth
     }
 }

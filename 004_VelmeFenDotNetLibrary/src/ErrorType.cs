@@ -23,5 +23,25 @@ namespace VelmeFen.DotNetLibrary {
 		/// Fatal error
 		/// </summary>
 		FatalError,
+		/// <summary>
+		/// Error
+		/// </summary>
+		Error,
+		/// <summary>
+		/// File input/output error
+		/// </summary>
+		FileIO,
+		/// <summary>
+		/// Failure
+		/// </summary>
+		Failure,
+		/// <summary>
+		/// Critical error
+		/// </summary>
+		Critical,
+		/// <summary>
+		/// Fatal error, shown to the user
+		/// </summary>
+		Fatal,
 	}
 }

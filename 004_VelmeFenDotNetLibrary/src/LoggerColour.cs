@@ -16,6 +16,11 @@ namespace VelmeFen.DotNetLibrary
         Brown = 8,
         Purple = 9,
         DarkPurple = 10,
-        DarkCyan = 11
+        DarkCyan = 11,
+        Grey = 12,
+        DARKGRAY = 13,
+        RED = Red,
+        DARKCYAN = DarkCyan,
+        GREY = Grey
     }
 }

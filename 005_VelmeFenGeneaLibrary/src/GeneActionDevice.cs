@@ -1,5 +1,5 @@
 using System.Linq;
-using VelmeFen.DeviceIO;
+using VelmeFen.DeviceIOLibrary;
 using VelmeFen.DotNetLibrary;
 
 namespace VelmeFen.GeneaLibrary

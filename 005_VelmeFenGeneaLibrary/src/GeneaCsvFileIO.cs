@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using VelmeFen.DotNetLibrary;
-using VelmeFen.DeviceIO;
+using VelmeFen.DeviceIOLibrary;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;

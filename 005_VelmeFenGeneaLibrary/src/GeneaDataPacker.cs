@@ -569,7 +569,7 @@ namespace VelmeFen.GeneaLibrary
             // Y is the low nibble of byte 1 plus byte 2. Shifting left by 4 moves bit 11 into the
             // short's sign bit, and shifting back sign-extends it, so 0x0F, 0xFF gives -1 and
             // 0x07, 0xFF gives 2047.
-            return (short)((yValue << 4) >> 4);                        
+            return (short)((short)(yValue << 4) >> 4);                      
         }
 
         internal static short UnpackZAccel(byte[] data, int idxStart)
@@ -577,7 +577,7 @@ namespace VelmeFen.GeneaLibrary
             // Z is all of byte 3 followed by the top nibble of byte 4. It is sign-extended from 12
             // bits in the same way as Y.
             short zValue = (short)((data[idxStart + 3] << 4) | (((data[idxStart + 4] >> 4) & 0xf)));
-            return (short)((zValue << 4) >> 4);                        
+            return (short)((short)(zValue << 4) >> 4);                      
         }
 
         internal  static ushort UnpackLightMeter(byte[] data, int idxStart)
