@@ -180,6 +180,13 @@ namespace JalsaVio
             m_StatusUpdaterPictureBox.Image = Images.GetRoundedRectangle(panelSettings(m_StatusUpdaterPanelImage));
             m_menuPanelImageAdvanced = Images.GetRoundedRectangle(panelSettings(new Size(160, 590)));
             m_StatusMessagePictureBox.Image = Images.GetRoundedRectangle(panelSettings(m_StatusMessagePictureBox.Size));
+
+            // The panels stand in front of their rounded backgrounds; Mono otherwise draws the
+            // backgrounds over them.
+            m_ConnectedDevicesGroupBox.BringToFront();
+            m_DeviceManagerGroupBox.BringToFront();
+            m_MenuPanel.BringToFront();
+            panel3.BringToFront();
         }
 
         //Show the about dialog

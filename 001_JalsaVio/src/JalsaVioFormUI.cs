@@ -615,9 +615,9 @@ namespace JalsaVio
         public static Label m_MemoryStatusLabel;
         private GroupBox m_DeviceManagerGroupBox;
         private Label m_labelBatteryStatus;
-        public static ProgressBar m_MemoryStatusProgressBar;
+        public static System.Windows.Forms.ProgressBar m_MemoryStatusProgressBar;
         private Label m_labelMemoryUsed;
-        public static ProgressBar m_BatteryStatusProgressBar;
+        public static System.Windows.Forms.ProgressBar m_BatteryStatusProgressBar;
         private PictureBox m_MenuPictureBox;
         private Button m_DataAnalysisButton;
         private Button m_DataConverterButton;

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace JalsaVio
+{
+    public partial class DataAnalysisUI : UserControl
+    {
+        public DataAnalysisUI()
+        {
+        }
+
+        public void ActivateView()
+        {
+            Show();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace JalsaVio
+{
+    /// <summary>
+    /// Which clock a configured device is set to: the PC's local time, or UTC.
+    /// </summary>
+    public enum SetDeviceTime
+    {
+        Local,
+        Utc,
+    }
+}

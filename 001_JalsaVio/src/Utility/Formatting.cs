@@ -1,0 +1,3 @@
+namespace JalsaVio.Utility.Formatting
+{
+}
