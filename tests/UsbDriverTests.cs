@@ -10,6 +10,8 @@ using Xunit;
 
 namespace JalsaVio.Tests
 {
+    using eReturn = GeneaPCDriver.eReturn;
+
     [Collection("Loggers")]
     public class UsbDriverTests
     {

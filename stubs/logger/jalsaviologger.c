@@ -809,13 +809,14 @@ static void *watch(void *unused)
     return NULL;
 }
 
+/* One window at a time is notified: registering another takes over from the first. */
 EXPORT void *RegisterDeviceNotification(void *window, void *filter, uint32_t flags)
 {
+    notified_window = (unsigned long)(uintptr_t)window;
     if (watching)
-        return NULL;
+        return &watcher;
     if (!slots)
         slots = low_slots();
-    notified_window = (unsigned long)(uintptr_t)window;
     watching = 1;
     pthread_create(&watcher, NULL, watch, NULL);
     return &watcher;
