@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using VelmeFen.DotNetLibrary;
+using VelmeFen.GeneaLibrary;
+using VelmeFen.GeneaLibrary.Bluetooth;
+using Xunit;
+
+namespace JalsaVio.Tests
+{
+    [Collection("Loggers")]
+    public class BluetoothTests
+    {
+        /// <summary>
+        /// The manager set up as DataStreamingUI sets it up.
+        /// </summary>
+        static GeneaDeviceManager StartManager(List<IGeneaDevice> added, List<Error> errors)
+        {
+            var manager = new GeneaDeviceManager();
+            manager.GeneaDeviceAdded += (s, e) => { lock (added) added.Add(e.GeneaDevice); };
+            manager.ErrorEvent += (s, e) => { lock (errors) errors.Add(e.Error); };
+            manager.EnableBluetooth();
+            manager.SetBluetoothAutodiscoveryPeriod(5);
+            manager.StartLiveDeviceMonitor();
+            return manager;
+        }
+
+        static void WaitFor(Func<bool> condition, int timeoutMs)
+        {
+            for (int waited = 0; !condition() && waited < timeoutMs; waited += 100)
+                Thread.Sleep(100);
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void SimulatedDeviceIsFoundAndStreamsDataPoints()
+        {
+            using (var devices = new Loggers("JALSAVIO_BLUETOOTH"))
+            {
+                devices.Make("200001", 0, "GENEAir");
+                var added = new List<IGeneaDevice>();
+                var errors = new List<Error>();
+                using (var manager = StartManager(added, errors))
+                {
+                    WaitFor(() => added.Count == 1, 20000);
+                    IGeneaDevice device = added[0];
+                    Assert.Equal("200001", device.DeviceIdentity.DeviceUniqueSerialCode);
+                    Assert.Equal(GeneaDeviceType.GENEAir, device.DeviceIdentity.DeviceType);
+                    Assert.Equal(GeneaDeviceIOTransport.Bluetooth, device.Transport);
+
+                    var points = new List<GeneaDataPoint>();
+                    var pages = new List<uint>();
+                    device.DataPoint += (s, e) => { lock (points) points.Add(e.DataPoint); };
+                    device.DataPageBegin += (s, e) => { lock (pages) pages.Add(e.DataPage.DataHeader.SequenceNumber); };
+                    device.BeginStreamData();
+                    WaitFor(() => points.Count >= 10, 10000);
+                    device.EndStreamData();
+                    Assert.Equal(0u, pages[0]);
+                    manager.StopLiveDeviceMonitor();
+                }
+            }
+        }
+
+        [Fact]
+        public void WithoutARadioTheInitialisationFailureReachesTheManager()
+        {
+            Environment.SetEnvironmentVariable("JALSAVIO_BLUETOOTH", null);
+            var added = new List<IGeneaDevice>();
+            var errors = new List<Error>();
+            using (var manager = StartManager(added, errors))
+            {
+                WaitFor(() => { lock (errors) return errors.Exists(e => e.ID == "BluetoothInitialisationFailure"); }, 5000);
+                manager.StopLiveDeviceMonitor();
+            }
+        }
+    }
+}
