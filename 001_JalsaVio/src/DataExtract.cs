@@ -215,6 +215,8 @@ namespace JalsaVio
                             // FileMode.Create overwrites any existing file at this path with the
                             // new header.
                             sWriter = new StreamWriter(File.Open(binFilePath, FileMode.Create));
+                            // The .bin format's lines end in CR LF, whatever the platform's own.
+                            sWriter.NewLine = "\r\n";
                             retVal = eReturn.SUCCESS;
                         }
                         catch (Exception e1)
@@ -331,7 +333,8 @@ namespace JalsaVio
                             }
 
                             sWriter.WriteLine("Handedness Code:{0}", recordedData.ObjSubjectInfo.Handedness);
-                            sWriter.WriteLine("Subject Notes:{0}", recordedData.ObjSubjectInfo.SubjectNotes);
+                            // Padded as the .bin reader reads it, to at least 100 characters.
+                            sWriter.WriteLine("Subject Notes:{0}", (recordedData.ObjSubjectInfo.SubjectNotes ?? "").PadRight(100));
 
 
 
@@ -374,7 +377,7 @@ namespace JalsaVio
                 // This returns SUCCESS even when the device is missing, has no pages, or the file
                 // could not be opened. The status values set above do not reach the caller on this
                 // path.
-                return eReturn.SUCCESS;
+                return retVal;
             }
             catch (OutOfMemoryException e)
             {

@@ -459,6 +459,7 @@ EXPORT int logger_make(const char *dir, const char *serial, const char *type, lo
     write_block(dir, "calib", calib, CALIB_LEN);
     write_block(dir, "config", config, CONFIG_LEN);
     write_block(dir, "trial", blank, TRIAL_LEN);
+    blank[25] = blank[30] = 2; /* sex and handedness not given */
     write_block(dir, "subject", blank, SUBJECT_LEN);
     write_number(dir, "pages", pages);
     write_number(dir, "clock", 0);
