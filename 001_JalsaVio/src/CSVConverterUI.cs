@@ -562,14 +562,14 @@ namespace JalsaVio
                             saveToPath = m_TextDataConverterOutputcsvPath.Text;
                             if ((saveToPath != null) && (saveToPath != ""))
                             {
-                                // A path without a drive colon and without a backslash is treated
-                                // as a bare file name and placed in the data folder; one without a
-                                // colon but with a backslash is rejected as an invalid path.
-                                if (!saveToPath.Contains(":"))
+                                // A path that is not rooted and names no folder is treated as a
+                                // bare file name and placed in the data folder; one that is not
+                                // rooted but names a folder is rejected as an invalid path.
+                                if (!Path.IsPathRooted(saveToPath))
                                 {
-                                    if (!saveToPath.Contains(@"\"))
+                                    if (Path.GetFileName(saveToPath) == saveToPath)
                                     {
-                                        saveToPath = saveToPath.Replace(saveToPath, (JalsaVio.Utility.Folders.GetDataFolder() + "\\" + m_TextDataConverterOutputcsvPath.Text));
+                                        saveToPath = saveToPath.Replace(saveToPath, Path.Combine(JalsaVio.Utility.Folders.GetDataFolder(), m_TextDataConverterOutputcsvPath.Text));
                                     }
                                     else
                                     {
@@ -591,24 +591,21 @@ namespace JalsaVio
 
                                     // When the path has no extension the appended ".csv" makes the
                                     // last part "csv", so the part before it ends in the text
-                                    // typed; if that text ends in a backslash (a folder was
+                                    // typed; if that text ends in a folder separator (a folder was
                                     // given), a default file name is put in front of ".csv".
                                     // Example: "C:\out\" becomes "C:\out\.csv" and then
                                     // "C:\out\GeneaG3ConvertedFile.csv".
                                     char[] ch1 = SplitOutputSaveFilePath[SplitOutputSaveFilePath.Length - 2].ToCharArray();
-                                    if (ch1[ch1.Length - 1] == '\\')
+                                    if (ch1[ch1.Length - 1] == Path.DirectorySeparatorChar)
                                     {
                                         saveToPath = saveToPath.Replace(".csv", "GeneaG3ConvertedFile.csv");
                                     }
 
                                     if (string.Compare(SplitOutputSaveFilePath[SplitOutputSaveFilePath.Length - 1], "csv", true) == 0)
                                     {
-                                        // The drive is everything before the first colon of the
-                                        // first dot-separated part, so "D:\x.csv" checks that "D:"
-                                        // exists. Every path reaching this line either had a colon
-                                        // or was given the data folder prefix above, so IndexOf
-                                        // finds a colon here.
-                                        string driveName = SplitOutputSaveFilePath[0].Remove(SplitOutputSaveFilePath[0].IndexOf(':')) + ":";
+                                        // The drive is the root of the path, so "D:\x.csv" checks
+                                        // that "D:\" exists. Every path reaching this line is rooted.
+                                        string driveName = Path.GetPathRoot(saveToPath);
                                         if (System.IO.Directory.Exists(driveName))
                                         {
                                             DialogResult fileExistOverwrite = DialogResult.None;
