@@ -23,7 +23,7 @@ namespace JalsaVio
 
         private const int PAGES_PER_READ = 25;
         private const int PAGE_BYTES = 1822;
-        private const int ERASE_TIMEOUT_MS = 60000;
+        private const int ERASE_TIMEOUT_MS = 30000;
         private const int PREVIEW_PAGES = 60;
         private const int PREVIEW_POINTS_PER_PAGE = 10;
 
