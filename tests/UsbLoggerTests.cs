@@ -130,5 +130,162 @@ namespace JalsaVio.Tests
             Assert.Equal(eReturn.DEVICE_BUSY, result);
             Assert.Equal("120", File.ReadAllText(Path.Combine(m_Loggers.Dir("300006"), "pages")).Trim());
         }
+
+        static DeviceData Settings(DateTime now)
+        {
+            var data = new DeviceData();
+            DeviceInfo info = data.ObjDeviceInfo;
+            info.MeasurementFreq = 50;
+            info.MeasurementPeriod = 48;
+            info.StartMode = DeviceSettingsInfo.StartModeString((byte)DeviceStartType.CustomDateTime);
+            info.StartTime = new PageTime(now.Date.AddDays(1).AddHours(9));
+            info.ConfigTime = new PageTime(now);
+            info.SetConfigTime = now;
+            info.TimeZone = "GMT +01:00";
+            info.ConfigOperatorID = "op7";
+            data.ObjTrialInfo.StudyCentre = "Centre A";
+            data.ObjTrialInfo.TrialNotes = "trial notes";
+            SubjectInfo subject = data.ObjSubjectInfo;
+            subject.SubjectCode = "S42";
+            subject.BodyLocation = "left wrist";
+            subject.DateOfBirth = new DateTime(1980, 5, 6);
+            subject.Sex = "female";
+            subject.Hight = 170;
+            subject.Weight = 65.5f;
+            subject.Handedness = "right";
+            subject.SubjectNotes = "subject notes";
+            return data;
+        }
+
+        [Fact]
+        public void EraseAndConfigureLeavesEachLoggerHoldingWhatWasSent()
+        {
+            var ids = Connect("300011", "300012");
+            var failed = new List<string>();
+            DateTime now = DateTime.Now;
+            Assert.Equal(eReturn.SUCCESS, new ConfigurationSetup().EraseAndConfigure(ids, Settings(now), failed, SetDeviceTime.Local));
+            Assert.Empty(failed);
+            foreach (string id in ids)
+            {
+                Assert.Equal("0", File.ReadAllText(Path.Combine(m_Loggers.Dir(id), "pages")).Trim());
+                var device = (DeviceData)DataManager.dataManager.deviceIDTable[id];
+                Assert.Equal(50f, device.ObjDeviceInfo.MeasurementFreq);
+                Assert.Equal(48, device.ObjDeviceInfo.MeasurementPeriod);
+                Assert.Equal("At future time", device.ObjDeviceInfo.StartMode);
+                Assert.Equal(9, device.ObjDeviceInfo.StartTime.Hour);
+                Assert.Equal("GMT +01:00", device.ObjDeviceInfo.TimeZone);
+                Assert.Equal("op7", device.ObjDeviceInfo.ConfigOperatorID);
+                Assert.Equal("Centre A", device.ObjTrialInfo.StudyCentre);
+                Assert.Equal("trial notes", device.ObjTrialInfo.TrialNotes);
+                Assert.Equal("S42", device.ObjSubjectInfo.SubjectCode);
+                Assert.Equal("left wrist", device.ObjSubjectInfo.BodyLocation);
+                Assert.Equal(new DateTime(1980, 5, 6), device.ObjSubjectInfo.DateOfBirth);
+                Assert.Equal("female", device.ObjSubjectInfo.Sex);
+                Assert.Equal(170, device.ObjSubjectInfo.Hight);
+                Assert.Equal(65.5f, device.ObjSubjectInfo.Weight);
+                Assert.Equal("right", device.ObjSubjectInfo.Handedness);
+                Assert.Equal("subject notes", device.ObjSubjectInfo.SubjectNotes);
+                PageTime clock = device.ObjDeviceStatusInfo.deviceTime;
+                Assert.InRange((new DateTime(clock.Year, clock.Month, clock.Date, clock.Hour, clock.Minute, clock.Second) - now).TotalSeconds, -5, 60);
+            }
+        }
+
+        [Fact]
+        public void ALoggerThatFailsAmongTwoIsReportedAndTheOtherConfigured()
+        {
+            var ids = Connect("300013", "300014");
+            File.WriteAllText(Path.Combine(m_Loggers.Dir("300013"), "writefail"), "");
+            var failed = new List<string>();
+            new ConfigurationSetup().EraseAndConfigure(ids, Settings(DateTime.Now), failed, SetDeviceTime.Local);
+            Assert.Equal(new[] { "300013" }, failed);
+            Assert.Equal("S42", ((DeviceData)DataManager.dataManager.deviceIDTable["300014"]).ObjSubjectInfo.SubjectCode);
+        }
+
+        /// <summary>
+        /// Extracts as the Data Extractor does and waits for the end; returns the result.
+        /// </summary>
+        eReturn Extract(string id, string path, bool csv, Action started = null)
+        {
+            var extract = new DataExtract();
+            int pages = 0;
+            eReturn result = extract.CreateBinFile(path, id, "op", "notes", ref pages, Path.GetFileName(path), csv);
+            if (result != eReturn.SUCCESS)
+                return result;
+            var finished = new ManualResetEvent(false);
+            Action<string, eReturn> onFinished = (device, r) => { result = r; finished.Set(); };
+            m_Manager.ExtractionFinished += onFinished;
+            try
+            {
+                Assert.Equal(eReturn.SUCCESS, extract.ExtractData(path, id, csv));
+                started?.Invoke();
+                Assert.True(finished.WaitOne(60000));
+            }
+            finally
+            {
+                m_Manager.ExtractionFinished -= onFinished;
+            }
+            return result;
+        }
+
+        [Fact]
+        public void ExtractionWritesEveryPageToABinTheLibraryReadsAndToCsv()
+        {
+            Connect("300021");
+            string path = BinMaker.TempFile(".bin");
+            Assert.Equal(eReturn.SUCCESS, Extract("300021", path, true));
+            using (var device = GeneaDeviceManager.CreateFileDevice(path, new ErrorLog()))
+            {
+                Assert.Equal(120, device.MemoryStatus.NumOfDataPages);
+                Assert.Equal((short)25600, device.CalibrationData.XAccelGain);
+                Assert.Equal((short)900, device.CalibrationData.LightMeterLux);
+                Assert.Equal(GeneaDeviceType.VelmeFen, device.DeviceIdentity.DeviceType);
+                var pages = device.ReadData(1, 120);
+                Assert.Equal(120, pages.Length);
+                Assert.Equal(119u, pages[119].DataHeader.SequenceNumber);
+            }
+            Assert.Equal(120 * 300, File.ReadLines(Path.ChangeExtension(path, ".csv")).Count(l => l.StartsWith("20")));
+        }
+
+        [Fact]
+        public void AbortStopsTheExtractionAndABadPageIsCounted()
+        {
+            Connect("300022", "300023");
+            File.WriteAllText(Path.Combine(m_Loggers.Dir("300022"), "badpages"), "7\n30\n");
+            Assert.Equal(eReturn.SUCCESS, Extract("300022", BinMaker.TempFile(".bin"), false));
+            Assert.Equal(2, new DataExtract().LastExtractErrorCount);
+
+            File.WriteAllText(Path.Combine(m_Loggers.Dir("300023"), "pages"), "20000");
+            m_Manager.UpdateDevice("300023");
+            string path = BinMaker.TempFile(".bin");
+            Assert.Equal(eReturn.ABORT_CONVERSION, Extract("300023", path, false, () => new DataExtract().AbortExtractData()));
+            Assert.InRange(File.ReadLines(path).Count(l => l == "Recorded Data"), 0, 19999);
+        }
+
+        [Fact]
+        public void ALoggerWithNoPagesIsNotExtracted()
+        {
+            Connect("300024");
+            File.WriteAllText(Path.Combine(m_Loggers.Dir("300024"), "pages"), "0");
+            m_Manager.UpdateDevice("300024");
+            string path = BinMaker.TempFile(".bin");
+            Assert.Equal(eReturn.NO_PAGE_AVAILABLE, Extract("300024", path, false));
+            Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public void PreviewPlotsPointsSpreadOverTheRecording()
+        {
+            Connect("300025");
+            var extract = new DataExtract();
+            var data = new DeviceData();
+            Assert.Equal(eReturn.SUCCESS, extract.GetPreviewData(ref data, "300025"));
+            int points = data.ObjRecordedData.TimeStamp.Count;
+            Assert.InRange(points, 100, 2000);
+            Assert.True(data.ObjRecordedData.TimeStamp.Last() - data.ObjRecordedData.TimeStamp.First() > TimeSpan.FromMinutes(5));
+            var chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
+            chart.ChartAreas.Add("DataPreviewChartArea");
+            Assert.Equal(eReturn.SUCCESS, extract.DisplayDataPreview(chart, data));
+            Assert.Equal(points, chart.Series["AccX"].Points.Count);
+        }
     }
 }
