@@ -11,9 +11,10 @@ namespace JalsaVio
     public partial class DataAnalysisUI : UserControl
     {
         /// <summary>
-        /// Header lines before the data of the CSV files this program writes.
+        /// The line of the first record in the CSV files this program writes, after 100 lines
+        /// of header.
         /// </summary>
-        private const int CSV_HEADER_LINES = 100;
+        private const int CSV_FIRST_RECORD_LINE = 101;
 
         private Viewer m_Viewer;
         private string m_FilePath;
@@ -50,7 +51,7 @@ namespace JalsaVio
             eReturn result;
             using (new HourGlass())
             {
-                result = IsBin ? m_Viewer.GetDataFromBINFile(m_FilePath) : m_Viewer.GetDataFromCSVFile(m_FilePath, CSV_HEADER_LINES);
+                result = IsBin ? m_Viewer.GetDataFromBINFile(m_FilePath) : m_Viewer.GetDataFromCSVFile(m_FilePath, CSV_FIRST_RECORD_LINE);
                 if (result == eReturn.SUCCESS)
                     result = m_Viewer.PlotDataAnalysisGraph(m_AnalysisChart);
             }

@@ -139,9 +139,18 @@ namespace JalsaVio
                             filer = new GeneaDeviceFiler(device, createCsv());
                             filer.CreateFile();
                         }
-                        filer.Device = device;
-                        filer.WriteStoredData();
-                        opened++;
+                        try
+                        {
+                            filer.Device = device;
+                            filer.WriteStoredData();
+                            opened++;
+                        }
+                        catch (Exception)
+                        {
+                            // The pages read before the fault stay in the file.
+                            errors++;
+                            opened++;
+                        }
                     }
                 }
             }
