@@ -206,7 +206,7 @@ namespace JalsaVio
 			this.labelBluetoothError.ForeColor = System.Drawing.Color.Red;
 			this.labelBluetoothError.Location = new System.Drawing.Point(229, 11);
 			this.labelBluetoothError.Name = "labelBluetoothError";
-			this.labelBluetoothError.Size = new System.Drawing.Size(604, 13);
+			this.labelBluetoothError.Size = new System.Drawing.Size(604, 16);
 			this.labelBluetoothError.TabIndex = 14;
 			this.labelBluetoothError.Text = "labelBluetoothError";
 			this.labelBluetoothError.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
