@@ -182,8 +182,7 @@ namespace JalsaVio
 
         /// <summary>
         /// Erases the logger, repeating while it answers busy, then sends the time, trial,
-        /// subject and configuration blocks. With SetDeviceTime.Utc the time sent is the PC's
-        /// UTC time instead of the local time packed in setTime.
+        /// subject and configuration blocks. setDeviceTime says which clock setTime holds.
         /// </summary>
         public eReturn ConfigureDevice(string deviceId, byte[] setTime, byte[] trialData, byte[] subjectData, byte[] setConfig, SetDeviceTime setDeviceTime)
         {
@@ -204,11 +203,6 @@ namespace JalsaVio
                     if (result == eReturn.SUCCESS)
                     {
                         OnConfigProgress(deviceId, ConfigOperation.SetTime);
-                        if (setDeviceTime == SetDeviceTime.Utc)
-                        {
-                            setTime = (byte[])setTime.Clone();
-                            new ConfigurationSetup().PackSetTime(DateTime.UtcNow, ref setTime);
-                        }
                         result = Convert(logger.Driver.SetTime(setTime));
                     }
                     if (result == eReturn.SUCCESS)

@@ -1,11 +1,10 @@
 namespace JalsaVio
 {
     /// <summary>
-    /// Which clock a configured device is set to: the PC's local time, or UTC.
+    /// Which clock a configured device is set to: the PC's local time.
     /// </summary>
     public enum SetDeviceTime
     {
         Local,
-        Utc,
     }
 }
