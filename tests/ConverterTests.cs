@@ -99,12 +99,20 @@ namespace JalsaVio.Tests
         [Fact]
         public void BinAndCsvOpenAndPlot()
         {
-            string bin = BinMaker.Write(4), csv = BinMaker.TempFile(".csv");
+            string bin = BinMaker.Write(4), csv = BinMaker.TempFile(".csv"), written = BinMaker.TempFile(".bin");
             new DataConverter().ConvertSingleBinToCsv(bin, csv);
-            foreach (bool isBin in new[] { true, false })
+            // As the library writes a .bin, which is how streamed data is filed.
+            using (var device = VelmeFen.GeneaLibrary.GeneaDeviceManager.CreateFileDevice(bin, new VelmeFen.DotNetLibrary.ErrorLog()))
+            using (var filer = new VelmeFen.GeneaLibrary.GeneaDeviceFiler(device, written))
             {
+                filer.CreateFile();
+                filer.WriteStoredData();
+            }
+            foreach (string file in new[] { bin, written, csv })
+            {
+                bool isBin = file != csv;
                 Viewer viewer = AllChannels();
-                Assert.Equal(eReturn.SUCCESS, isBin ? viewer.GetDataFromBINFile(bin) : viewer.GetDataFromCSVFile(csv, 101));
+                Assert.Equal(eReturn.SUCCESS, isBin ? viewer.GetDataFromBINFile(file) : viewer.GetDataFromCSVFile(file, 101));
                 Chart chart = AnalysisChart("m_DataAnalysisChartArea");
                 Assert.Equal(eReturn.SUCCESS, viewer.PlotDataAnalysisGraph(chart));
                 // A .bin plots every sixth sample of a page, a CSV every sample.
