@@ -31,10 +31,7 @@ namespace JalsaVio.Properties {
         [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" />")]
         public global::System.Collections.Specialized.StringCollection AutoStreamDevices {
             get {
-                // Changed in place by its users: assigned back so that Save writes it.
-                var value = ((global::System.Collections.Specialized.StringCollection)(this["AutoStreamDevices"]));
-                this["AutoStreamDevices"] = value;
-                return value;
+                return ((global::System.Collections.Specialized.StringCollection)(this["AutoStreamDevices"]));
             }
             set {
                 this["AutoStreamDevices"] = value;
