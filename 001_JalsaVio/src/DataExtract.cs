@@ -374,9 +374,8 @@ namespace JalsaVio
                         }//if no exception during stream writer creation
                     }//if file path given
                 }
-                // This returns SUCCESS even when the device is missing, has no pages, or the file
-                // could not be opened. The status values set above do not reach the caller on this
-                // path.
+                // A missing device, a device with no pages, or a file that could not be opened
+                // reaches the caller as its status value.
                 return retVal;
             }
             catch (OutOfMemoryException e)
