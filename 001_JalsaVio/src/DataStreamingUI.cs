@@ -63,6 +63,8 @@ namespace JalsaVio
 			_devices.AllowRemove = true;
 
 			dataGridDevices.CurrentCellDirtyStateChanged += dataGridDevices_CurrentCellDirtyStateChanged;
+			// Mono ticks a check box cell without raising the dirty state event
+			dataGridDevices.CellContentClick += dataGridDevices_CurrentCellDirtyStateChanged;
 			dataGridDevices.CellValueChanged += dataGridDevices_CellValueChanged;
 			dataGridDevices.AutoGenerateColumns = false;
 			// AutoGenerateColumns is turned off before binding, so only the designer columns
