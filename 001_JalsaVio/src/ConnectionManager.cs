@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using GeneaPCDriver;
+using VelmeFen.DotNetLibrary;
 using VelmeFen.GeneaLibrary;
 
 namespace JalsaVio
@@ -173,10 +174,7 @@ namespace JalsaVio
             status.ObjDeviceInfo.DeviceType = ((DeviceData)DataManager.dataManager.deviceIDTable[deviceId])?.ObjDeviceInfo.DeviceType;
             eReturn result = GetSensorOutputData(deviceId, status);
             if (result == eReturn.SUCCESS)
-            {
-                PageTime t = status.ObjDeviceStatusInfo.deviceTime;
-                deviceClock = new DateTime(t.Year, t.Month, t.Date, t.Hour, t.Minute, t.Second, t.Millisecond);
-            }
+                deviceClock = ToDateTime(status.ObjDeviceStatusInfo.deviceTime);
             return result;
         }
 
@@ -527,7 +525,7 @@ namespace JalsaVio
             info.MeasurementPeriod = config[1] << 8 | config[2];
             info.StartMode = DeviceSettingsInfo.StartModeString(config[3]);
             info.StartTime = BcdTime(config, 4);
-            int minutes = Bcd(config[14]) * 60 + Bcd(config[15]);
+            int minutes = config[14].ToIntFromBCD() * 60 + config[15].ToIntFromBCD();
             info.TimeZone = new GeneaTimeZone(config[13] != 0 ? -minutes : minutes).ToString();
             info.ConfigOperatorID = Text(config, 16, 20);
             info.ConfigTime = BcdTime(config, 36);
@@ -539,7 +537,7 @@ namespace JalsaVio
             info.SubjectCode = Text(subject, 1, 20);
             try
             {
-                info.DateOfBirth = new DateTime(Bcd(subject[21]) * 100 + Bcd(subject[22]), Bcd(subject[23]), Bcd(subject[24]));
+                info.DateOfBirth = new DateTime(subject[21].ToIntFromBCD() * 100 + subject[22].ToIntFromBCD(), subject[23].ToIntFromBCD(), subject[24].ToIntFromBCD());
             }
             catch (ArgumentOutOfRangeException)
             {
@@ -588,11 +586,6 @@ namespace JalsaVio
             return new byte[] { (byte)(value >> 16), (byte)(value >> 8), (byte)value };
         }
 
-        private static int Bcd(byte b)
-        {
-            return (b >> 4) * 10 + (b & 0x0f);
-        }
-
         /// <summary>
         /// Nine bytes of BCD: the year in two, then month, day, hours, minutes, seconds, and the
         /// milliseconds times ten in two.
@@ -601,13 +594,13 @@ namespace JalsaVio
         {
             return new PageTime
             {
-                Year = Bcd(b[i]) * 100 + Bcd(b[i + 1]),
-                Month = Bcd(b[i + 2]),
-                Date = Bcd(b[i + 3]),
-                Hour = Bcd(b[i + 4]),
-                Minute = Bcd(b[i + 5]),
-                Second = Bcd(b[i + 6]),
-                Millisecond = (Bcd(b[i + 7]) * 100 + Bcd(b[i + 8])) / 10,
+                Year = b[i].ToIntFromBCD() * 100 + b[i + 1].ToIntFromBCD(),
+                Month = b[i + 2].ToIntFromBCD(),
+                Date = b[i + 3].ToIntFromBCD(),
+                Hour = b[i + 4].ToIntFromBCD(),
+                Minute = b[i + 5].ToIntFromBCD(),
+                Second = b[i + 6].ToIntFromBCD(),
+                Millisecond = (b[i + 7].ToIntFromBCD() * 100 + b[i + 8].ToIntFromBCD()) / 10,
             };
         }
 

@@ -18,10 +18,7 @@ namespace JalsaVio
         /// </summary>
         public static byte[] StringToByteArray(string hex)
         {
-            byte[] bytes = new byte[hex.Length / 2];
-            for (int i = 0; i < bytes.Length; i++)
-                bytes[i] = System.Convert.ToByte(hex.Substring(i * 2, 2), 16);
-            return bytes;
+            return hex.ToByteArrayFromHex();
         }
 
         public eReturn ConvertSingleBinToCsv(string binFilePath, string csvFilePath)
