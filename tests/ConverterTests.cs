@@ -69,7 +69,7 @@ namespace JalsaVio.Tests
             Assert.Equal(eReturn.SUCCESS, converter.CompressBinToCSV(bin, epochs10, 10, 0, out recovered));
             Assert.Equal(eReturn.SUCCESS, converter.CompressBinToCSV(bin, compensated, 10, -0.0035f, out recovered));
             Assert.Equal(eReturn.SUCCESS, new EpochConverter().SampleCSVFile(raw, fromCsv, 10));
-            // Ten pages of three seconds: six 5 s epochs and three 10 s epochs are closed.
+            // Ten pages of three seconds: five 5 s epochs and two 10 s epochs are closed; the last stays open.
             Assert.Equal(5, DataRows(epochs5).Length);
             Assert.Equal(2, DataRows(epochs10).Length);
             Assert.NotEqual(DataRows(epochs10)[0].Split(',')[3], DataRows(compensated)[0].Split(',')[3]);
@@ -131,7 +131,7 @@ namespace JalsaVio.Tests
             viewer.PlotDataAnalysisGraph(chart);
             string range = "";
             Assert.Equal(eReturn.SUCCESS, viewer.GetStartAndEndDateFromGraph(chart, 51, 150, ref range));
-            Assert.Equal("2024-02-03 10:00:03:000#2024-02-03 10:00:06:490", range);
+            Assert.Equal("2024-02-03 10:00:03:000#2024-02-03 10:00:08:940", range);
             Assert.Equal(eReturn.SUCCESS, viewer.GetDataForSelectedPortion(chart, 51, 150));
             Assert.Equal(eReturn.SUCCESS, viewer.PlotDataSubsetGraph(subset));
             Assert.Equal(100, subset.Series["AccY"].Points.Count);

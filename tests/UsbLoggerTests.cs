@@ -194,11 +194,31 @@ namespace JalsaVio.Tests
         public void ALoggerThatFailsAmongTwoIsReportedAndTheOtherConfigured()
         {
             var ids = Connect("300013", "300014");
+            ids.Add("300015");
             File.WriteAllText(Path.Combine(m_Loggers.Dir("300013"), "writefail"), "");
             var failed = new List<string>();
-            new ConfigurationSetup().EraseAndConfigure(ids, Settings(DateTime.Now), failed, SetDeviceTime.Local);
-            Assert.Equal(new[] { "300013" }, failed);
-            Assert.Equal("S42", ((DeviceData)DataManager.dataManager.deviceIDTable["300014"]).ObjSubjectInfo.SubjectCode);
+            var ended = new List<string>();
+            EventHandler<ConfigProgressEventArgs> onProgress = (s, e) =>
+            {
+                if (e.Operation == ConfigOperation.Completed || e.Operation == ConfigOperation.Failed)
+                    ended.Add(e.DeviceID);
+            };
+            m_Manager.ConfigProgress += onProgress;
+            try
+            {
+                new ConfigurationSetup().EraseAndConfigure(ids, Settings(DateTime.Now), failed, SetDeviceTime.Local);
+                Assert.Equal(new[] { "300013", "300015" }, failed);
+                Assert.Equal("S42", ((DeviceData)DataManager.dataManager.deviceIDTable["300014"]).ObjSubjectInfo.SubjectCode);
+                // Settings that cannot be packed: the progress dialog still hears each logger end.
+                DeviceData unpackable = Settings(DateTime.Now);
+                unpackable.ObjDeviceInfo.ConfigTime = new PageTime();
+                new ConfigurationSetup().EraseAndConfigure(ids, unpackable, failed, SetDeviceTime.Local);
+            }
+            finally
+            {
+                m_Manager.ConfigProgress -= onProgress;
+            }
+            Assert.Equal(ids.Concat(ids), ended);
         }
 
         /// <summary>

@@ -69,6 +69,7 @@ namespace JalsaVio
                 else
                 {
                     deviceNotConfigured.Add(configConnectedDevices[i]);
+                    m_ConnectionManagerObject.OnConfigProgress(configConnectedDevices[i], ConfigOperation.Failed);
                 }
                 EventLog.LogEvent(configConnectedDevices[i], configData, retVal);
             }

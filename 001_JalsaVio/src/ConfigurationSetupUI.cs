@@ -129,7 +129,11 @@ namespace JalsaVio
                 return;
             }
             if (MessageBox.Show(this, string.Format(Properties.Resources.PromptEraseAndConfig, startMode), "VelmeFen PC Software", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            {
                 return;
+            }
+            // The configuration time is taken once the erase is confirmed.
+            data = GetConfigData();
 
             var failed = new List<string>();
             var worker = new BackgroundWorker();

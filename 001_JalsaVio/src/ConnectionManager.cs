@@ -185,10 +185,11 @@ namespace JalsaVio
         public eReturn ConfigureDevice(string deviceId, byte[] setTime, byte[] trialData, byte[] subjectData, byte[] setConfig, SetDeviceTime setDeviceTime)
         {
             Logger logger = Find(deviceId);
-            if (logger == null)
-                return eReturn.DEVICE_NOT_CONNECTED;
-            if (!StartOperation(logger))
-                return eReturn.OPERATION_IN_PROGRESS;
+            if (logger == null || !StartOperation(logger))
+            {
+                OnConfigProgress(deviceId, ConfigOperation.Failed);
+                return logger == null ? eReturn.DEVICE_NOT_CONNECTED : eReturn.OPERATION_IN_PROGRESS;
+            }
             eReturn result;
             try
             {
@@ -390,7 +391,11 @@ namespace JalsaVio
             writer.WriteLine();
         }
 
-        private void OnConfigProgress(string deviceId, ConfigOperation operation)
+        /// <summary>
+        /// Raises ConfigProgress; a logger's configuration that ends before it reaches the logger
+        /// is reported Failed here too, so that the progress dialog hears the end of each.
+        /// </summary>
+        public void OnConfigProgress(string deviceId, ConfigOperation operation)
         {
             ConfigProgress?.Invoke(this, new ConfigProgressEventArgs(deviceId, operation));
         }

@@ -15,6 +15,8 @@ namespace JalsaVio
         private readonly DataExtract m_DataExtract = new DataExtract();
         private string m_ExtractingDeviceId;
         private DeviceData m_PreviewData;
+        private eReturn m_PreviewResult;
+        private string m_PreviewDeviceId;
 
         public DataExtractorUI()
         {
@@ -51,8 +53,18 @@ namespace JalsaVio
         /// </summary>
         public void DisplayDataPreview()
         {
-            if (m_PreviewData != null && m_DataExtract.DisplayDataPreview(m_PreviewChart, m_PreviewData) != eReturn.SUCCESS)
+            if (m_PreviewData == null)
+            {
+                m_PreviewChart.Series.Clear();
+                if (m_PreviewResult == eReturn.NO_PAGE_AVAILABLE)
+                {
+                    MessageBox.Show(this, "There is no recorded data on device " + m_PreviewDeviceId, "VelmeFen PC Software", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+            }
+            else if (m_DataExtract.DisplayDataPreview(m_PreviewChart, m_PreviewData) != eReturn.SUCCESS)
+            {
                 MessageBox.Show(this, "Unable to plot the data preview", "VelmeFen PC Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>
@@ -164,11 +176,13 @@ namespace JalsaVio
         private void m_PreviewButton_Click(object sender, EventArgs e)
         {
             string deviceId = SelectedDeviceId;
+            m_PreviewDeviceId = deviceId;
             var worker = new BackgroundWorker();
             worker.DoWork += (s, args) =>
             {
                 DeviceData data = new DeviceData();
-                m_PreviewData = m_DataExtract.GetPreviewData(ref data, deviceId) == eReturn.SUCCESS ? data : null;
+                m_PreviewResult = m_DataExtract.GetPreviewData(ref data, deviceId);
+                m_PreviewData = m_PreviewResult == eReturn.SUCCESS ? data : null;
             };
             worker.DoWork += JalsaVioProgram.MainForm.DoWork;
             worker.RunWorkerCompleted += JalsaVioProgram.MainForm.ThreadFinished;

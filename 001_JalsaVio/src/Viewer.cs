@@ -895,7 +895,9 @@ namespace JalsaVio
                         {
                             break;
                         }
-                        dtTime = dtTime.AddMilliseconds(dFrequency);
+                        // The read position moved over six samples, so the time moves on by six
+                        // sample periods.
+                        dtTime = dtTime.AddMilliseconds(dFrequency * 6);
                     }
                     // This flag makes the next outer pass skip the pages before it reads the next
                     // header.

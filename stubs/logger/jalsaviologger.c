@@ -195,7 +195,7 @@ static void sample(double t, int *x, int *y, int *z, int *light, int *button)
     *x = (int)lround(180 * sin(t * 0.7));
     *y = (int)lround(180 * cos(t * 0.7) - 40);
     *z = (int)lround(-256 + 60 * sin(t * 0.13));
-    *light = (int)(t * 3) % 1024;
+    *light = (int)((long long)(t * 3) % 1024);
     *button = ((long)t % 60) < 2;
 }
 
@@ -238,12 +238,14 @@ static int device_status(const char *dir, const uint8_t *config)
 static void make_status(const char *dir, uint8_t *s)
 {
     uint8_t id[ID_LEN], config[CONFIG_LEN];
-    int x, y, z, light, button, temperature = 277, volts;
+    int x, y, z, light, button, temperature, volts;
     read_block(dir, "id", id, ID_LEN);
     read_block(dir, "config", config, CONFIG_LEN);
     long long t = device_time(dir);
     sample(t / 1000.0, &x, &y, &z, &light, &button);
     pack_point(s, x, y, z, light, button);
+    /* The temperature drifts around 25.5 deg.C (raw 277) with the clock. */
+    temperature = (int)lround(277 + 4 * sin(t / 1000.0 * 0.3));
     volts = battery_raw(id);
     s[5] = (s[5] & 0xfc) | ((temperature >> 8) & 3);
     s[6] = temperature & 0xff;
