@@ -25,7 +25,9 @@ namespace JalsaVio
         private void AboutForm_Activated(object sender, EventArgs e)
         {
             if (AboutFormSetResolution)
+            {
                 TaskBar.Hide();
+            }
         }
 
         private void m_OkButton_Click(object sender, EventArgs e)

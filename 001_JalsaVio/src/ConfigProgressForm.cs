@@ -30,7 +30,9 @@ namespace JalsaVio.GUI
         private void OnConfigProgress(object sender, ConfigProgressEventArgs e)
         {
             lock (m_Received)
+            {
                 m_Received.Add(e);
+            }
         }
 
         private void m_UpdateTimer_Tick(object sender, EventArgs e)
@@ -51,10 +53,14 @@ namespace JalsaVio.GUI
                 }
                 m_DeviceListBox.Items[row] = progress.DeviceID + ": " + progress.Operation;
                 if (progress.Operation == ConfigOperation.Completed || progress.Operation == ConfigOperation.Failed)
+                {
                     m_ProgressBar.Value = Math.Min(m_ProgressBar.Maximum, ++m_Finished);
+                }
             }
             if (m_Finished >= m_DeviceCount)
+            {
                 Close();
+            }
         }
 
         private void ConfigProgressForm_FormClosed(object sender, FormClosedEventArgs e)

@@ -19,9 +19,13 @@ namespace JalsaVio
         {
             InitializeComponent();
             foreach (float frequency in DeviceSettingsInfo.GENEA_FREQ_RANGE)
+            {
                 m_FrequencyComboBox.Items.Add(frequency.ToString("0.00"));
+            }
             for (byte mode = (byte)DeviceStartType.ButtonPress; mode <= (byte)DeviceStartType.CustomDateTime; mode++)
+            {
                 m_StartModeComboBox.Items.Add(DeviceSettingsInfo.StartModeString(mode));
+            }
         }
 
         public List<string> ConectedDevices { get; set; }
@@ -35,13 +39,16 @@ namespace JalsaVio
         /// </summary>
         public void ActivateView(string selectedDevice)
         {
-            SelectedDevice = selectedDevice;
             m_DeviceListBox.Items.Clear();
             foreach (string deviceId in DataManager.dataManager.ConnectedDeviceIDs.OrderBy(id => id))
+            {
                 m_DeviceListBox.Items.Add(deviceId, deviceId == selectedDevice);
+            }
             DeviceData device;
             if (m_ConfigurationSetup.GetDeviceObject(selectedDevice, out device) == eReturn.SUCCESS)
+            {
                 ShowSettings(device);
+            }
             Show();
         }
 
@@ -63,7 +70,9 @@ namespace JalsaVio
             m_BodyLocationComboBox.SelectedIndex = Math.Max(0, m_BodyLocationComboBox.FindStringExact(subject.BodyLocation));
             m_DateOfBirthPicker.Checked = subject.DateOfBirth.Year > 1800;
             if (m_DateOfBirthPicker.Checked)
+            {
                 m_DateOfBirthPicker.Value = subject.DateOfBirth;
+            }
             m_SexComboBox.SelectedIndex = Math.Max(0, m_SexComboBox.FindStringExact(subject.Sex));
             m_HeightUpDown.Value = Math.Min(m_HeightUpDown.Maximum, subject.Hight);
             m_WeightUpDown.Value = Math.Min(m_WeightUpDown.Maximum, (decimal)subject.Weight);
@@ -83,7 +92,9 @@ namespace JalsaVio
             info.MeasurementPeriod = (int)m_PeriodDaysUpDown.Value * 24 + (int)m_PeriodHoursUpDown.Value;
             info.StartMode = m_StartModeComboBox.Text;
             if (info.StartMode == DeviceSettingsInfo.StartModeString((byte)DeviceStartType.CustomDateTime))
+            {
                 info.StartTime = new PageTime(m_StartTimePicker.Value);
+            }
             DateTime now = DateTime.Now;
             info.ConfigTime = new PageTime(now);
             info.SetConfigTime = now;
@@ -98,7 +109,9 @@ namespace JalsaVio
             subject.SubjectCode = m_SubjectCodeTextBox.Text;
             subject.BodyLocation = m_BodyLocationComboBox.Text.Trim();
             if (m_DateOfBirthPicker.Checked)
+            {
                 subject.DateOfBirth = m_DateOfBirthPicker.Value.Date;
+            }
             subject.Sex = m_SexComboBox.Text.Trim();
             subject.Hight = (ushort)m_HeightUpDown.Value;
             subject.Weight = (float)m_WeightUpDown.Value;
@@ -115,13 +128,21 @@ namespace JalsaVio
             try
             {
                 if (devices.Count == 0)
+                {
                     throw new Exception("No device is selected");
+                }
                 if (!DataManager.dataManager.TestMeasurementFreqValid(data.ObjDeviceInfo.MeasurementFreq))
+                {
                     throw new Exception("Measurement frequency is not supported by one or more of the plugged-in devices");
+                }
                 if (startMode == "")
+                {
                     throw new Exception("No recording start mode is selected");
+                }
                 if (startMode == DeviceSettingsInfo.StartModeString((byte)DeviceStartType.CustomDateTime) && (m_StartTimePicker.Value - DateTime.Now).TotalSeconds < 60)
+                {
                     throw new Exception("Start time is before current time");
+                }
             }
             catch (Exception ex)
             {
@@ -147,7 +168,9 @@ namespace JalsaVio
             m_ConfigureButton.Enabled = false;
             worker.RunWorkerAsync();
             using (var progress = new ConfigProgressForm(devices.Count))
+            {
                 progress.ShowDialog(this);
+            }
         }
     }
 }

@@ -44,9 +44,8 @@ namespace JalsaVio
         /// </summary>
         public int m_extractErrorCount;
 
-        private readonly Dictionary<string, Logger> m_Loggers = new Dictionary<string, Logger>();
+        private readonly Dictionary<string, PluggedInLogger> m_Loggers = new Dictionary<string, PluggedInLogger>();
         private volatile bool m_AbortExtraction;
-        private IntPtr m_NotificationHandle;
 
         /// <summary>
         /// Each step of a logger's configuration, and its end, Completed or Failed.
@@ -68,7 +67,11 @@ namespace JalsaVio
             get { return m_Instance; }
         }
 
-        private class Logger
+        /// <summary>
+        /// A logger that is plugged in: its device path, serial number and driver, and whether
+        /// a configuration, extraction or preview is using it.
+        /// </summary>
+        private class PluggedInLogger
         {
             public string Path;
             public string Serial;
@@ -81,7 +84,7 @@ namespace JalsaVio
         /// </summary>
         public void SetGeneaFormHandle(IntPtr handle)
         {
-            m_NotificationHandle = DeviceManagement.RegisterForDeviceNotifications(handle);
+            DeviceManagement.RegisterForDeviceNotifications(handle);
         }
 
         /// <summary>
@@ -95,9 +98,13 @@ namespace JalsaVio
                 string serial;
                 eReturn opened = OpenDevice(path, out serial);
                 if (opened == eReturn.SUCCESS)
+                {
                     deviceIds.Add(serial);
+                }
                 else if (result != eReturn.DEVICE_ID_ALREADY_PRESENT)
+                {
                     result = opened;
+                }
             }
             return result;
         }
@@ -111,7 +118,9 @@ namespace JalsaVio
             lock (m_Loggers)
             {
                 if (path == null || m_DevicePathList.Contains(path))
+                {
                     return eReturn.SUCCESS;
+                }
             }
             return OpenDevice(path, out deviceId);
         }
@@ -122,18 +131,22 @@ namespace JalsaVio
         public void OnDeviceDisconnected(Message m, ref string deviceId)
         {
             string path = DeviceManagement.GetDevicePath(m.LParam);
-            Logger logger;
+            PluggedInLogger logger;
             lock (m_Loggers)
             {
                 logger = m_Loggers.Values.FirstOrDefault(l => l.Path == path);
                 if (logger == null)
+                {
                     return;
+                }
                 m_Loggers.Remove(logger.Serial);
                 m_DevicePathList.Remove(path);
             }
             DataManager.dataManager.deviceIDTable.Remove(logger.Serial);
             lock (logger)
+            {
                 logger.Driver.Uninitialise();
+            }
             deviceId = logger.Serial;
         }
 
@@ -142,8 +155,10 @@ namespace JalsaVio
             lock (m_Loggers)
             {
                 if (deviceId == null)
+                {
                     return m_Loggers.Values.Any(l => l.Busy);
-                Logger logger;
+                }
+                PluggedInLogger logger;
                 return m_Loggers.TryGetValue(deviceId, out logger) && logger.Busy;
             }
         }
@@ -153,11 +168,15 @@ namespace JalsaVio
         /// </summary>
         public eReturn GetSensorOutputData(string deviceId, DeviceData deviceData)
         {
-            Logger logger = Find(deviceId);
+            PluggedInLogger logger = Find(deviceId);
             if (logger == null)
+            {
                 return eReturn.DEVICE_NOT_CONNECTED;
+            }
             if (logger.Busy || !Monitor.TryEnter(logger))
+            {
                 return eReturn.OPERATION_IN_PROGRESS;
+            }
             try
             {
                 return ReadStatus(logger.Driver, deviceData);
@@ -171,10 +190,16 @@ namespace JalsaVio
         public eReturn GetDeviceRTC(string deviceId, ref DateTime deviceClock)
         {
             DeviceData status = new DeviceData();
-            status.ObjDeviceInfo.DeviceType = ((DeviceData)DataManager.dataManager.deviceIDTable[deviceId])?.ObjDeviceInfo.DeviceType;
+            DeviceData device = (DeviceData)DataManager.dataManager.deviceIDTable[deviceId];
+            if (device != null)
+            {
+                status.ObjDeviceInfo.DeviceType = device.ObjDeviceInfo.DeviceType;
+            }
             eReturn result = GetSensorOutputData(deviceId, status);
             if (result == eReturn.SUCCESS)
+            {
                 deviceClock = ToDateTime(status.ObjDeviceStatusInfo.deviceTime);
+            }
             return result;
         }
 
@@ -184,7 +209,7 @@ namespace JalsaVio
         /// </summary>
         public eReturn ConfigureDevice(string deviceId, byte[] setTime, byte[] trialData, byte[] subjectData, byte[] setConfig, SetDeviceTime setDeviceTime)
         {
-            Logger logger = Find(deviceId);
+            PluggedInLogger logger = Find(deviceId);
             if (logger == null || !StartOperation(logger))
             {
                 OnConfigProgress(deviceId, ConfigOperation.Failed);
@@ -198,7 +223,9 @@ namespace JalsaVio
                     OnConfigProgress(deviceId, ConfigOperation.Erase);
                     var watch = System.Diagnostics.Stopwatch.StartNew();
                     while ((result = Convert(logger.Driver.Erase())) == eReturn.DEVICE_BUSY && watch.ElapsedMilliseconds < ERASE_TIMEOUT_MS)
+                    {
                         Thread.Sleep(500);
+                    }
                     if (result == eReturn.SUCCESS)
                     {
                         OnConfigProgress(deviceId, ConfigOperation.SetTime);
@@ -234,14 +261,18 @@ namespace JalsaVio
         /// </summary>
         public void UpdateDevice(string deviceId)
         {
-            Logger logger = Find(deviceId);
+            PluggedInLogger logger = Find(deviceId);
             if (logger == null)
+            {
                 return;
+            }
             var data = new DeviceData();
             lock (logger)
             {
                 if (ReadDevice(logger.Driver, data) == eReturn.SUCCESS)
+                {
                     DataManager.dataManager.deviceIDTable[deviceId] = data;
+                }
             }
         }
 
@@ -251,15 +282,21 @@ namespace JalsaVio
         /// </summary>
         public eReturn GetDataPreview(ref DeviceData recordedData, string deviceID)
         {
-            Logger logger = Find(deviceID);
+            PluggedInLogger logger = Find(deviceID);
             DeviceData device = (DeviceData)DataManager.dataManager.deviceIDTable[deviceID];
             if (logger == null || device == null)
+            {
                 return eReturn.DEVICE_NOT_CONNECTED;
+            }
             int pages = (int)device.ObjDeviceStatusInfo.NoPagesAvailable;
             if (pages == 0)
+            {
                 return eReturn.NO_PAGE_AVAILABLE;
+            }
             if (!StartOperation(logger))
+            {
                 return eReturn.OPERATION_IN_PROGRESS;
+            }
             try
             {
                 recordedData = device;
@@ -278,11 +315,15 @@ namespace JalsaVio
                     lock (logger)
                     {
                         if (logger.Driver.GetRecordedData(Pack3(page), Pack3(1), data) != GeneaPCDriver.eReturn.SUCCESS || data.Count == 0)
+                        {
                             return eReturn.FAILURE;
+                        }
                     }
                     byte[] p = data[0];
                     if (p.All(b => b == 0))
+                    {
                         continue;
+                    }
                     DateTime start = ToDateTime(BcdTime(p, 9));
                     float frequency = GeneaFrequency.FreqIDToFrequency(p[21]);
                     float temperature = GeneaCalibrator.CalibrateTemperature((ushort)((p[18] << 2) | ((p[19] & 0xc0) >> 6)));
@@ -312,10 +353,13 @@ namespace JalsaVio
         /// </summary>
         public void SpawnDataExtractionThread(string deviceId, string binFilePath, bool createCSV)
         {
-            Logger logger = Find(deviceId);
+            PluggedInLogger logger = Find(deviceId);
             if (logger == null || !StartOperation(logger))
             {
-                ExtractionFinished?.Invoke(deviceId, logger == null ? eReturn.DEVICE_NOT_CONNECTED : eReturn.OPERATION_IN_PROGRESS);
+                if (ExtractionFinished != null)
+                {
+                    ExtractionFinished(deviceId, logger == null ? eReturn.DEVICE_NOT_CONNECTED : eReturn.OPERATION_IN_PROGRESS);
+                }
                 return;
             }
             m_AbortExtraction = false;
@@ -323,7 +367,7 @@ namespace JalsaVio
             new Thread(() => ExtractData(logger, binFilePath, createCSV)) { IsBackground = true, Name = "Data extraction " + deviceId }.Start();
         }
 
-        private void ExtractData(Logger logger, string binFilePath, bool createCSV)
+        private void ExtractData(PluggedInLogger logger, string binFilePath, bool createCSV)
         {
             eReturn result = eReturn.SUCCESS;
             try
@@ -343,19 +387,30 @@ namespace JalsaVio
                         var data = new List<byte[]>();
                         int count = Math.Min(PAGES_PER_READ, pages - first + 1);
                         lock (logger)
+                        {
                             result = Convert(logger.Driver.GetRecordedData(Pack3(first), Pack3(count), data));
+                        }
                         for (int i = 0; i < data.Count && result == eReturn.SUCCESS; i++)
                         {
                             if (data[i].All(b => b == 0))
+                            {
                                 m_extractErrorCount++;
+                            }
                             else
+                            {
                                 WritePage(writer, data[i]);
+                            }
                         }
-                        ExtractionProgress?.Invoke(logger.Serial, (first + count - 1) * 100 / pages);
+                        if (ExtractionProgress != null)
+                        {
+                            ExtractionProgress(logger.Serial, (first + count - 1) * 100 / pages);
+                        }
                     }
                 }
                 if (result == eReturn.SUCCESS && createCSV)
+                {
                     result = new DataConverter().ConvertSingleBinToCsv(binFilePath, Path.ChangeExtension(binFilePath, ".csv"));
+                }
             }
             catch (IOException)
             {
@@ -365,7 +420,10 @@ namespace JalsaVio
             {
                 logger.Busy = false;
             }
-            ExtractionFinished?.Invoke(logger.Serial, result);
+            if (ExtractionFinished != null)
+            {
+                ExtractionFinished(logger.Serial, result);
+            }
         }
 
         /// <summary>
@@ -386,7 +444,9 @@ namespace JalsaVio
             writer.WriteLine("Measurement Frequency:" + GeneaFrequency.FreqIDToFrequency(page[21]).ToString("0.0", CultureInfo.InvariantCulture));
             var hex = new StringBuilder(3600);
             for (int i = 22; i < PAGE_BYTES; i++)
+            {
                 hex.Append(page[i].ToString("X2"));
+            }
             writer.WriteLine(hex.ToString());
             writer.WriteLine();
         }
@@ -397,24 +457,29 @@ namespace JalsaVio
         /// </summary>
         public void OnConfigProgress(string deviceId, ConfigOperation operation)
         {
-            ConfigProgress?.Invoke(this, new ConfigProgressEventArgs(deviceId, operation));
+            if (ConfigProgress != null)
+            {
+                ConfigProgress(this, new ConfigProgressEventArgs(deviceId, operation));
+            }
         }
 
-        private Logger Find(string deviceId)
+        private PluggedInLogger Find(string deviceId)
         {
             lock (m_Loggers)
             {
-                Logger logger;
+                PluggedInLogger logger;
                 return deviceId != null && m_Loggers.TryGetValue(deviceId, out logger) ? logger : null;
             }
         }
 
-        private bool StartOperation(Logger logger)
+        private bool StartOperation(PluggedInLogger logger)
         {
             lock (m_Loggers)
             {
                 if (logger.Busy)
+                {
                     return false;
+                }
                 logger.Busy = true;
                 return true;
             }
@@ -425,7 +490,9 @@ namespace JalsaVio
             serial = null;
             var driver = new GENEAG3WinUSBPCDriver();
             if (!driver.InitialiseDevice(path))
+            {
                 return eReturn.ERROR_INVALID_HANDLE;
+            }
             var data = new DeviceData();
             eReturn result = ReadDevice(driver, data);
             if (result == eReturn.SUCCESS)
@@ -439,14 +506,16 @@ namespace JalsaVio
                     else
                     {
                         serial = data.ObjDeviceInfo.DeviceUniqueSerialCode;
-                        m_Loggers.Add(serial, new Logger { Path = path, Serial = serial, Driver = driver });
+                        m_Loggers.Add(serial, new PluggedInLogger { Path = path, Serial = serial, Driver = driver });
                         m_DevicePathList.Add(path);
                         DataManager.dataManager.deviceIDTable[serial] = data;
                     }
                 }
             }
             if (result != eReturn.SUCCESS)
+            {
                 driver.Uninitialise();
+            }
             return result;
         }
 
@@ -463,22 +532,34 @@ namespace JalsaVio
             var subject = new byte[131];
             eReturn result = Convert(driver.GetDeviceInfo(ref id));
             if (result == eReturn.SUCCESS)
+            {
                 result = Convert(driver.GetCalibInfo(ref calib));
+            }
             if (result == eReturn.SUCCESS)
+            {
                 result = new DataExtract().ParseAndPackGetCalibInfo(calib, data.ObjCalibInfo);
+            }
             if (result == eReturn.SUCCESS)
             {
                 ParseIdentity(id, data.ObjDeviceInfo);
                 result = ReadStatus(driver, data);
             }
             if (result == eReturn.SUCCESS)
+            {
                 result = Convert(driver.GetConfiguration(ref config));
+            }
             if (result == eReturn.SUCCESS)
+            {
                 result = Convert(driver.GetMemoryUsed(ref memory));
+            }
             if (result == eReturn.SUCCESS)
+            {
                 result = Convert(driver.GetTrialInfo(ref trial));
+            }
             if (result == eReturn.SUCCESS)
+            {
                 result = Convert(driver.GetSubjectInfo(ref subject));
+            }
             if (result == eReturn.SUCCESS)
             {
                 ParseConfiguration(config, data.ObjDeviceInfo);
@@ -563,7 +644,9 @@ namespace JalsaVio
             var status = new byte[18];
             eReturn result = Convert(driver.GetDeviceStatus(ref status));
             if (result != eReturn.SUCCESS)
+            {
                 return result;
+            }
             DeviceStatusInfo info = data.ObjDeviceStatusInfo;
             float x, y, z;
             ushort light;

@@ -34,7 +34,9 @@ namespace JalsaVio
             using (var dialog = new OpenFileDialog { Filter = "Bin Files (*.bin)|*.bin|CSV Files (*.csv)|*.csv" })
             {
                 if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
                     return;
+                }
                 m_FilePath = dialog.FileName;
             }
             m_Viewer = new Viewer
@@ -53,7 +55,9 @@ namespace JalsaVio
             {
                 result = IsBin ? m_Viewer.GetDataFromBINFile(m_FilePath) : m_Viewer.GetDataFromCSVFile(m_FilePath, CSV_FIRST_RECORD_LINE);
                 if (result == eReturn.SUCCESS)
+                {
                     result = m_Viewer.PlotDataAnalysisGraph(m_AnalysisChart);
+                }
             }
             if (!Report(result, "File loaded"))
             {
@@ -77,23 +81,33 @@ namespace JalsaVio
         private void m_SelectButton_Click(object sender, EventArgs e)
         {
             if (m_Viewer == null)
+            {
                 return;
+            }
             string range = "";
             double from = (double)m_FromUpDown.Value, to = (double)m_ToUpDown.Value;
             eReturn result = m_Viewer.GetStartAndEndDateFromGraph(m_AnalysisChart, from, to, ref range);
             if (result == eReturn.SUCCESS)
+            {
                 result = m_Viewer.GetDataForSelectedPortion(m_AnalysisChart, from, to);
+            }
             if (result == eReturn.SUCCESS)
+            {
                 result = m_Viewer.PlotDataSubsetGraph(m_SubsetChart);
+            }
             if (Report(result, "Selection plotted"))
+            {
                 m_RangeLabel.Text = range.Replace("#", "  to  ");
+            }
         }
 
         private void m_SaveSubsetButton_Click(object sender, EventArgs e)
         {
             string path = AskCsvPath();
             if (path != null)
+            {
                 Report(m_Viewer.SaveDataSubset(m_SubsetChart, path), "Subset saved to " + path);
+            }
         }
 
         /// <summary>
@@ -103,11 +117,15 @@ namespace JalsaVio
         {
             string path = AskCsvPath();
             if (path == null)
+            {
                 return;
+            }
             eReturn result;
             uint recovered = 0;
             using (new HourGlass())
+            {
                 result = IsBin ? m_Viewer.ConvertBinToCSVinRange(m_FilePath, path, out recovered) : m_Viewer.SaveCSVDataSubsetInfo(m_FilePath, path);
+            }
             Report(result, "Range exported to " + path + (recovered > 0 ? " (" + recovered + " pages recovered)" : ""));
         }
 
@@ -122,7 +140,9 @@ namespace JalsaVio
                 return null;
             }
             using (var dialog = new SaveFileDialog { Filter = "CSV Files (*.csv)|*.csv", DefaultExt = ".csv" })
+            {
                 return dialog.ShowDialog(this) == DialogResult.OK ? dialog.FileName : null;
+            }
         }
 
         /// <summary>

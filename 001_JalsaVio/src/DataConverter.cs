@@ -62,7 +62,9 @@ namespace JalsaVio
         {
             var stream = reader.BaseStream as FileStream;
             if (stream == null)
+            {
                 return eReturn.FAILURE;
+            }
             string headerFile = Path.GetTempFileName() + ".csv";
             try
             {
@@ -113,7 +115,13 @@ namespace JalsaVio
             uint errors = 0;
             int opened = 0;
             var log = new ErrorLog();
-            log.ErrorEvent += (sender, e) => { if (e.Error.Type != ErrorType.Warning && e.Error.Type != ErrorType.Information) errors++; };
+            log.ErrorEvent += (sender, e) =>
+            {
+                if (e.Error.Type != ErrorType.Warning && e.Error.Type != ErrorType.Information)
+                {
+                    errors++;
+                }
+            };
             GeneaDeviceFiler filer = null;
             try
             {
@@ -162,11 +170,15 @@ namespace JalsaVio
             finally
             {
                 if (filer != null)
+                {
                     filer.Dispose();
+                }
             }
             faults = errors;
             if (opened == 0)
+            {
                 return binFilePaths.Count > 1 ? eReturn.ALL_FILES_CORRUPTED : eReturn.CORRUPTED_BIN_FILE;
+            }
             return eReturn.SUCCESS;
         }
     }

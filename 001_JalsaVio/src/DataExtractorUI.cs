@@ -41,7 +41,9 @@ namespace JalsaVio
         public void ActivateView(string selectedDevice)
         {
             if (selectedDevice != SelectedDeviceId || m_FilePathTextBox.Text == "")
+            {
                 m_FilePathTextBox.Text = DefaultFilePath(selectedDevice);
+            }
             SelectedDeviceId = selectedDevice;
             m_DeviceLabel.Text = selectedDevice != null ? "Device: " + selectedDevice : "No device selected";
             UpdateButtons();
@@ -73,12 +75,18 @@ namespace JalsaVio
         private string DefaultFilePath(string deviceId)
         {
             if (deviceId == null)
+            {
                 return "";
+            }
             string name = deviceId;
             if (!string.IsNullOrWhiteSpace(SubjectCode))
+            {
                 name += "_" + SubjectCode.Trim();
+            }
             if (!string.IsNullOrWhiteSpace(BodyLocation))
+            {
                 name += "_" + BodyLocation.Trim().Replace(" ", "");
+            }
             return Path.Combine(Folders.GetDataFolder(), name + "_" + DateTime.Now.ToString("yyyy-MM-dd") + ".bin");
         }
 
@@ -96,7 +104,9 @@ namespace JalsaVio
             using (var dialog = new SaveFileDialog { Filter = "Bin Files (*.bin)|*.bin", DefaultExt = ".bin", FileName = Path.GetFileName(m_FilePathTextBox.Text) })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
                     m_FilePathTextBox.Text = dialog.FileName;
+                }
             }
         }
 
@@ -109,25 +119,38 @@ namespace JalsaVio
                 return;
             }
             if (File.Exists(path) && MessageBox.Show(this, "File " + path + " already exists.\nDo you want to replace it?", "VelmeFen PC Software", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            {
                 return;
+            }
 
             int pages = 0;
             string deviceId = SelectedDeviceId;
             eReturn result = m_DataExtract.CreateBinFile(path, deviceId, m_OperatorTextBox.Text, m_NotesTextBox.Text, ref pages, Path.GetFileName(path), m_SaveAsCsvCheckBox.Checked);
             if (result == eReturn.NO_PAGE_AVAILABLE)
+            {
                 MessageBox.Show(this, "There is no recorded data on device " + deviceId, "VelmeFen PC Software", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
             else if (result == eReturn.FILE_IO_EXCEPTION)
+            {
                 MessageBox.Show(this, "Unable to create file " + path, "VelmeFen PC Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             else if (result != eReturn.SUCCESS)
+            {
                 MessageBox.Show(this, "Device " + deviceId + " is not connected", "VelmeFen PC Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             if (result != eReturn.SUCCESS)
+            {
                 return;
+            }
 
             m_ExtractingDeviceId = deviceId;
             m_ExtractProgressBar.Value = 0;
             m_StatusLabel.Text = "Extracting " + pages + " pages from device " + deviceId + "...";
             UpdateButtons();
-            DeviceOperationStart?.Invoke(this, EventArgs.Empty);
+            if (DeviceOperationStart != null)
+            {
+                DeviceOperationStart(this, EventArgs.Empty);
+            }
             m_DataExtract.ExtractData(path, deviceId, m_SaveAsCsvCheckBox.Checked);
         }
 
@@ -139,34 +162,53 @@ namespace JalsaVio
         private void OnExtractionProgress(string deviceId, int percent)
         {
             if (IsHandleCreated)
+            {
                 BeginInvoke(new Action(() =>
                 {
                     m_ExtractProgressBar.Value = Math.Min(100, percent);
-                    JalsaVioProgram.MainForm?.OnDataExtractUpdate(deviceId, percent.ToString());
+                    if (JalsaVioProgram.MainForm != null)
+                    {
+                        JalsaVioProgram.MainForm.OnDataExtractUpdate(deviceId, percent.ToString());
+                    }
                 }));
+            }
         }
 
         private void OnExtractionFinished(string deviceId, eReturn result)
         {
             if (IsHandleCreated)
+            {
                 BeginInvoke(new Action(() => ExtractionFinished(deviceId, result)));
+            }
         }
 
         private void ExtractionFinished(string deviceId, eReturn result)
         {
             m_ExtractingDeviceId = null;
-            JalsaVioProgram.MainForm?.OnDataExtractUpdate(deviceId, "100");
+            if (JalsaVioProgram.MainForm != null)
+            {
+                JalsaVioProgram.MainForm.OnDataExtractUpdate(deviceId, "100");
+            }
             int badPages = m_DataExtract.LastExtractErrorCount;
             string message;
             if (result == eReturn.SUCCESS)
+            {
                 message = "Data extraction from device " + deviceId + " completed" + (badPages > 0 ? " - " + badPages + " pages could not be read" : "");
+            }
             else if (result == eReturn.ABORT_CONVERSION)
+            {
                 message = "Data extraction from device " + deviceId + " aborted";
+            }
             else
+            {
                 message = "Data extraction from device " + deviceId + " failed";
+            }
             m_StatusLabel.Text = message;
             UpdateButtons();
-            DeviceOperationEnd?.Invoke(this, EventArgs.Empty);
+            if (DeviceOperationEnd != null)
+            {
+                DeviceOperationEnd(this, EventArgs.Empty);
+            }
             MessageBox.Show(this, message, "VelmeFen PC Software", MessageBoxButtons.OK, result == eReturn.SUCCESS && badPages == 0 ? MessageBoxIcon.Information : MessageBoxIcon.Warning);
         }
 

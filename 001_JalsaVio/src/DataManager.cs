@@ -43,12 +43,16 @@ namespace JalsaVio
         public bool TestMeasurementFreqValid(float freq)
         {
             if (freq <= 0)
+            {
                 return false;
+            }
             foreach (DeviceData device in ConnectedDevices)
             {
                 bool geneAction = GeneaParser.ParseDeviceType(device.ObjDeviceInfo.DeviceType ?? "") == GeneaDeviceType.GENEAction;
                 if (geneAction ? !GENEACTION_FREQUENCIES.Contains(freq) : (freq > 100 || !GeneaFrequency.AllFrequencies.Contains(freq)))
+                {
                     return false;
+                }
             }
             return true;
         }

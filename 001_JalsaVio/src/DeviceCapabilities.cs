@@ -62,10 +62,14 @@ namespace JalsaVio
         {
             Series series = chart.Series.FindByName(seriesName);
             if (series == null)
+            {
                 return;
+            }
             series.Points.AddXY(m_DataTraceDateList, value);
             while (series.Points.Count > TRACE_POINTS)
+            {
                 series.Points.RemoveAt(0);
+            }
         }
 
         /// <summary>

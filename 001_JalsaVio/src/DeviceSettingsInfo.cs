@@ -37,7 +37,9 @@ namespace JalsaVio
         {
             string text = StartModeString(startMode);
             if (startMode == (byte)DeviceStartType.CustomDateTime)
+            {
                 text += " - " + futureDate + " " + futureTime.ToString("HH:mm");
+            }
             return text;
         }
 

@@ -29,7 +29,9 @@ namespace JalsaVio
             using (device)
             {
                 if (device.MemoryStatus.NumOfDataPages == 0)
+                {
                     return eReturn.INVALID_CSV_FILE;
+                }
                 try
                 {
                     var csv = new GeneaCsvFileIO(outputFile, new ErrorLog(), VersionInfo.ApplicationTitleVersion);

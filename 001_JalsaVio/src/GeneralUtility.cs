@@ -44,7 +44,9 @@ namespace JalsaVio
         public static int CalculateMaximumMeasurementPeriod(float frequency)
         {
             if (frequency <= 0)
+            {
                 return 0;
+            }
             return (int)((double)PAGES_IN_MEMORY * POINTS_PER_PAGE / frequency / 3600);
         }
 

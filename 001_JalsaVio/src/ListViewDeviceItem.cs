@@ -95,13 +95,17 @@ namespace JalsaVio
                 m_Filer.CreateFile();
                 m_Filer.EnableWriteStreamData(true);
                 if (!Device.IsStreaming)
+                {
                     Device.BeginStreamData();
+                }
             }
             else if (!WriteStreamEnabled && m_Filer != null)
             {
                 CloseFile();
                 if (!alwaysStream && !Device.IsDisposed)
+                {
                     Device.EndStreamData(false);
+                }
             }
         }
 
@@ -114,7 +118,9 @@ namespace JalsaVio
         public void Dispose()
         {
             if (m_Filer != null)
+            {
                 CloseFile();
+            }
         }
     }
 }

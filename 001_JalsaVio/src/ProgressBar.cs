@@ -22,7 +22,9 @@ namespace JalsaVio
         private void MainForm_LoadProgressIncrcemented(object sender, EventArgs e)
         {
             if (m_LoadProgressBar.Value < m_LoadProgressBar.Maximum)
+            {
                 m_LoadProgressBar.Value++;
+            }
             Refresh();
         }
 

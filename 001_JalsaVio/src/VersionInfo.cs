@@ -32,7 +32,9 @@ namespace JalsaVio
             string[] parts = (titleVersion ?? "").Trim().Split(' ');
             Version fileVersion;
             if (parts.Length != 2 || parts[0] != APPLICATION_TITLE || !Version.TryParse(parts[1], out fileVersion))
+            {
                 return -1;
+            }
             return Version.CompareTo(fileVersion);
         }
     }

@@ -21,7 +21,9 @@ namespace GeneaPCDriver
     public static class DeviceManagement
     {
         /// <summary>
-        /// The device interface class of the loggers' WinUSB interface.
+        /// The device interface GUID that the loggers' WinUSB driver installation registers for
+        /// them. The first commit does not give this value: the one here is not the loggers' own,
+        /// only the one the logger stand-in answers to, and it must be that installation's GUID.
         /// </summary>
         public static readonly Guid GeneaInterfaceGuid = new Guid("6b2b4e3a-8c1f-4d5e-9a77-2f3e5c1d0b91");
 
@@ -80,7 +82,9 @@ namespace GeneaPCDriver
             Guid guid = GeneaInterfaceGuid;
             IntPtr deviceInfoSet = SetupDiGetClassDevs(ref guid, IntPtr.Zero, IntPtr.Zero, DIGCF_PRESENT | DIGCF_DEVICEINTERFACE);
             if (deviceInfoSet == IntPtr.Zero || deviceInfoSet == new IntPtr(-1))
+            {
                 return paths;
+            }
             try
             {
                 var interfaceData = new SP_DEVICE_INTERFACE_DATA();
@@ -95,7 +99,9 @@ namespace GeneaPCDriver
                     {
                         Marshal.WriteInt32(detail, IntPtr.Size == 4 ? 4 + Marshal.SystemDefaultCharSize : 8);
                         if (SetupDiGetDeviceInterfaceDetail(deviceInfoSet, ref interfaceData, detail, size, ref size, IntPtr.Zero))
+                        {
                             paths.Add(Marshal.PtrToStringAuto(new IntPtr(detail.ToInt64() + 4)));
+                        }
                     }
                     finally
                     {
@@ -144,7 +150,9 @@ namespace GeneaPCDriver
         public static string GetDevicePath(IntPtr lParam)
         {
             if (lParam == IntPtr.Zero || Marshal.ReadInt32(lParam, 4) != DBT_DEVTYP_DEVICEINTERFACE)
+            {
                 return null;
+            }
             return Marshal.PtrToStringAuto(new IntPtr(lParam.ToInt64() + DBCC_NAME_OFFSET));
         }
     }

@@ -12,7 +12,9 @@ namespace JalsaVio.Properties
         {
             var devices = new StringCollection();
             foreach (string device in AutoStreamDevices)
+            {
                 devices.Add(device);
+            }
             this["AutoStreamDevices"] = devices;
             base.Save();
         }

@@ -104,7 +104,9 @@ namespace JalsaVio.Utility
             public void Write(string msg, LoggerColour colour)
             {
                 if (m_TextBox.IsDisposed || !m_TextBox.IsHandleCreated)
+                {
                     return;
+                }
                 m_TextBox.BeginInvoke(new Action(() => m_TextBox.AppendText(msg)));
             }
 

@@ -34,7 +34,9 @@ namespace JalsaVio.Utility
             {
                 IntPtr taskBar = FindWindow("Shell_TrayWnd", "");
                 if (taskBar != IntPtr.Zero)
+                {
                     ShowWindow(taskBar, command);
+                }
             }
             catch (Exception)
             {
