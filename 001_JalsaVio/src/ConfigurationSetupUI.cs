@@ -32,6 +32,9 @@ namespace JalsaVio
 
         public string[] DevicesConnected { get; set; }
 
+        /// <summary>
+        /// Set by the main window's designer code; ActivateView is handed the selected logger.
+        /// </summary>
         public string SelectedDevice { get; set; }
 
         /// <summary>
