@@ -74,6 +74,11 @@ namespace JalsaVio.Tests
                 Assert.Equal(eReturn.SUCCESS, driver.SetTime(new byte[] { 0x20, 0x30, 0x06, 0x15, 0x12, 0x30, 0x45, 0x50, 0x00 }));
                 Assert.Equal(eReturn.SUCCESS, driver.GetDeviceStatus(ref status));
                 Assert.Equal(new byte[] { 0x20, 0x30, 0x06, 0x15, 0x12, 0x30 }, status.Skip(9).Take(6).ToArray());
+
+                // Unplugged: the failed control and bulk transfers are reported, not taken for replies.
+                loggers.Unplug("100001");
+                Assert.Equal(eReturn.ERROR_DEVICE_COMMUNICATION, driver.GetDeviceStatus(ref status));
+                Assert.Equal(eReturn.ERROR_DEVICE_COMMUNICATION, driver.GetDeviceInfo(ref id));
                 Assert.True(driver.Uninitialise());
             }
         }

@@ -248,15 +248,17 @@ namespace GeneaPCDriver {
 
             try
             {
-                WinUsb_ControlTransfer(m_GeneaDevInfo.winUsbHandle, SetupPacket, dataStage, Convert.ToUInt16(dataStage.Length), ref LengthTransferred, IntPtr.Zero);
-                retVal = eReturn.SUCCESS;
+                if (WinUsb_ControlTransfer(m_GeneaDevInfo.winUsbHandle, SetupPacket, dataStage, Convert.ToUInt16(dataStage.Length), ref LengthTransferred, IntPtr.Zero))
+                {
+                    retVal = eReturn.SUCCESS;
+                }
             }
             catch
             {
                 retVal = eReturn.FAILURE;
             }
 
-            // This is reached only when the transfer call or the length conversion throws.
+            // This is reached when the transfer fails or the call or the length conversion throws.
             if (retVal == eReturn.FAILURE)  // something bad happened, get the error and handle it.
             {
                 retVal = eReturn.FAILURE;
@@ -274,7 +276,7 @@ namespace GeneaPCDriver {
                 }
                 else
                 {
-                    retVal = eReturn.SUCCESS; //We should have gotten a timeout.  Sometimes Windows misreports another error code; this is true.
+                    retVal = eReturn.FAILURE;
                 }
             }
 
@@ -311,8 +313,10 @@ namespace GeneaPCDriver {
 
             try
             {
-                WinUsb_ControlTransfer(m_GeneaDevInfo.winUsbHandle, SetupPacket, dataStage, Convert.ToUInt16(dataStage.Length), ref LengthTransferred, IntPtr.Zero);
-                retVal = eReturn.SUCCESS;
+                if (WinUsb_ControlTransfer(m_GeneaDevInfo.winUsbHandle, SetupPacket, dataStage, Convert.ToUInt16(dataStage.Length), ref LengthTransferred, IntPtr.Zero))
+                {
+                    retVal = eReturn.SUCCESS;
+                }
             }
             catch
             {
@@ -334,7 +338,7 @@ namespace GeneaPCDriver {
                 }
                 else
                 {
-                    retVal = eReturn.SUCCESS; //We should have gotten a timeout.  Sometimes Windows misreports another error code; this is true.
+                    retVal = eReturn.FAILURE;
                 }
             }
 
@@ -457,15 +461,15 @@ namespace GeneaPCDriver {
             try
             {
                 retVal = WinUsb_ReadPipe(m_GeneaDevInfo.winUsbHandle, m_GeneaDevInfo.bulkInPipe, buffer, bufferLength, ref bytesRead, IntPtr.Zero);
-                readResult = eReturn.SUCCESS;
+                readResult = retVal ? eReturn.SUCCESS : eReturn.FAILURE;
             }
             catch
             {
                 readResult = eReturn.FAILURE;
             }
 
-            // This is reached only when the call throws. retVal then still holds false, so the
-            // error code decides the result.
+            // This is reached when the read fails or the call throws. retVal then holds false, so
+            // the error code decides the result.
             if (readResult == eReturn.FAILURE)  // something bad happened, get the error and handle it.
             {
                 readResult = eReturn.FAILURE;
@@ -552,7 +556,7 @@ namespace GeneaPCDriver {
             try
             {
                 retVal = WinUsb_WritePipe(m_GeneaDevInfo.winUsbHandle, m_GeneaDevInfo.bulkOutPipe, buffer, bufferLength, ref BytesWritten, IntPtr.Zero);
-                writeResult = eReturn.SUCCESS;
+                writeResult = retVal ? eReturn.SUCCESS : eReturn.FAILURE;
             }
             catch
             {
@@ -799,7 +803,6 @@ namespace GeneaPCDriver {
                 // ValueLength must equal the size of value, which is 1 byte here and 4 bytes in
                 // the UInt32 overload.
                 retVal = WinUsb_SetPipePolicy(m_GeneaDevInfo.winUsbHandle, pipeId, policyType, 1, ref value);
-                retVal = true;
             }
             catch
             {
@@ -823,7 +826,6 @@ namespace GeneaPCDriver {
                 // WinUsb_SetPipePolicy1 binds the same native entry point with a ref uint, so
                 // millisecond timeouts can be passed as 4-byte values.
                 retVal = WinUsb_SetPipePolicy1(m_GeneaDevInfo.winUsbHandle, pipeId, policyType, 4, ref value);
-                retVal = true;
             }
             catch
             {
