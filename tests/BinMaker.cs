@@ -26,7 +26,7 @@ namespace JalsaVio.Tests
                 (byte)(z >> 4), (byte)(((z & 0xf) << 4) | ((light >> 6) & 0xf)), (byte)(((light & 0x3f) << 2) | (button ? 2 : 0)) };
         }
 
-        public static string Write(int pages, string serial = "012345", string extraPageLine = null)
+        public static string Write(int pages, string serial = "012345", string extraPageLine = null, int missingPage = -1)
         {
             string path = TempFile(".bin");
             var sb = new StringBuilder();
@@ -61,7 +61,7 @@ namespace JalsaVio.Tests
             {
                 line(""); line("Recorded Data");
                 line("Device Unique Serial Code:" + serial);
-                line("Sequence Number:" + p);
+                line("Sequence Number:" + (missingPage >= 0 && p >= missingPage ? p + 1 : p));
                 line("Page Time:" + new DateTime(2024, 2, 3, 10, 0, 0).AddSeconds(p * 3).ToString("yyyy-MM-dd HH:mm:ss:fff"));
                 line("Unassigned:");
                 line("Temperature:" + (20 + p % 10) + ".5");

@@ -77,6 +77,42 @@ namespace JalsaVio.Tests
         }
 
         [Fact]
+        public void PageGivenOneFormOfPointsDropsTheOtherFormItHeld()
+        {
+            using (var device = GeneaDeviceManager.CreateFileDevice(BinMaker.Write(2), new ErrorLog()))
+            {
+                var pages = device.ReadData(1, 2);
+                pages[0].SetPointData(null, pages[1].RawPointData, 300, device);
+                Assert.Equal(pages[1].DataPoints[3].XAccel, pages[0].DataPoints[3].XAccel);
+            }
+        }
+
+        [Fact]
+        public void ReplayEndsOnAnEmptyRecordingAndTimesAMissingPageInItsPlace()
+        {
+            // A recording cut off after its header: pages counted, none written.
+            string cut = BinMaker.Write(0);
+            File.WriteAllText(cut, File.ReadAllText(cut).Replace("Number of Pages:0", "Number of Pages:5"));
+            using (var device = GeneaDeviceManager.CreateFileDevice(cut, new ErrorLog()))
+            {
+                device.BeginStreamData();
+                UsbDriverTests.WaitFor(() => !device.IsStoredStreaming);
+            }
+
+            // Pages 0, 1 and 3 at 100 Hz: page 2 is made up, and each page starts 3 s after the last.
+            var begins = new System.Collections.Generic.List<Tuple<uint, float>>();
+            using (var device = GeneaDeviceManager.CreateFileDevice(BinMaker.Write(3, missingPage: 2), new ErrorLog()))
+            {
+                device.DataPageBegin += (s, e) => { lock (begins) begins.Add(Tuple.Create(e.DataPage.DataHeader.SequenceNumber, e.TimeBase)); };
+                device.BeginStreamStoredData(100000);
+                UsbDriverTests.WaitFor(() => { lock (begins) return begins.Count >= 4; });
+                device.EndStreamData(true);
+            }
+            Assert.Equal(new uint[] { 0, 1, 2, 3 }, begins.Take(4).Select(b => b.Item1).ToArray());
+            Assert.Equal(new float[] { 0, 3, 6, 9 }, begins.Take(4).Select(b => (float)Math.Round(b.Item2, 3)).ToArray());
+        }
+
+        [Fact]
         public void LocalErrorLogCountsItsOwnErrorsAndForwardsEach()
         {
             var outer = new ErrorLog();

@@ -592,7 +592,7 @@ namespace VelmeFen.GeneaLibrary
 
             //this could be made more efficient
             long pageDigitsCumulative = 0;
-            int tmpStartPageSQN = pageNum;
+            int tmpStartPageSQN = startPageSQN + pageNum;
             for (int i = firstPageDigits; i <= lastPageDigits; i++)
             {
                 int PageSQNForEachDigit = (int)Math.Pow(10, i);

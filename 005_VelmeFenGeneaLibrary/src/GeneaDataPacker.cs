@@ -335,6 +335,7 @@ namespace VelmeFen.GeneaLibrary
                 throw new ArgumentException("GeneaDataPacker.UnpackGetData - Not enough packed data from getdata command");
             }
             UnpackLogger logger = new UnpackLogger(errorLog);
+            bool headersUnpacked = true;
             for (int page = 0; page < numOfPages; page++)
             {
                 // The offset is page * 1824, so page 2 starts at byte 3648.
@@ -357,15 +358,14 @@ namespace VelmeFen.GeneaLibrary
                 GeneaDataHeader pageHeader = new GeneaDataHeader();
                 // Points begin after the 22-byte header, counted from just past the ack.
                 var pageData = packedData.Slice(dataStreamIndex + 22, 1800);
-                // The header result and its errors go to errorLog but not to this method's logger.
-                // So the value returned depends only on this logger, which records nothing, and a
-                // failed header still gives true.
-                UnpackGeneaDataHeader(packedData, dataStreamIndex, pageHeader, errorLog);
+                // The header's errors go to errorLog; a failed header makes the result false.
+                if (!UnpackGeneaDataHeader(packedData, dataStreamIndex, pageHeader, errorLog))
+                    headersUnpacked = false;
                 var dataPage = new GeneaDataPage(pageHeader, pageData);
                 dataPage.UpdatePointData(device);
                 dataPages.Add(dataPage);
             }
-            return logger.ErrorCount == 0;
+            return logger.ErrorCount == 0 && headersUnpacked;
         }
 
         /// <summary>

@@ -114,6 +114,9 @@ namespace VelmeFen.GeneaLibrary
 				// truncated rather than kept.
 				DataPoints = new GeneaDataPoint[numPoints];
 				Array.Copy(pointData, DataPoints, numPoints);
+				// The other form is made again from these points unless it is given too.
+				if (rawPointData == null)
+					RawPointData = null;
 			}
 
 			if (rawPointData != null)
@@ -125,6 +128,8 @@ namespace VelmeFen.GeneaLibrary
 					throw new ArgumentException("Raw point data is insufficient for number of points");
 				RawPointData = new byte[rawBytesLength];
 				Array.Copy(rawPointData, RawPointData, rawBytesLength);
+				if (pointData == null)
+					DataPoints = null;
 			}
 
 			// Update missing raw/point data...

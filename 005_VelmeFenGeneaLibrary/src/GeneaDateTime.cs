@@ -127,7 +127,7 @@ namespace VelmeFen.GeneaLibrary
 					// reads as 0.
 					var datetime = new DateTime(Year, Month, Day, Hour, Minute, Second, DateTimeKind.Utc);
 					// One millisecond is 10,000 ticks. For example, 1.5 ms adds 15,000 ticks.
-					return datetime.Ticks + (long)(_millisecsHP * 10000);
+					return datetime.Ticks + (long)Math.Round(_millisecsHP * 10000);
 				}
 				catch (Exception)
 				{

@@ -665,9 +665,11 @@ namespace VelmeFen.GeneaLibrary
 
                 ThreadUtils.WaitForTimeout(delegate { return (IsStreamingStoredData); }, 100);    // Wait nicely for thread to expire
 
-                if (IsStreamingStoredData)
+                // The thread clears the field as it ends, so it is read once.
+                Thread streamThread = _streamThread;
+                if (streamThread != null)
                 {
-                    _streamThread.Abort();
+                    streamThread.Abort();
 
                     ThreadUtils.WaitForTimeout(delegate { return (IsStreamingStoredData); }, 100);    // Wait for thread to abort
                 }
@@ -692,6 +694,10 @@ namespace VelmeFen.GeneaLibrary
                 while (terminate)
                 {
                     GeneaDataPage page = ReadFirstData();
+
+                    // With no stored data there is nothing to replay, so the thread ends.
+                    if (page == null)
+                        break;
 
                     while ((terminate) && (page != null))
                     {
@@ -940,7 +946,15 @@ namespace VelmeFen.GeneaLibrary
             fileIO.OpenFile();
 
             // The file is opened here; passing true lets the device open and close its IO itself.
-            return GeneaDeviceFactory.CreateDevice(new GeneaFileDeviceIO(fileIO), true);
+            try
+            {
+                return GeneaDeviceFactory.CreateDevice(new GeneaFileDeviceIO(fileIO), true);
+            }
+            catch
+            {
+                fileIO.CloseFile();
+                throw;
+            }
         }
 
         /// <summary>
@@ -1002,6 +1016,8 @@ namespace VelmeFen.GeneaLibrary
             // Listeners are told before the device is disposed so they can still read it. An
             // unknown ID throws KeyNotFoundException from the indexer.
             OnGeneaDeviceRemoved(deviceID);
+
+            _StopDeviceFileStream(deviceID);
 
             IGeneaDevice device = _devices[deviceID];
 

@@ -72,6 +72,17 @@ namespace VelmeFen.GeneaLibrary
 		// Dispose device method...
 		protected virtual void Dispose(bool disposing)
 		{
+			// Stop listening to the I/O device, which may live on...
+			if (disposing && _deviceIO != null)
+			{
+				_deviceIO.StatusUpdate -= _OnStatusUpdate;
+				_deviceIO.DeviceEraseProgress -= _OnDeviceEraseProgress;
+				_deviceIO.DataPageHeader -= _OnDeviceDataPageHeader;
+				_deviceIO.DataPoint -= _OnDeviceDataPoint;
+				_deviceIO.DataPageEnd -= _OnDeviceDataPageEnd;
+				_deviceIO.DataPageReset -= _OnDeviceDataPageReset;
+			}
+
 			// Dispose I/O device if held by this device...
 			if (disposing && _manageDevIO && _deviceIO != null)
 				_deviceIO.Dispose();
@@ -380,7 +391,7 @@ namespace VelmeFen.GeneaLibrary
 				if (_maxDataPointEventFrequency > 0)
 					_pointsPerDataPointEvent = (int)DeviceSetup.ConfigInfo.MeasurementFrequency / _maxDataPointEventFrequency;
 				else
-					_pointsPerDataPointEvent = _maxDataPointEventFrequency;
+					_pointsPerDataPointEvent = -1;
 			}
 		}
 		
@@ -624,6 +635,9 @@ namespace VelmeFen.GeneaLibrary
 
 				// Set last good page as the fake page we've just sent...
 				_lastGoodPage = fake_page;
+
+				// The next page, fake or real, starts one page later...
+				_timeBase += _timePeriod * GeneaDataPage.NUM_DATA_POINTS_COMPLETE;
 			}
 		}
 

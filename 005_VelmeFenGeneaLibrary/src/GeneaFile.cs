@@ -138,10 +138,9 @@ namespace VelmeFen.GeneaLibrary
                 paramValue = _TrimSeparators(paramValue);
             }
             if (minValueChars > 0) {
-                // Continuation lines are appended until the value reaches minValueChars plus two,
-                // the two allowing for the CR LF kept on each line because trimming is off in this
-                // mode. For example, minValueChars 10 needs at least 12 chars.
-                while (paramValue.Length < minValueChars + 2) {
+                // Continuation lines are appended until the value, less the line ending kept on
+                // its last line (or cut with trailing separators), reaches minValueChars.
+                while (paramValue.TrimEnd(EOLN_CHARS).Length < minValueChars) {
                     GeneaFilePosition positionDummy;
                     line = _ReadNextLine(false, out positionDummy);
                     if (line.Length == 0) {
@@ -213,11 +212,11 @@ namespace VelmeFen.GeneaLibrary
         }
 
         /// <summary>
-        /// A target line behind the current one forces a restart from the start of the file. If
+        /// A target line at or behind the current one forces a restart from the start of the file. If
         /// lineNo is blank or past the end, this returns null at end of file.
         /// </summary>
         public GeneaFileItem SkipToLine(int lineNo) {
-            if (this.LineNumber > lineNo) {
+            if (this.LineNumber >= lineNo) {
                 this.FilePosition = null;
             }
             GeneaFileItem item = null;
@@ -317,11 +316,10 @@ namespace VelmeFen.GeneaLibrary
         }
 
         public void WriteData(params string[] data) {
-            string outLine = "";
+            string outLine = null;
             foreach(var item in data) {
-                // Empty items at the front add no separator, so they shift the columns of later
-                // items.
-                if (!outLine.IsNullOrEmpty()) {
+                // Every item but the first is preceded by a separator, empty ones included.
+                if (outLine != null) {
                     outLine += _separator.ToString();
                 }
                 outLine += item;

@@ -127,9 +127,9 @@ namespace VelmeFen.GeneaLibrary
             {
                 throw new GeneaDataException("Invalid timezone GMT delta minutes " + deltaGMT);
             }
-            // Minutes are subtracted for negative hours so "-05:30" gives -330 rather than -270;
-            // "-00:30" parses as +30 because the zero hour has no sign.
-            return hours >= 0 ? (hours * 60 + minutes) : (hours * 60 - minutes);
+            // Minutes are subtracted for a negative offset so "-05:30" gives -330 rather than -270,
+            // and "-00:30" gives -30.
+            return fmts[0].TrimStart().StartsWith("-") ? (hours * 60 - minutes) : (hours * 60 + minutes);
         }
     }
 }
