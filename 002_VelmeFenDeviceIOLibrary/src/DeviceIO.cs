@@ -66,7 +66,8 @@ namespace VelmeFen.DeviceIOLibrary
                 //dispose of member objects etc. here
                 if (IsAsyncReading)
                 {
-                    EndAsyncDataRead();
+                    // A reader blocked in DataRead is given up to ReadTimeout to leave.
+                    EndAsyncDataRead(ReadTimeout);
                 }
                 if (IsOpen)
                 {
@@ -189,12 +190,13 @@ namespace VelmeFen.DeviceIOLibrary
             // cleared its reference.
             get
             {
-                if (_asyncReadThread == null)
+                Thread asyncReadThread = _asyncReadThread;
+                if (asyncReadThread == null)
                 {
                     return false;
                 }
 
-                return _asyncReadThread.IsAlive;
+                return asyncReadThread.IsAlive;
             }
         }
 
@@ -206,7 +208,15 @@ namespace VelmeFen.DeviceIOLibrary
         {
             if (IsAsyncReading)
             {
-                _asyncReadTerminateEvent.Set();
+                // The reader may be leaving by itself meanwhile, closing the event and clearing
+                // the thread.
+                lock (_asyncReadLock)
+                {
+                    if (_asyncReadTerminateEvent != null)
+                    {
+                        _asyncReadTerminateEvent.Set();
+                    }
+                }
 
                 // With timeout 0 there is no grace period, so a running reader is aborted straight
                 // away.
@@ -215,9 +225,10 @@ namespace VelmeFen.DeviceIOLibrary
                     ThreadUtils.WaitForTimeout(() => { return IsAsyncReading; }, timeout);
                 }
 
-                if (IsAsyncReading)
+                Thread asyncReadThread = _asyncReadThread;
+                if (asyncReadThread != null)
                 {
-                    _asyncReadThread.Abort();
+                    asyncReadThread.Abort();
                     ThreadUtils.WaitForTimeout(() => { return IsAsyncReading; }, timeout);
                 }
             }
@@ -253,20 +264,25 @@ namespace VelmeFen.DeviceIOLibrary
             } catch (Exception e)
             {
                 Logger.WriteLine(String.Format("DeviceIOBase Async Read Thread Terminated on Exception - {0}", e.Message), LoggerColour.Red);
+            } finally
+            {
+                // Runs on every exit path, including abort (which is raised again after its
+                // catch) and exceptions, so IsAsyncReading reads false afterwards.
+                _TidyAsyncDataRead();
             }
-            // Runs on every exit path, including abort and exceptions, so IsAsyncReading reads
-            // false afterwards.
-            _TidyAsyncDataRead();
         }
 
         private void _TidyAsyncDataRead()
         {
-            if (_asyncReadTerminateEvent != null)
+            lock (_asyncReadLock)
             {
-                _asyncReadTerminateEvent.Close();
+                if (_asyncReadTerminateEvent != null)
+                {
+                    _asyncReadTerminateEvent.Close();
+                }
+                _asyncReadTerminateEvent = null;
+                _asyncReadThread = null;
             }
-            _asyncReadTerminateEvent = null;
-            _asyncReadThread = null;
         }
 
         ///<summary>
@@ -286,6 +302,7 @@ namespace VelmeFen.DeviceIOLibrary
 
         private Thread _asyncReadThread;
         private EventWaitHandle _asyncReadTerminateEvent;
+        private readonly object _asyncReadLock = new object();
         private int _asyncReadMaxBytes;
 
         #endregion

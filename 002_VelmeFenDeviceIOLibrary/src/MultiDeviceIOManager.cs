@@ -24,7 +24,14 @@ namespace VelmeFen.DeviceIOLibrary
         public override List<IDeviceIO> Devices
         {
             // Returns a snapshot copy, so changes to the list do not affect the manager.
-            get { return _devices.Values.ToList(); }
+            get
+            {
+                // Sub-managers add and remove devices from their own monitor threads.
+                lock (_devices)
+                {
+                    return _devices.Values.ToList();
+                }
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -132,7 +139,10 @@ namespace VelmeFen.DeviceIOLibrary
             // inside a DeviceAdded handler does not yet include it. A device ID seen again
             // overwrites the earlier entry.
             OnDeviceAdded(e);
-            _devices[e.Device.DeviceID] = e.Device;
+            lock (_devices)
+            {
+                _devices[e.Device.DeviceID] = e.Device;
+            }
         }
 
         protected virtual void OnManagerDeviceRemoved(object sender, DeviceRemovedEventArgs e)
@@ -141,7 +151,10 @@ namespace VelmeFen.DeviceIOLibrary
             {
                 // The entry is removed before listeners are notified, and removing an unknown ID
                 // is a no-op.
-                _devices.Remove(e.DeviceID);
+                lock (_devices)
+                {
+                    _devices.Remove(e.DeviceID);
+                }
                 OnDeviceRemoved(e);
             }
             catch(Exception)

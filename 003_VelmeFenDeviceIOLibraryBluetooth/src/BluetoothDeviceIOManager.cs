@@ -75,7 +75,9 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
                 // iterating _devices.
                 if (this.IsMonitoring)
                 {
-                    this.StopMonitor();
+                    // Waits for the thread (its wait for events takes up to a second), aborting
+                    // it if it has not stopped by then.
+                    this.StopMonitor(1000);
                 }
                 foreach (KeyValuePair<string, DiscoveredDevice> kvp in _devices)
                 {
@@ -241,11 +243,15 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
             get
             {
                 List<IDeviceIO> devices = new List<IDeviceIO>();
-                foreach (DiscoveredDevice dd in _devices.Values)
+                // The monitor thread and the discovery callback change _devices under _locker.
+                lock (_locker)
                 {
-                    if (dd != null && dd.Device != null)
+                    foreach (DiscoveredDevice dd in _devices.Values)
                     {
-                        devices.Add(dd.Device);
+                        if (dd != null && dd.Device != null)
+                        {
+                            devices.Add(dd.Device);
+                        }
                     }
                 }
 
@@ -318,12 +324,21 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
                                 _discovering = true;
                                 _btAutoDisco.Reset();
 
-                                this.OnDiscoverDevicesStart();
+                                try
+                                {
+                                    this.OnDiscoverDevicesStart();
 
-                                // Discover all reachable remote bluetooth devices. This is an asynchronous operation with
-                                // results delivered via _OnDiscoverBTDevicesComplete
-                                //
-                                bluetooth.DiscoverDevicesAsync(BT_DISCOVER_MAX_DEVICES, true, false, true, true, null);
+                                    // Discover all reachable remote bluetooth devices. This is an asynchronous operation with
+                                    // results delivered via _OnDiscoverBTDevicesComplete
+                                    //
+                                    bluetooth.DiscoverDevicesAsync(BT_DISCOVER_MAX_DEVICES, true, false, true, true, null);
+                                }
+                                catch
+                                {
+                                    // No discovery is under way, so a later pass may start one.
+                                    _discovering = false;
+                                    throw;
+                                }
                             }
                         }
                         catch (Exception ex)
