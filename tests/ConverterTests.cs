@@ -141,6 +141,78 @@ namespace JalsaVio.Tests
         }
 
         [Fact]
+        public void SavedSubsetAveragesEpochsWithALightChannelLeftOut()
+        {
+            string csv = BinMaker.TempFile(".csv"), saved = BinMaker.TempFile(".csv");
+            new DataConverter().ConvertSingleBinToCsv(BinMaker.Write(12), csv);
+            Viewer viewer = AllChannels();
+            viewer.LightMeterChecked = false;
+            viewer.GetDataFromCSVFile(csv, 101);
+            Chart chart = AnalysisChart("m_DataAnalysisChartArea"), subset = AnalysisChart("DataSubsetChartArea");
+            viewer.PlotDataAnalysisGraph(chart);
+            viewer.GetDataForSelectedPortion(chart, 1, 3600);
+            viewer.PlotDataSubsetGraph(subset);
+            Assert.Equal(eReturn.SUCCESS, viewer.SaveDataSubset(subset, saved));
+            // 36 s of samples: the epochs closing at 0, 15 and 30 s.
+            Assert.Equal(new[] { "10:00:00:000", "10:00:15:000", "10:00:30:000" }, DataRows(saved).Select(r => r.Split(',')[0].Split(' ')[1]).ToArray());
+        }
+
+        [Fact]
+        public void CsvRangeToTheLastRowSavesWithTheChannelsChosen()
+        {
+            string csv = BinMaker.TempFile(".csv"), saved = BinMaker.TempFile(".csv");
+            new DataConverter().ConvertSingleBinToCsv(BinMaker.Write(4), csv);
+            Viewer viewer = AllChannels();
+            viewer.AccXChecked = false;
+            viewer.GetDataFromCSVFile(csv, 101);
+            Chart chart = AnalysisChart("m_DataAnalysisChartArea");
+            viewer.PlotDataAnalysisGraph(chart);
+            viewer.GetDataForSelectedPortion(chart, 1001, 1200);
+            viewer.PlotDataSubsetGraph(AnalysisChart("DataSubsetChartArea"));
+            Assert.Equal(eReturn.SUCCESS, viewer.SaveCSVDataSubsetInfo(csv, saved));
+            Assert.Equal(200, DataRows(saved).Length);
+            Assert.All(DataRows(saved), r => Assert.Equal(7, r.Split(',').Length));
+        }
+
+        [Fact]
+        public void LongBinRangeKeepsEverySecondSampleAtItsTime()
+        {
+            string bin = BinMaker.Write(300);
+            Viewer viewer = AllChannels();
+            uint recovered;
+            // 900 s at 100 Hz is more than the view holds, so every second sample is kept.
+            Assert.Equal(eReturn.SUCCESS, viewer.PrepareDataSubsetInfo(bin, new System.DateTime(2024, 2, 3, 10, 0, 0), new System.DateTime(2024, 2, 3, 10, 15, 0), out recovered));
+            Chart chart = AnalysisChart("m_DataAnalysisChartArea");
+            Assert.Equal(eReturn.SUCCESS, viewer.PlotDataAnalysisGraph(chart));
+            Assert.Equal(300 * 150, chart.Series["AccX"].Points.Count);
+            string range = "";
+            Assert.Equal(eReturn.SUCCESS, viewer.GetStartAndEndDateFromGraph(chart, 1, 2, ref range));
+            Assert.Equal("2024-02-03 10:00:00:000#2024-02-03 10:00:00:020", range);
+        }
+
+        [Fact]
+        public void BinFrequencyReadsTheSameInACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Viewer viewer = AllChannels();
+                Assert.Equal(eReturn.SUCCESS, viewer.GetDataFromBINFile(BinMaker.Write(2)));
+                Chart chart = AnalysisChart("m_DataAnalysisChartArea");
+                viewer.PlotDataAnalysisGraph(chart);
+                string range = "";
+                viewer.GetStartAndEndDateFromGraph(chart, 1, 2, ref range);
+                // Six samples of 10 ms apart.
+                Assert.Equal("2024-02-03 10:00:00:000#2024-02-03 10:00:00:060", range);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ExportedRangeMatchesTheFile()
         {
             string bin = BinMaker.Write(6), full = BinMaker.TempFile(".csv"), export = BinMaker.TempFile(".csv");

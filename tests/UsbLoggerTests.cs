@@ -94,6 +94,10 @@ namespace JalsaVio.Tests
         [Fact]
         public void DevicePageShowsWhatTheLoggerHoldsAndItsValuesMove()
         {
+            string dir = m_Loggers.Make("300016", 120);
+            byte[] id = File.ReadAllBytes(Path.Combine(dir, "id"));
+            id[329] = 0;
+            File.WriteAllBytes(Path.Combine(dir, "id"), id);
             Connect("300005");
             var capabilities = new DeviceCapabilities();
             DeviceData device;
@@ -113,6 +117,12 @@ namespace JalsaVio.Tests
             Assert.Equal(eReturn.SUCCESS, capabilities.GetSensorOutputData("300005", device));
             Assert.NotEqual(x, device.ObjDeviceStatusInfo.AccXaxis);
             Assert.NotEqual(second, device.ObjDeviceStatusInfo.deviceTime.Second);
+
+            // A logger with a button and a temperature sensor but no light sensor.
+            using (var page = new DeviceCapabilitiesUI())
+            {
+                page.ActivateView("300016");
+            }
         }
 
         [Fact]
@@ -163,7 +173,10 @@ namespace JalsaVio.Tests
             var ids = Connect("300011", "300012");
             var failed = new List<string>();
             DateTime now = DateTime.Now;
-            Assert.Equal(eReturn.SUCCESS, new ConfigurationSetup().EraseAndConfigure(ids, Settings(now), failed, SetDeviceTime.Local));
+            DeviceData settings = Settings(now);
+            // A character with no byte of its own goes to the logger as '?'.
+            settings.ObjTrialInfo.TrialNotes = "trial notes \u20ac";
+            Assert.Equal(eReturn.SUCCESS, new ConfigurationSetup().EraseAndConfigure(ids, settings, failed, SetDeviceTime.Local));
             Assert.Empty(failed);
             foreach (string id in ids)
             {
@@ -176,7 +189,7 @@ namespace JalsaVio.Tests
                 Assert.Equal("GMT +01:00", device.ObjDeviceInfo.TimeZone);
                 Assert.Equal("op7", device.ObjDeviceInfo.ConfigOperatorID);
                 Assert.Equal("Centre A", device.ObjTrialInfo.StudyCentre);
-                Assert.Equal("trial notes", device.ObjTrialInfo.TrialNotes);
+                Assert.Equal("trial notes ?", device.ObjTrialInfo.TrialNotes);
                 Assert.Equal("S42", device.ObjSubjectInfo.SubjectCode);
                 Assert.Equal("left wrist", device.ObjSubjectInfo.BodyLocation);
                 Assert.Equal(new DateTime(1980, 5, 6), device.ObjSubjectInfo.DateOfBirth);
@@ -213,12 +226,15 @@ namespace JalsaVio.Tests
                 DeviceData unpackable = Settings(DateTime.Now);
                 unpackable.ObjDeviceInfo.ConfigTime = new PageTime();
                 new ConfigurationSetup().EraseAndConfigure(ids, unpackable, failed, SetDeviceTime.Local);
+                unpackable = Settings(DateTime.Now);
+                unpackable.ObjDeviceInfo.TimeZone = "GMT 05:30";
+                new ConfigurationSetup().EraseAndConfigure(ids, unpackable, failed, SetDeviceTime.Local);
             }
             finally
             {
                 m_Manager.ConfigProgress -= onProgress;
             }
-            Assert.Equal(ids.Concat(ids), ended);
+            Assert.Equal(ids.Concat(ids).Concat(ids), ended);
         }
 
         /// <summary>

@@ -355,6 +355,7 @@ namespace JalsaVio
                     Properties.Settings.Default.DataConvertorInputBINPath1 = Path.GetDirectoryName(browseFiles.FileName);
                     Properties.Settings.Default.Save();
                 }
+                browseFiles.Dispose();
             }
             catch (Exception exc)
             {
@@ -385,6 +386,7 @@ namespace JalsaVio
                     Properties.Settings.Default.DataConvertorInputBINPath2 = Path.GetDirectoryName(browseFiles.FileName);
                     Properties.Settings.Default.Save();
                 }
+                browseFiles.Dispose();
             }
             catch (Exception exc)
             {
@@ -415,6 +417,7 @@ namespace JalsaVio
                     Properties.Settings.Default.DataConvertorInputBINPath3 = Path.GetDirectoryName(browseFiles.FileName);
                     Properties.Settings.Default.Save();
                 }
+                browseFiles.Dispose();
             }
             catch (Exception exc)
             {
@@ -445,6 +448,7 @@ namespace JalsaVio
                     Properties.Settings.Default.DataConvertorInputBINPath4 = Path.GetDirectoryName(browseFiles.FileName);
                     Properties.Settings.Default.Save();
                 }
+                browseFiles.Dispose();
             }
             catch (Exception exc)
             {
@@ -475,6 +479,7 @@ namespace JalsaVio
                     Properties.Settings.Default.DataConvertorInputBINPath5 = Path.GetDirectoryName(browseFiles.FileName);
                     Properties.Settings.Default.Save();
                 }
+                browseFiles.Dispose();
             }
             catch (Exception exc)
             {
@@ -615,7 +620,7 @@ namespace JalsaVio
                                             // overwriting, so the question is only asked for typed
                                             // or reused paths. The flag is set back to true after
                                             // every attempt so the next run asks again.
-                                            if(m_SaveFileCancled == true)
+                                            if(m_SaveFileCancled == true || saveToPath != saveCSVFile.FileName)
                                             {
                                                 if (File.Exists(saveToPath))
                                                 {
@@ -655,7 +660,10 @@ namespace JalsaVio
                                                     }
                                                     catch
                                                     {
-                                                        eRetval = eReturn.OUT_OF_MEMORY;
+                                                        // Any error, not only a full disk: the plain
+                                                        // failure, which removes the partly written
+                                                        // output.
+                                                        eRetval = eReturn.FAILURE;
                                                     }
                                                 }
                                                 else
@@ -668,7 +676,10 @@ namespace JalsaVio
                                                     }
                                                     catch
                                                     {
-                                                        eRetval = eReturn.OUT_OF_MEMORY;
+                                                        // Any error, not only a full disk: the plain
+                                                        // failure, which removes the partly written
+                                                        // output.
+                                                        eRetval = eReturn.FAILURE;
                                                     }
 
                                                     // The save flag is reset after every single-file

@@ -305,9 +305,12 @@ namespace JalsaVio
             foreach (char c in test)
             {
                 int tmp = c;
-                // Each UTF-16 char is written as at least two hex digits; a char above 0xFF gives
-                // more digits, which shifts every later pair and lengthens the byte array past its
-                // fixed field.
+                // Each char is written as two hex digits, one byte; a char above 0xFF has no byte
+                // of its own and is written as '?'.
+                if (tmp > 0xFF)
+                {
+                    tmp = '?';
+                }
                 hex += string.Format("{0:x2}", (uint)Convert.ToUInt32(tmp.ToString()));
             }
 
@@ -540,23 +543,32 @@ namespace JalsaVio
                 string[] timeZ = deviceData.ObjDeviceInfo.TimeZone.Split(' ');
                 if (timeZ.Length == 2)
                 {
-                    if (timeZ[1].Contains("+"))
+                    // An offset with no sign, no colon or no number cannot be packed, so the
+                    // block fails.
+                    try
                     {
-                        string[] timeZZ = timeZ[1].Remove(timeZ[1].IndexOf('+'), 1).Split(':');
-                        timeZone[0] = 0;
-                        byte[] timebcd = IntToBCD(Convert.ToInt32(timeZZ[0]));
-                        timeZone[1] = timebcd[1];
-                        timebcd = IntToBCD(Convert.ToInt32(timeZZ[1]));
-                        timeZone[2] = timebcd[1];
+                        if (timeZ[1].Contains("+"))
+                        {
+                            string[] timeZZ = timeZ[1].Remove(timeZ[1].IndexOf('+'), 1).Split(':');
+                            timeZone[0] = 0;
+                            byte[] timebcd = IntToBCD(Convert.ToInt32(timeZZ[0]));
+                            timeZone[1] = timebcd[1];
+                            timebcd = IntToBCD(Convert.ToInt32(timeZZ[1]));
+                            timeZone[2] = timebcd[1];
+                        }
+                        else
+                        {
+                            string[] timeZZ = timeZ[1].Remove(timeZ[1].IndexOf('-'), 1).Split(':');
+                            timeZone[0] = 1;
+                            byte[] timebcd = IntToBCD(Convert.ToInt32(timeZZ[0]));
+                            timeZone[1] = timebcd[1];
+                            timebcd = IntToBCD(Convert.ToInt32(timeZZ[1]));
+                            timeZone[2] = timebcd[1];
+                        }
                     }
-                    else
+                    catch (Exception)
                     {
-                        string[] timeZZ = timeZ[1].Remove(timeZ[1].IndexOf('-'), 1).Split(':');
-                        timeZone[0] = 1;
-                        byte[] timebcd = IntToBCD(Convert.ToInt32(timeZZ[0]));
-                        timeZone[1] = timebcd[1];
-                        timebcd = IntToBCD(Convert.ToInt32(timeZZ[1]));
-                        timeZone[2] = timebcd[1];
+                        return eReturn.FAILURE;
                     }
                 }
                 else

@@ -165,8 +165,9 @@ namespace JalsaVio
             worker.RunWorkerCompleted += (s, args) =>
             {
                 m_ConfigureButton.Enabled = true;
-                m_StatusLabel.Text = failed.Count > 0 ? "Configuration failed for devices: " + string.Join(", ", failed) : "Device configuration successful";
-                MessageBox.Show(this, m_StatusLabel.Text, "VelmeFen PC Software", MessageBoxButtons.OK, failed.Count > 0 ? MessageBoxIcon.Error : MessageBoxIcon.Information);
+                bool succeeded = args.Error == null && failed.Count == 0;
+                m_StatusLabel.Text = args.Error != null ? "Configuration failed: " + args.Error.Message : failed.Count > 0 ? "Configuration failed for devices: " + string.Join(", ", failed) : "Device configuration successful";
+                MessageBox.Show(this, m_StatusLabel.Text, "VelmeFen PC Software", MessageBoxButtons.OK, succeeded ? MessageBoxIcon.Information : MessageBoxIcon.Error);
             };
             m_ConfigureButton.Enabled = false;
             worker.RunWorkerAsync();

@@ -237,14 +237,14 @@ namespace JalsaVio
 			// use the same correction.
 			device.ZAxisTemperatureCompensation = LIVE_TEMP_COMP;
 
+			// The item must be in the list before streaming is updated. Otherwise the status
+			// events raised by the device could not find it through FindDeviceListItem.
+			_devices.Add(item);
+
 			if(AlwaysStream)
 			{
 				device.BeginStreamData();
 			}
-
-			// The item must be in the list before streaming is updated. Otherwise the status
-			// events raised by the device could not find it through FindDeviceListItem.
-			_devices.Add(item);
 
 			Sound.PlayAlias("DeviceConnect", true);
 
@@ -311,31 +311,41 @@ namespace JalsaVio
 
 		// *** Live Device Monitoring Methods ***
 
+		// The device list is looked up on the UI thread, which alone adds and removes its items.
 		private void OnLiveDeviceStatusUpdate(object sender, GeneaStatusUpdateEventArgs e)
 		{
-			var dev = FindDeviceListItem(e.GeneaDeviceID);
-			if(dev != null)
+			BeginInvoke(new Action(() =>
 			{
-				BeginInvoke(new Action(() => UpdateDeviceStatus(dev, e.Status.BatteryVoltage)));
-			}
+				var dev = FindDeviceListItem(e.GeneaDeviceID);
+				if(dev != null)
+				{
+					UpdateDeviceStatus(dev, e.Status.BatteryVoltage);
+				}
+			}));
 		}
 
 		private void OnLiveDeviceDataPageBegin(object sender, GeneaDeviceDataPageEventArgs e)
 		{
-			var dev = FindDeviceListItem(e.GeneaDeviceID);
-			if(dev != null)
+			BeginInvoke(new Action(() =>
 			{
-				BeginInvoke(new Action(() => UpdateDeviceStatus(dev, e.DataPage.DataHeader.BatteryVoltage)));
-			}
+				var dev = FindDeviceListItem(e.GeneaDeviceID);
+				if(dev != null)
+				{
+					UpdateDeviceStatus(dev, e.DataPage.DataHeader.BatteryVoltage);
+				}
+			}));
 		}
 
 		private void OnLiveDeviceDataPageError(object sender, GeneaDeviceDataPageErrorEventArgs e)
 		{
-			var dev = FindDeviceListItem(e.GeneaDeviceID);
-			if(dev != null)
+			BeginInvoke(new Action(() =>
 			{
-				BeginInvoke(new Action(() => JalsaVioForm.SetStatusString("Data error detected in device " + dev.DeviceUniqueSerialCode + " stream, skipping to next page")));
-			}
+				var dev = FindDeviceListItem(e.GeneaDeviceID);
+				if(dev != null)
+				{
+					JalsaVioForm.SetStatusString("Data error detected in device " + dev.DeviceUniqueSerialCode + " stream, skipping to next page");
+				}
+			}));
 		}
 
 		private void UpdateDeviceStatus(ListViewDeviceItem dev, float batteryVoltage)
@@ -392,6 +402,8 @@ namespace JalsaVio
 					}
 
 					liveDeviceItem = null;
+					// No device is live now; a new one keeps the system awake again below.
+					WinUtils.SetSystemKeepAwake(false, false);
 				}
 
 				// Send new/null live live device to live sensor data control

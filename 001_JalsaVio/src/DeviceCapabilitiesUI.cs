@@ -139,7 +139,6 @@ namespace JalsaVio
                 if (e.Index == m_ExistingSettingsTabControl.SelectedIndex)
                 {
                     tabFont = new Font(e.Font, FontStyle.Regular);
-                    tabFont = new Font(e.Font, FontStyle.Regular);
                     backBrush = new SolidBrush(m_BackColour);
                     // Brushes.White is a shared system brush, so it is left out of the dispose
                     // step below.
@@ -478,7 +477,7 @@ namespace JalsaVio
 
             m_AvGData.ArrXaxis.Add(deviceObject.ObjDeviceStatusInfo.AccXaxis);
             m_AvGData.ArrYaxis.Add(deviceObject.ObjDeviceStatusInfo.AccYaxis);
-            m_AvGData.ArrZaxis.Add(deviceObject.ObjDeviceStatusInfo.AccZaxis);
+            m_AvGData.ArrZaxis.Add(deviceObject.DeviceAccZAxisTempCompensated(LIVE_TEMP_COMP));
             //if system culture doesnt use '.' as NumberDecimalSeparator update the values accordingly
             if (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
             {
@@ -532,7 +531,11 @@ namespace JalsaVio
             #region ButtonSensor
             if (deviceObject.ObjDeviceInfo.ButtonPresent)
             {
-                m_SensorInfoDataGrid.Rows.Add();
+                // Rows 4 and 5 are fixed, so a missing light sensor leaves row 3 empty.
+                while (m_SensorInfoDataGrid.Rows.Count <= 4)
+                {
+                    m_SensorInfoDataGrid.Rows.Add();
+                }
                 //Assign the name for the Button sensor 
                 m_SensorInfoDataGrid.Rows[4].HeaderCell.Value = "Button Status";
                 m_SensorInfoDataGrid.Rows[4].HeaderCell.Style.ForeColor = Color.Goldenrod;
@@ -546,7 +549,10 @@ namespace JalsaVio
             #region Temperature Sensor
             if (deviceObject.ObjDeviceInfo.TempSensorPresent)
             {
-                m_SensorInfoDataGrid.Rows.Add();
+                while (m_SensorInfoDataGrid.Rows.Count <= 5)
+                {
+                    m_SensorInfoDataGrid.Rows.Add();
+                }
                 string range = deviceObject.ObjDeviceInfo.TemperatureRange;
                 int charIndex = range.Length;
                 // Keeps only the first 7 characters of the range text. Remove throws if the string
@@ -606,7 +612,7 @@ namespace JalsaVio
                     m_AvGData.ArrYaxis.Add(deviceObject.ObjDeviceStatusInfo.AccYaxis);
                     m_AvGData.ArrZaxis.Add((deviceObject.DeviceAccZAxisTempCompensated(LIVE_TEMP_COMP)));
                 }
-                if (m_AvGData.ArrXaxis.Count >= 10)
+                else
                 {
                     m_AvGData.ArrXaxis.RemoveAt(0);
                     m_AvGData.ArrYaxis.RemoveAt(0);

@@ -42,7 +42,8 @@ namespace JalsaVio
                 // Checkbox and value box are reset together so the text box is never enabled while
                 // compensation is off.
                 this.m_checkBoxTempComp.Checked = false;
-                this.m_textBoxTempCompVal.Text = this.DEF_TEMP_COMP;
+                // Shown with the user's decimal separator, as the value is parsed with it.
+                this.m_textBoxTempCompVal.Text = float.Parse(this.DEF_TEMP_COMP, System.Globalization.CultureInfo.InvariantCulture).ToString();
                 this.m_textBoxTempCompVal.Enabled = this.m_checkBoxTempComp.Checked;
                 /* Make the Epoch converter user interface visible on the screen */
                 this.Show();
@@ -243,6 +244,11 @@ namespace JalsaVio
                 // Any unexpected exception shows its message and then closes the whole
                 // application, not just this view.
                 Application.Exit();
+            }
+            finally
+            {
+                // A check that stops the conversion early leaves no "in progress" behind.
+                JalsaVioForm.m_StatusMessageLabelToolStrip.Text = null;
             }
         }
 

@@ -161,6 +161,7 @@ namespace JalsaVio
 
                 g.Dispose();
 
+                path.Dispose();
 
 
 

@@ -201,6 +201,7 @@ namespace JalsaVio
                 aboutForm.AboutFormSetResolution = false;
 
             aboutForm.ShowDialog(this);
+            aboutForm.Dispose();
             SetMenuState(m_SelectedMenu);
         }
 
@@ -730,9 +731,8 @@ namespace JalsaVio
             {
                 if (button.Text == m_ConnectedDeviceIDs[loopIterator])
                 {
-                    // The panel's control collection is modified inside this foreach over it,
-                    // which invalidates the enumerator on the next step. The exception is
-                    // swallowed by OnDeviceChange's catch.
+                    // The panel's control collection is modified inside this foreach over it, so
+                    // the loop ends once the button is removed.
                     m_ConnectedGeneaDevicesPanel.Controls.Remove(button);
                     m_ConnectedDeviceIDs.Remove(m_RemovedDeviceID);
                     m_ConnectedDeviceRadioButtonLocation.X = m_ConnectedDeviceRadioButtonLocation.X - m_ConnectedDeviceRadioButtonWidth;
@@ -769,6 +769,8 @@ namespace JalsaVio
                         index++;
                     }
 
+                    // The button is gone and the list shorter, so the search ends here.
+                    break;
                 }
             }
 
@@ -808,8 +810,8 @@ namespace JalsaVio
 
                     var deviceData = new DeviceData();
                     var getScans = new DeviceCapabilities();
-                    // The subject fields are updated only on success. If the read fails, the
-                    // extractor keeps the previous device's values.
+                    // The subject fields are updated on success. If the read fails, they are
+                    // cleared, so the extractor does not name the file after the previous device.
                     var status = getScans.getDeviceCapabilitiesInfo(m_SelectedDevice, out deviceData);
                     if (status == eReturn.SUCCESS)
                     {
@@ -817,6 +819,13 @@ namespace JalsaVio
                         this.m_SubjectCode = deviceData.ObjSubjectInfo.SubjectCode;
                         m_dataExtractorUI.BodyLocation = m_BodyLocation;
                         m_dataExtractorUI.SubjectCode = m_SubjectCode;
+                    }
+                    else
+                    {
+                        this.m_BodyLocation = null;
+                        this.m_SubjectCode = null;
+                        m_dataExtractorUI.BodyLocation = null;
+                        m_dataExtractorUI.SubjectCode = null;
                     }
                     m_deviceCapabilitiesUI.SelectedDeviceId = m_SelectedDevice;
 

@@ -130,10 +130,14 @@ namespace JalsaVio
             object sender,
             VelmeFen.GeneaLibrary.GeneaDeviceDataPointEventArgs e)
         {
-            // Ensure we are on the UI thread before updating data trace.
+            // Ensure we are on the UI thread before updating data trace. A point queued before its
+            // device was detached or replaced is dropped.
             BeginInvoke (new Action (() =>
             {
-                AddDataPoint (e.DataPoint);
+                if (liveDevice == sender)
+                {
+                    AddDataPoint (e.DataPoint);
+                }
             }));
         }
 

@@ -405,7 +405,11 @@ namespace JalsaVio
         public void ConfigThreadFinished(object sender, RunWorkerCompletedEventArgs e)
         {
             // Runs on the UI thread after DoWork ends, so the controls can be changed here.
-            if (devsNotConfigured.Count > 0) // some devices failed
+            if (e.Error != null) // the worker stopped on an error
+            {
+                MessageBox.Show("Configuration failed: " + e.Error.Message, "VelmeFen PC Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (devsNotConfigured.Count > 0) // some devices failed
             {
                 MessageBox.Show("Configuration failed for devices: " + string.Join(", ", devsNotConfigured.ToArray()), "VelmeFen PC Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

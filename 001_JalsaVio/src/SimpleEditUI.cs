@@ -280,8 +280,9 @@ namespace JalsaVio
                 ((TextBox)(this.m_MeasurementPeriodDayNumericUpDownControl.Controls[1])).MaxLength =
                     this.m_MeasurementPeriodDayNumericUpDownControl.Text.Length;
 
-                // reset the hours control
-                this.m_MeasurementPeriodHoursNumericUpDownHours.Maximum = 0;
+                // reset the hours control; beyond the whole days only the hours left of the maximum
+                // may be added, as the day control's ValueChanged allows
+                this.m_MeasurementPeriodHoursNumericUpDownHours.Maximum = this.maxMeasurementPeriod % 24;
                 this.m_MeasurementPeriodHoursNumericUpDownHours.Value = 0;
             }
             else

@@ -801,7 +801,7 @@ namespace JalsaVio
                     // Every page resets the time from its own "Page Time" line, so sample times
                     // never drift across pages.
                     DateTime dtTime = new DateTime(); // create an empty instance
-                    while ((strLine = reader_i.ReadLine()) != "Measurement Frequency" ||
+                    while ((strLine = reader_i.ReadLine()) != "Measurement Frequency" &&
                         strLine != null)
                     {
                         if (strLine.Contains("Temperature"))
@@ -813,8 +813,7 @@ namespace JalsaVio
                             String[] sArrayTempData = strLine.Split(':');
                             // The frequency line holds a rate in Hz, and 1000 / rate is the gap
                             // between samples in milliseconds. For example, 100 Hz gives 10 ms.
-                            dFrequency = 1000 / (Convert.ToDouble(sArrayTempData[1].Replace('.', CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0]),
-                                                                    CultureInfo.InvariantCulture));
+                            dFrequency = 1000 / (Convert.ToDouble(sArrayTempData[1], CultureInfo.InvariantCulture));
                             break;
                         }
                         else if (strLine.Contains("Page Time"))
@@ -843,6 +842,11 @@ namespace JalsaVio
                                 return eReturn.CORRUPTED_BIN_FILE;
                             }
                         }
+                    }
+                    // The file ends after the last page.
+                    if (strLine == null)
+                    {
+                        break;
                     }
 
                     strData = reader_i.ReadLine();
@@ -909,7 +913,10 @@ namespace JalsaVio
 
             }
             catch (Exception)
-            { }
+            {
+                // A page that cannot be read is not a successful load.
+                status = eReturn.CORRUPTED_BIN_FILE;
+            }
 
             return status;
         }
@@ -1249,6 +1256,8 @@ namespace JalsaVio
                                     }
                                     else
                                     {
+                                        // The writer lets go of the file before it is deleted.
+                                        csvFileWriter.Close();
                                         File.Delete(csvFilePath_i);
                                         returnValue = eReturn.CORRUPTED_BIN_FILE;
                                         break;
@@ -1435,7 +1444,7 @@ namespace JalsaVio
                             }
 
                             // skip lines until the page data
-                            while ((strData = reader.ReadLine()) != "Measurement Frequency" ||
+                            while ((strData = reader.ReadLine()) != "Measurement Frequency" &&
                                 strData != null)
                             {
                                 if (strData.Contains("Temperature"))
@@ -1497,6 +1506,12 @@ namespace JalsaVio
                                 }
                             }
 
+                            // The file ends after the last page.
+                            if (strData == null)
+                            {
+                                break;
+                            }
+
                             String strHexPageData = reader.ReadLine();
                             byte[] btData = null;
                             if (strHexPageData.Length % 2 != 0)
@@ -1554,9 +1569,8 @@ namespace JalsaVio
                                             iDataCounter = (iDataCounter - (m_NoOfPointsPerPage * 6));
                                             break;
                                         }
-                                        recordsLoadRunner++;
 
-                                        dtTime = dtTime.AddMilliseconds((dFrequency * (iSkip - 1)));
+                                        dtTime = dtTime.AddMilliseconds((dFrequency * iSkip));
                                     }
                                     else
                                     {
@@ -1576,7 +1590,9 @@ namespace JalsaVio
                     }
                     catch (Exception)
                     {
-
+                        // A page that cannot be read, such as one without a temperature line, is
+                        // not a successful load.
+                        returnValue = eReturn.CORRUPTED_BIN_FILE;
                     }
                 }
             }
@@ -2035,9 +2051,8 @@ namespace JalsaVio
             }
             if (m_TempChecked == true)
             {
-                // Every kept field adds a trailing comma, so the line gains an extra empty field
-                // at the end.
-                strTempData += arrTemp[6] + ",";
+                // The last field takes no comma after it, so the line keeps its seven fields.
+                strTempData += arrTemp[6];
             }
             return eReturn.SUCCESS;
         }
@@ -2149,8 +2164,6 @@ namespace JalsaVio
                         }
                         if (tempDate > endTime)
                         {
-                            // If the file ends before a row passes the end time, the result stays
-                            // FAILURE even though rows were written.
                             returnValue = eReturn.SUCCESS;
                             break;
                         }
@@ -2159,6 +2172,11 @@ namespace JalsaVio
                             splitData(ref strData);
                         }
                         writer.WriteLine(strData);
+                    }
+                    // The file ended within the range: every row up to its end is written.
+                    if (m_bStartTime && (strData == null || strData == ""))
+                    {
+                        returnValue = eReturn.SUCCESS;
                     }
 
                     if (returnValue == eReturn.SUCCESS)
@@ -2504,7 +2522,7 @@ namespace JalsaVio
                         }
                         else
                         {
-                            outData = outData + "0";
+                            outData = outData + ",0";
                         }
                         //Get temperarture for Csv file
                         if ((strArrData[6] != null) && (strArrData[6] != ""))
@@ -2891,15 +2909,15 @@ namespace JalsaVio
                             m_bStartTime = true;
                         }
 
-                        // A row at or before the epoch boundary closes the epoch. The accumulated
+                        // A row at or after the epoch boundary closes the epoch. The accumulated
                         // values are averaged and written as one line, stamped with this row's
-                        // time.
-                        if (tempDateTime <= pStartTime)
+                        // time. A channel that is not plotted averages to 0.
+                        if (tempDateTime >= pStartTime)
                         {
-                            float temp = objDeviceData.ObjRecordedData.ArrXaxis.Average();
-                            float temp1 = objDeviceData.ObjRecordedData.ArrYaxis.Average();
-                            float temp2 = objDeviceData.ObjRecordedData.ArrZaxis.Average();
-                            float tempTemperature = objDeviceData.ObjRecordedData.ArrTemperature.Average();
+                            float temp = objDeviceData.ObjRecordedData.ArrXaxis.DefaultIfEmpty().Average();
+                            float temp1 = objDeviceData.ObjRecordedData.ArrYaxis.DefaultIfEmpty().Average();
+                            float temp2 = objDeviceData.ObjRecordedData.ArrZaxis.DefaultIfEmpty().Average();
+                            float tempTemperature = objDeviceData.ObjRecordedData.ArrTemperature.DefaultIfEmpty().Average();
                             Int32 iCount = 0;
                             foreach (string value in objDeviceData.ObjRecordedData.ArrButtonStatus)
                             {
@@ -2916,8 +2934,8 @@ namespace JalsaVio
                                 iLightMeterAvg += value;
                             }
                             // Integer division truncates, so the average light level is a whole
-                            // number. This line throws if no light series is present.
-                            iLightMeterAvg /= objDeviceData.ObjRecordedData.ArrLightMeter.Count;
+                            // number.
+                            iLightMeterAvg /= Math.Max(1, objDeviceData.ObjRecordedData.ArrLightMeter.Count);
 
                             if (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
                             {
