@@ -234,8 +234,6 @@ namespace JalsaVio
                                 break;
                         }
                     }
-
-                    JalsaVioForm.m_StatusMessageLabelToolStrip.Text = null;
                 }
             }
             catch (Exception ex)
@@ -247,7 +245,8 @@ namespace JalsaVio
             }
             finally
             {
-                // A check that stops the conversion early leaves no "in progress" behind.
+                // Every end, a check that stops the conversion early included, clears the
+                // "in progress" message.
                 JalsaVioForm.m_StatusMessageLabelToolStrip.Text = null;
             }
         }
