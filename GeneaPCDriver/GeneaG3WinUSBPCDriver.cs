@@ -1106,7 +1106,7 @@ namespace GeneaPCDriver
             // They are reversed into a little-endian int with a zero top byte. For example
             // {0x00,0x01,0x02} gives 0x000102, which is 258 pages. noOfPages needs at least 3
             // elements, or this throws outside the try.
-            byte[] noOfPagesLength = new byte[4] { noOfPages[2], noOfPages[1], noOfPages[0], 0 };
+            byte[] pageCountBytes = new byte[4] { noOfPages[2], noOfPages[1], noOfPages[0], 0 };
 
             // Layout is the command byte, 3 start-page bytes, then 3 page-count bytes in the same
             // byte order as the caller gives them.
@@ -1161,11 +1161,11 @@ namespace GeneaPCDriver
                 // returned.
                 if (err_ret == eReturn.SUCCESS)
                 {
-                    // noOfR variable stores the integer conversion value of noOfPagesLength
-                    int noOfR = BitConverter.ToInt32(noOfPagesLength, 0);
+                    // pageCount variable stores the integer conversion value of pageCountBytes
+                    int pageCount = BitConverter.ToInt32(pageCountBytes, 0);
 
                     // responsedata array contains the data requested from the device
-                    byte[] responseData = new byte[1824 * noOfR];
+                    byte[] responseData = new byte[1824 * pageCount];
                     // Each page takes 1824 bytes in the reply: two code bytes and 1822 data bytes.
                     // For 258 pages that is 470592 bytes.
                     byte[] responseofOperation = new byte[2];
@@ -1208,10 +1208,10 @@ namespace GeneaPCDriver
                     if (err_ret == eReturn.SUCCESS)
                     {
                         // convert data variable initialsed to 0
-                        int convert_from = 0;
+                        int pageOffset = 0;
 
                         // for loop for (noOfPages[0] * 1824)
-                        for (int i = 0; i < noOfR; i++)
+                        for (int i = 0; i < pageCount; i++)
                         {
                             // variable for storing section of 1822 bytes of data
                             byte[] data = new byte[1822];
@@ -1224,14 +1224,14 @@ namespace GeneaPCDriver
                             try
                             {
                                 // copy from overall response array to responseofOperation array
-                                Array.Copy(responseData, convert_from, responseofOperation, 0, 2);
+                                Array.Copy(responseData, pageOffset, responseofOperation, 0, 2);
 
                                 // stores remaining bytes into data variable
                                 // data length always = 1822
                                 int dataLength = data.Length;
                                 // Data starts 2 bytes into each 1824-byte page, just after that
                                 // page's code.
-                                Array.Copy(responseData, convert_from + 2, data, 0, dataLength);
+                                Array.Copy(responseData, pageOffset + 2, data, 0, dataLength);
 
                                 // converts first 2 byte response to string
                                 strResponseofOperation = m_ObjWinUSBCommunication.ByteArrayToString(responseofOperation);
@@ -1281,7 +1281,7 @@ namespace GeneaPCDriver
                                 }
                             }
                             // 1824 bytes in each iteration
-                            convert_from = convert_from + 1824;
+                            pageOffset = pageOffset + 1824;
                         }
                     }
                     // else of control read for error device firmware

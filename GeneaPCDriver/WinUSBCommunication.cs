@@ -262,10 +262,9 @@ namespace GeneaPCDriver {
             if (retVal == eReturn.FAILURE)  // something bad happened, get the error and handle it.
             {
                 retVal = eReturn.FAILURE;
-                int lastError = 0;
                 // This is valid only because the import sets SetLastError = true. It must be read
                 // before any other P/Invoke call can overwrite it.
-                lastError = Marshal.GetLastWin32Error();
+                int lastError = Marshal.GetLastWin32Error();
                 if (lastError == WIN32_ERROR_INVALID_HANDLE)
                 {
                     retVal = eReturn.ERROR_INVALID_HANDLE;
@@ -295,21 +294,19 @@ namespace GeneaPCDriver {
         internal eReturn ControlWrite(byte[] dataStage)
         {
             uint LengthTransferred = 0;
-            UInt16 index = Convert.ToUInt16(0);
             WINUSB_SETUP_PACKET SetupPacket = new WINUSB_SETUP_PACKET();
-            UInt16 value = Convert.ToUInt16(0);
             eReturn retVal = eReturn.FAILURE;
 
             // This is the same vendor, interface-addressed request type as ControlRead, but with
             // bit 7 clear, so data goes from host to device.
             SetupPacket.RequestType = 0x41;
             SetupPacket.Request = 0x01;
-            SetupPacket.Index = index;
+            SetupPacket.Index = 0x00;
             if (dataStage.Length < 0xFFFF)
             {
                 SetupPacket.Length = Convert.ToUInt16(dataStage.Length);
             }
-            SetupPacket.Value = value;
+            SetupPacket.Value = 0x00;
 
             try
             {
@@ -326,8 +323,7 @@ namespace GeneaPCDriver {
             if (retVal == eReturn.FAILURE) // something bad happened, get the error and handle it.
             {
                 retVal = eReturn.FAILURE;
-                int lastError = 0;
-                lastError = Marshal.GetLastWin32Error();
+                int lastError = Marshal.GetLastWin32Error();
                 if (lastError == WIN32_ERROR_INVALID_HANDLE)
                 {
                     retVal = eReturn.ERROR_INVALID_HANDLE;
@@ -374,18 +370,18 @@ namespace GeneaPCDriver {
                      timeOut);
                 }
 
-                var k_readBuffer = new byte[512]; //Can be anywhere from 1 to 10k in size. Bigger is faster. NOT sure if 10k is supported by all OSes and USB2.0 speed devices...
+                var readBuffer = new byte[512]; //Can be anywhere from 1 to 10k in size. Bigger is faster. NOT sure if 10k is supported by all OSes and USB2.0 speed devices...
 
-                var k_bufferLength = Convert.ToUInt32(k_readBuffer.Length);
+                var readBufferLength = Convert.ToUInt32(readBuffer.Length);
                 uint LengthTransferred = 0;
-                var k_Result = true;
+                var dataRead = true;
 
                 // Each read blocks until data arrives or the pipe timeout expires, and the bytes
                 // read are discarded. The loop ends on the first failed read, so draining an idle
                 // pipe costs one full timeout, 2 seconds with PIPE_TIMEOUT.
-                while (k_Result)
+                while (dataRead)
                 {
-                    k_Result = WinUsb_ReadPipe(m_GeneaDevInfo.winUsbHandle, m_GeneaDevInfo.bulkInPipe, k_readBuffer, k_bufferLength, ref LengthTransferred, IntPtr.Zero);
+                    dataRead = WinUsb_ReadPipe(m_GeneaDevInfo.winUsbHandle, m_GeneaDevInfo.bulkInPipe, readBuffer, readBufferLength, ref LengthTransferred, IntPtr.Zero);
                 }
                 retVal = eReturn.SUCCESS;
             }
@@ -473,8 +469,7 @@ namespace GeneaPCDriver {
             if (readResult == eReturn.FAILURE)  // something bad happened, get the error and handle it.
             {
                 readResult = eReturn.FAILURE;
-                int lastError = 0;
-                lastError = Marshal.GetLastWin32Error();
+                int lastError = Marshal.GetLastWin32Error();
                 if (retVal == false)
                 {
                     if (lastError == WIN32_ERROR_INVALID_HANDLE)
@@ -566,8 +561,7 @@ namespace GeneaPCDriver {
             if (writeResult == eReturn.FAILURE) // something bad happened, get the error and handle it.
             {
                 writeResult = eReturn.FAILURE;
-                int lastError = 0;
-                lastError = Marshal.GetLastWin32Error();
+                int lastError = Marshal.GetLastWin32Error();
                 if (retVal == false)
                 {
                     if (lastError == WIN32_ERROR_INVALID_HANDLE)

@@ -22,8 +22,8 @@ namespace GeneaPCDriver
     {
         /// <summary>
         /// The device interface GUID that the loggers' WinUSB driver installation registers for
-        /// them. The first commit does not give this value: the one here is not the loggers' own,
-        /// only the one the logger stand-in answers to, and it must be that installation's GUID.
+        /// them. The value here is the one the logger stand-in (stubs/logger) answers to; a real
+        /// installation's GUID replaces it.
         /// </summary>
         public static readonly Guid GeneaInterfaceGuid = new Guid("6b2b4e3a-8c1f-4d5e-9a77-2f3e5c1d0b91");
 
