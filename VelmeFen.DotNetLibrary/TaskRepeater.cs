@@ -21,7 +21,7 @@ namespace VelmeFen.DotNetLibrary {
 		/// <returns></returns>
 		/// <remarks>
 		///	        // This will show the status of the reader and wait at 60s between each status, until and reader stops communicating
-		///         var statusTimer = TaskRepeator.Interval(TimeSpan.FromSeconds(60), () => {
+		///         var statusTimer = TaskRepeater.Interval(TimeSpan.FromSeconds(60), () => {
 		///             _logger.Info($"READER STATUS: {reader.ReadCommsMethod}; Battery={reader.BatteryLife}%, Status={reader.Status}, Memory={reader.MemoryLeftInBytes}, Running={reader.IsRunning}");
 		///         }, _cancelTokenSource.Token);
 		/// </remarks>
@@ -60,7 +60,7 @@ namespace VelmeFen.DotNetLibrary {
 		/// <returns></returns>
 		/// <remarks>
 		///	        // This will show the status of the reader and wait at 60s between each status, until and reader stops communicating
-		///         var statusTimer = TaskRepeator.Interval(TimeSpan.FromSeconds(60), () => {
+		///         var statusTimer = TaskRepeater.Interval(TimeSpan.FromSeconds(60), () => {
 		///             _logger.Info($"READER STATUS: {reader.ReadCommsMethod}; Battery={reader.BatteryLife}%, Status={reader.Status}, Memory={reader.MemoryLeftInBytes}, Running={reader.IsRunning}");
 		///         }, _cancelTokenSource.Token);
 		/// </remarks>

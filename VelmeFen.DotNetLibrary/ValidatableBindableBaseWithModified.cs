@@ -86,11 +86,11 @@ namespace VelmeFen.DotNetLibrary {
 
             // The child is fully validated, and its whole error set is flattened into this one
             // property.
-            var vbbwmValue = value as ValidatableBindableBaseWithModified;
-            if (vbbwmValue != null) {
-                var res = vbbwmValue.Validate();
+            var childValue = value as ValidatableBindableBaseWithModified;
+            if (childValue != null) {
+                var res = childValue.Validate();
                 // Copy errors of mine to here
-                _errors[propertyName] = vbbwmValue.GetAllErrors();
+                _errors[propertyName] = childValue.GetAllErrors();
                 OnErrorsChanged(propertyName);
                 return res;
             }
