@@ -100,7 +100,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			base.Dispose(disposing);
 		}
 
-		public override DeviceIOTransport 	Transport				{ get { return DeviceIOTransport.BLUETOOTH; } }
+		public override DeviceIOTransport 	Transport				{ get { return DeviceIOTransport.Bluetooth; } }
 		public override bool				IsOpen					{ get { lock (_locker) { return (_btStream != null); } } }
 		/// <summary>
 		/// This is valid only while the link is open, because it goes straight to _btStream.

@@ -7,7 +7,6 @@ namespace VelmeFen.DeviceIOLibrary
     {
         USB,
         Bluetooth,
-        BluetoothLE,
-        BLUETOOTH = Bluetooth
+        BluetoothLE
     }
 }
