@@ -18,9 +18,6 @@ namespace VelmeFen.DotNetLibrary
         DarkPurple = 10,
         DarkCyan = 11,
         Grey = 12,
-        DARKGRAY = 13,
-        RED = Red,
-        DARKCYAN = DarkCyan,
-        GREY = Grey
+        DarkGrey = 13
     }
 }

@@ -114,7 +114,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 		/// timeout of 5000, data last seen 4200 ms ago is active, and data last seen 5000 ms ago is
 		/// not.
 		/// </summary>
-		public override bool 				IsDataActive			{ get { lock (_locker) { bool active; if (IsConnected && _lastDataIOSuccess) { if (_dataInactivityTimeout > 0) { TimeSpan timeSinceLastData = DateTime.UtcNow - _lastDataIO; active = (int)timeSinceLastData.TotalMilliseconds < _dataInactivityTimeout; } else { active = true; } } else { active = false; } if (!active) { Logger.WriteLine("BluetoothDeviceIO.IsDataActive [" + DeviceName + "] - Device has become inactive because:", LoggerColour.DARKGRAY); Logger.WriteLine("  IsConnected = " + this.IsConnected, LoggerColour.DARKGRAY); Logger.WriteLine("  _lastDataIOSuccess = " + _lastDataIOSuccess.ToString(), LoggerColour.DARKGRAY); Logger.WriteLine("  _lastDataIO = " + _lastDataIO.ToString("HH:mm:ss.fff"), LoggerColour.DARKGRAY); Logger.WriteLine("  DateTime.UtcNow = " + DateTime.UtcNow.ToString("HH:mm:ss.fff"), LoggerColour.DARKGRAY); Logger.WriteLine("  Delta IO time (ms) = " + (int)((TimeSpan)(DateTime.UtcNow - _lastDataIO)).TotalMilliseconds, LoggerColour.DARKGRAY); Logger.WriteLine("  _dataInactivityTimeout = " + _dataInactivityTimeout, LoggerColour.DARKGRAY); } return active; } } }
+		public override bool 				IsDataActive			{ get { lock (_locker) { bool active; if (IsConnected && _lastDataIOSuccess) { if (_dataInactivityTimeout > 0) { TimeSpan timeSinceLastData = DateTime.UtcNow - _lastDataIO; active = (int)timeSinceLastData.TotalMilliseconds < _dataInactivityTimeout; } else { active = true; } } else { active = false; } if (!active) { Logger.WriteLine("BluetoothDeviceIO.IsDataActive [" + DeviceName + "] - Device has become inactive because:", LoggerColour.DarkGrey); Logger.WriteLine("  IsConnected = " + this.IsConnected, LoggerColour.DarkGrey); Logger.WriteLine("  _lastDataIOSuccess = " + _lastDataIOSuccess.ToString(), LoggerColour.DarkGrey); Logger.WriteLine("  _lastDataIO = " + _lastDataIO.ToString("HH:mm:ss.fff"), LoggerColour.DarkGrey); Logger.WriteLine("  DateTime.UtcNow = " + DateTime.UtcNow.ToString("HH:mm:ss.fff"), LoggerColour.DarkGrey); Logger.WriteLine("  Delta IO time (ms) = " + (int)(DateTime.UtcNow - _lastDataIO).TotalMilliseconds, LoggerColour.DarkGrey); Logger.WriteLine("  _dataInactivityTimeout = " + _dataInactivityTimeout, LoggerColour.DarkGrey); } return active; } } }
 
 		
 		/// <summary>
@@ -152,7 +152,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			}
 			catch (Exception x)
 			{
-				Logger.WriteLine("BluetoothDeviceIO.Open [" + DeviceName + "] failed - " + x.Message, LoggerColour.RED);
+				Logger.WriteLine("BluetoothDeviceIO.Open [" + DeviceName + "] failed - " + x.Message, LoggerColour.Red);
 
 				// The failure is recorded before Close so IsConnected reports false even if the
 				// stream was never created. Close then releases whatever was partly opened.
@@ -177,7 +177,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 				}
 				catch (Exception x)
 				{
-					Logger.WriteLine("BluetoothDeviceIO.Close [" + DeviceName + "] end async data read failed - " + x.Message, LoggerColour.RED);
+					Logger.WriteLine("BluetoothDeviceIO.Close [" + DeviceName + "] end async data read failed - " + x.Message, LoggerColour.Red);
 				}
 			}
 
@@ -196,7 +196,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 					}
 					catch (Exception x)
 					{
-						Logger.WriteLine("BluetoothDeviceIO.Close [" + DeviceName + "] close stream failed - " + x.Message, LoggerColour.RED);
+						Logger.WriteLine("BluetoothDeviceIO.Close [" + DeviceName + "] close stream failed - " + x.Message, LoggerColour.Red);
 					}
 				}
 
@@ -214,7 +214,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 					}
 					catch (Exception x)
 					{
-						Logger.WriteLine("BluetoothDeviceIO.Close [" + DeviceName + "] close device failed - " + x.Message, LoggerColour.RED);
+						Logger.WriteLine("BluetoothDeviceIO.Close [" + DeviceName + "] close device failed - " + x.Message, LoggerColour.Red);
 					}
 				}
 			}
@@ -309,7 +309,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			// quiet link.
 			readTimeoutExpired = (overallTime.ElapsedMilliseconds >= maxFlushTime);
 			
-			Logger.WriteLine("BluetoothDeviceIO.FlushDataRead flushed " + bytesFlushed + " bytes in " + overallTime.ElapsedMilliseconds.ToString() + "ms, last data @ " + lastDataReadTime.ToString() + "ms, start delay = " + readStartDelayTime.ToString() + "ms, max read delay = " + maxReadDelayTime.ToString() + "ms, last read to end = " + lastDataTime.ElapsedMilliseconds.ToString(),	LoggerColour.DARKGRAY);
+			Logger.WriteLine("BluetoothDeviceIO.FlushDataRead flushed " + bytesFlushed + " bytes in " + overallTime.ElapsedMilliseconds.ToString() + "ms, last data @ " + lastDataReadTime.ToString() + "ms, start delay = " + readStartDelayTime.ToString() + "ms, max read delay = " + maxReadDelayTime.ToString() + "ms, last read to end = " + lastDataTime.ElapsedMilliseconds.ToString(),	LoggerColour.DarkGrey);
 
 			if (!readTimeoutExpired)
 			{
@@ -363,7 +363,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			}
 			catch (System.IO.IOException x)
 			{
-				Logger.WriteLine("BluetoothDeviceIO.DataRead IOException - " + x.Message + " [ReadTimeout=" + _btStream.ReadTimeout + "]", LoggerColour.RED);
+				Logger.WriteLine("BluetoothDeviceIO.DataRead IOException - " + x.Message + " [ReadTimeout=" + _btStream.ReadTimeout + "]", LoggerColour.Red);
 
 				// Assume a timeout waiting to receive data
 
@@ -388,7 +388,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			}
 			catch (Exception x)
 			{
-				Logger.WriteLine("BluetoothDeviceIO.DataRead [" + DeviceName + "] failed - " + x.Message, LoggerColour.RED);
+				Logger.WriteLine("BluetoothDeviceIO.DataRead [" + DeviceName + "] failed - " + x.Message, LoggerColour.Red);
 
 				_OnDataFailure();
 
@@ -401,7 +401,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			{
 				if (IsLogRawDataEnabled)
 				{
-					Logger.WriteLine("BluetoothDeviceIO:" + DeviceID.ToString() + " Data Read - 0x" + data.ToHexString(""), LoggerColour.GREY);
+					Logger.WriteLine("BluetoothDeviceIO:" + DeviceID.ToString() + " Data Read - 0x" + data.ToHexString(""), LoggerColour.Grey);
 				}
 
 				_OnDataSuccess();
@@ -413,7 +413,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			{
 				if (IsLogRawDataEnabled)
 				{
-					Logger.WriteLine("BluetoothDeviceIO:" + DeviceID.ToString() + " Data Read - 0x" + data.Take(numBytesRead).ToArray().ToHexString(""), LoggerColour.GREY);
+					Logger.WriteLine("BluetoothDeviceIO:" + DeviceID.ToString() + " Data Read - 0x" + data.Take(numBytesRead).ToArray().ToHexString(""), LoggerColour.Grey);
 				}
 
 				_OnDataSuccess();
@@ -422,7 +422,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			}
 			else
 			{ 
-				Logger.WriteLine("BluetoothDeviceIO.DataRead [" + DeviceName + "] failed - Device has been disconnected", LoggerColour.RED);
+				Logger.WriteLine("BluetoothDeviceIO.DataRead [" + DeviceName + "] failed - Device has been disconnected", LoggerColour.Red);
 
 				_OnDataFailure();
 
@@ -445,7 +445,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			}
 			
 			// Writes are always logged, unlike reads, which depend on IsLogRawDataEnabled.
-			Logger.WriteLine("BluetoothDeviceIO:" + DeviceID.ToString() + " Data Write - 0x" + data.ToHexString(""), LoggerColour.DARKCYAN);
+			Logger.WriteLine("BluetoothDeviceIO:" + DeviceID.ToString() + " Data Write - 0x" + data.ToHexString(""), LoggerColour.DarkCyan);
 
 			try
 			{
@@ -453,7 +453,7 @@ namespace VelmeFen.DeviceIOLibrary.Bluetooth
 			}
 			catch (Exception x)
 			{
-				Logger.WriteLine("BluetoothDeviceIO.DataWrite [" + DeviceName + "] failed - " + x.Message, LoggerColour.RED);
+				Logger.WriteLine("BluetoothDeviceIO.DataWrite [" + DeviceName + "] failed - " + x.Message, LoggerColour.Red);
 
 				_OnDataFailure();
 
