@@ -6,13 +6,13 @@ using VelmeFen.DotNetLibrary;
 namespace VelmeFen.GeneaLibrary.Bluetooth
 {
     /// <summary>
-    /// Genea-specific Bluetooth device discivery manager
+    /// Genea-specific Bluetooth device discovery manager
     /// </summary>
     public class GeneaBluetoothDeviceIOManager : BluetoothDeviceIOManager
     {
         /// <summary>
         /// Both class-of-device values are registered, so either one lets a device pass this
-        /// manager's filters. The numbers are kept as given.
+        /// manager's filters.
         /// </summary>
         private const UInt32 BT_DEVICE_CLASS_FILTER = 0x00002900;
         private const UInt32 BT_DEVICE_CLASS_FILTER_OLD = 0x00800700;
