@@ -56,7 +56,7 @@ namespace VelmeFen.GeneaLibrary
         public const Int32 GENEARESP_NUMBYTES_GETID = 452;
         public const Int32 GENEARESP_NUMBYTES_GETCONFIG = 45;
         public const Int32 GENEARESP_NUMBYTES_GETSUBINFO = 131;
-        public const Int32 GENEARESP_NUMBYTES_GETSCALIBINFO = 28;
+        public const Int32 GENEARESP_NUMBYTES_GETCALIBINFO = 28;
         /// <summary>
         /// A zero here means the device sends no payload after the reply marker when streaming
         /// starts.

@@ -26,7 +26,7 @@ namespace VelmeFen.GeneaLibrary
         public static bool UnpackGetID(byte[] packedData, GeneaDeviceSetup setupData, IErrorLog errorLog)
         {
             // The last field read is byte 451, the button flag, so 452 bytes is the minimum.
-            if (packedData.Length < 452)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_GETID)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGetID - Not enough packed data from getid command");
             }
@@ -71,7 +71,7 @@ namespace VelmeFen.GeneaLibrary
         /// <returns></returns>
         public static bool UnpackGetConfig(byte[] packedData, GeneaDeviceSetup setupData, IErrorLog errorLog)
         {
-            if (packedData.Length < 45)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_GETCONFIG)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGetConfig - Not enough packed data from getconfig command");
             }
@@ -101,7 +101,7 @@ namespace VelmeFen.GeneaLibrary
             // The 45-byte layout is 1 byte of frequency, 2 of period, 1 of mode, 9 of start time,
             // 3 of zone, 20 of operator and 9 of config time. It matches what UnpackGetConfig
             // reads.
-            if ((packedData.Length - index) < 45)
+            if ((packedData.Length - index) < GeneaCommands.GENEACMD_NUMBYTES_SETCONFIG)
             {
                 throw new ArgumentException("GeneaDataPacker.PackSetConfig - Data buffer is too small for setconfig command data");
             }
@@ -123,7 +123,7 @@ namespace VelmeFen.GeneaLibrary
         /// <returns></returns>
         public static bool UnpackGetTrialInfo(byte[] packedData, GeneaDeviceSetup setupData, IErrorLog errorLog)
         {
-            if (packedData.Length < 180)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_GETTRIALINFO)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGetTrialInfo - Not enough packed data from gettrialinfo command");
             }
@@ -148,7 +148,7 @@ namespace VelmeFen.GeneaLibrary
         /// <param name="errorLog">Error log for logging packed data issues</param>
         public static void PackSetTrialInfo(GeneaTrialInfo trialInfo, byte[] packedData, int index, IErrorLog errorLog)
         {
-            if ((packedData.Length - index) < 180)
+            if ((packedData.Length - index) < GeneaCommands.GENEACMD_NUMBYTES_SETTRIALINFO)
             {
                 throw new ArgumentException("GeneaDataPacker.PackSetTrialInfo - Data buffer is too small for settrialinfo command data");
             }
@@ -168,7 +168,7 @@ namespace VelmeFen.GeneaLibrary
         /// <returns></returns>
         public static bool UnpackGetMemory(byte[] packedData, GeneaDeviceSetup setupData, IErrorLog errorLog)
         {
-            if (packedData.Length < 3)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_GETMEMORY)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGetMemory - Not enough packed data from getmemory command");
             }
@@ -207,7 +207,7 @@ namespace VelmeFen.GeneaLibrary
         /// <returns></returns>
         public static bool UnpackGetSubInfo(byte[] packedData, GeneaDeviceSetup setupData, IErrorLog errorLog)
         {
-            if (packedData.Length < 131)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_GETSUBINFO)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGetSubInfo - Not enough packed data from getsubinfo command");
             }
@@ -238,7 +238,7 @@ namespace VelmeFen.GeneaLibrary
         /// <param name="errorLog">Error log for logging packed data issues</param>
         public static void PackSetSubInfo(GeneaSubjectInfo subjectInfo, byte[] packedData, int index, IErrorLog errorLog)
         {
-            if ((packedData.Length - index) < 131)
+            if ((packedData.Length - index) < GeneaCommands.GENEACMD_NUMBYTES_SETSUBINFO)
             {
                 throw new ArgumentException("GeneaDataPacker.PackSetSubInfo - Data buffer is too small for setsubinfo command data");
             }
@@ -264,7 +264,7 @@ namespace VelmeFen.GeneaLibrary
         /// <returns></returns>
         public static bool UnpackGetCalibInfo(byte[] packedData, GeneaDeviceSetup setupData, IErrorLog errorLog)
         {
-            if (packedData.Length < 28)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_GETCALIBINFO)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGetCalibInfo - Not enough packed data from getscalibinfo command");
             }      
@@ -299,7 +299,7 @@ namespace VelmeFen.GeneaLibrary
         {
             // The check is against the whole array and not against dataIndex + 22. For a nonzero
             // dataIndex, a short buffer can fail later on an index read instead of here.
-            if (packedData.Length < 22)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_DATAHEADER)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGeneaDataHeader - Not enough packed point header data");
             }
@@ -330,7 +330,7 @@ namespace VelmeFen.GeneaLibrary
             // Each page is 1824 bytes: a 2-byte ack, a 22-byte header and 1800 bytes of points
             // (300 six-byte points). If numOfPages is 0 the loop adds nothing and the method
             // returns true.
-            if (packedData.Length < 1824 * numOfPages)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_GETDATA * numOfPages)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGetData - Not enough packed data from getdata command");
             }
@@ -339,7 +339,7 @@ namespace VelmeFen.GeneaLibrary
             for (int page = 0; page < numOfPages; page++)
             {
                 // The offset is page * 1824, so page 2 starts at byte 3648.
-                int dataStreamIndex = page * 1824;  // advance the beginning of each point according to the number of the data page
+                int dataStreamIndex = page * GeneaCommands.GENEARESP_NUMBYTES_GETDATA;  // advance the beginning of each point according to the number of the data page
                 // first 2 bytes are ack/nack from each page header
                 var pageStatus = packedData.Slice(dataStreamIndex, 2);
                 // A page that is neither ack nor nack is reported as invalid. Either case throws,
@@ -357,7 +357,7 @@ namespace VelmeFen.GeneaLibrary
 
                 GeneaDataHeader pageHeader = new GeneaDataHeader();
                 // Points begin after the 22-byte header, counted from just past the ack.
-                var pageData = packedData.Slice(dataStreamIndex + 22, 1800);
+                var pageData = packedData.Slice(dataStreamIndex + GeneaCommands.GENEARESP_NUMBYTES_DATAHEADER, GeneaCommands.GENEARESP_NUMBYTES_DATAPAGE);
                 // The header's errors go to errorLog; a failed header makes the result false.
                 if (!UnpackGeneaDataHeader(packedData, dataStreamIndex, pageHeader, errorLog))
                     headersUnpacked = false;
@@ -378,7 +378,7 @@ namespace VelmeFen.GeneaLibrary
         /// <returns></returns>
         public static bool UnpackGetStatus(byte[] packedData, GeneaStatus statusData, IGeneaDevice device, IErrorLog errorLog)
         {
-            if (packedData.Length < 18)
+            if (packedData.Length < GeneaCommands.GENEARESP_NUMBYTES_GETSTATUS)
             {
                 throw new ArgumentException("GeneaDataPacker.UnpackGetStatus - Not enough packed data from getstatus command");
             }

@@ -447,9 +447,9 @@ namespace VelmeFen.GeneaLibrary
 					_numPagePoints = 0;
 					_liveBuffer.Clear();
 
-					// Starts the live stream; -1 skips the ACK read because the async reader will
-					// consume the reply bytes.
-					SendCommand(50, 0, true);
+					// Starts the live stream; its ACK carries no data, and the async reader
+					// consumes the stream that follows.
+					SendCommand(GeneaCommands.GENEACMD_BEGINSTREAM, GeneaCommands.GENEARESP_NUMBYTES_BEGINSTREAM, true);
 
 					// At least 6 bytes (one data point); for example at 100 Hz this gives 6*100/50
 					// = 12 bytes.
@@ -510,7 +510,7 @@ namespace VelmeFen.GeneaLibrary
 
 			if (!ErrorLog.TryCatch(() =>
 			{
-				SendCommand(51, -1, true);
+				SendCommand(GeneaCommands.GENEACMD_ENDSTREAM, -1, true);
 			}, ErrorType.Warning, "Error sending end live stream request to device " + _deviceSerialCode))
 				result = false;
 
@@ -647,7 +647,7 @@ namespace VelmeFen.GeneaLibrary
 		}
 
 		Int32 _numPagePoints;
-		Byte[] _fullPageBuffer = new Byte[1800];
+		Byte[] _fullPageBuffer = new Byte[GeneaCommands.GENEARESP_NUMBYTES_DATAPAGE];
 		List<Byte> _liveBuffer = new List<Byte>();
 		Boolean _newPageNext = true;
 		Boolean _skipStreamToNextDataPage;
@@ -676,7 +676,7 @@ namespace VelmeFen.GeneaLibrary
 			else if (_newPageNext)
 			{
 				// A page header is 22 bytes. The loop stops until the whole header has arrived.
-				if (_liveBuffer.Count < 22)
+				if (_liveBuffer.Count < GeneaCommands.GENEARESP_NUMBYTES_DATAHEADER)
 					return false;
 
 				GeneaDataHeader header = new GeneaDataHeader();
@@ -686,26 +686,26 @@ namespace VelmeFen.GeneaLibrary
 				// after losing sync.
 				_skipStreamToNextDataPage = OnDataPageHeader(header);
 
-				_liveBuffer.RemoveRange(0, 22);
+				_liveBuffer.RemoveRange(0, GeneaCommands.GENEARESP_NUMBYTES_DATAHEADER);
 				
 				_newPageNext = false;
 				_numPagePoints = 0;
 			}
 			else
 			{
-				if (_liveBuffer.Count < 6)
+				if (_liveBuffer.Count < GeneaCommands.GENEARESP_NUMBYTES_DATAPOINT)
 					return false;
 
 				// Each data point is 6 bytes, stored at its slot in the page buffer: 300 points x
 				// 6 = 1800 bytes, the buffer size.
-				_fullPageBuffer.Append(_liveBuffer, _numPagePoints * 6, 0, 6);
+				_fullPageBuffer.Append(_liveBuffer, _numPagePoints * GeneaCommands.GENEARESP_NUMBYTES_DATAPOINT, 0, GeneaCommands.GENEARESP_NUMBYTES_DATAPOINT);
 				_numPagePoints++;
 
-				_liveBuffer.RemoveRange(0, 6);
+				_liveBuffer.RemoveRange(0, GeneaCommands.GENEARESP_NUMBYTES_DATAPOINT);
 				OnDataPoint(_fullPageBuffer, _numPagePoints);
 
 				// A page ends after exactly 300 points; the next bytes are read as a header.
-				if (_numPagePoints == 300)
+				if (_numPagePoints == GeneaDataPage.NUM_DATA_POINTS_COMPLETE)
 				{
 					OnDataPageEnd(_fullPageBuffer, _numPagePoints);
 					_newPageNext = true;
@@ -799,27 +799,27 @@ namespace VelmeFen.GeneaLibrary
 		
 		protected Boolean SendGetID(GeneaDeviceSetup setupData, IErrorLog errorlog)
 		{
-			return GeneaDataPacker.UnpackGetID(SendCommand(7, 452, true), setupData, errorlog);
+			return GeneaDataPacker.UnpackGetID(SendCommand(GeneaCommands.GENEACMD_GETID, GeneaCommands.GENEARESP_NUMBYTES_GETID, true), setupData, errorlog);
 		}
 
 		protected Boolean SendGetSCalibInfo(GeneaDeviceSetup setupData, IErrorLog errorlog)
 		{
-			return GeneaDataPacker.UnpackGetCalibInfo(SendCommand(12, 28, false), setupData, errorlog);
+			return GeneaDataPacker.UnpackGetCalibInfo(SendCommand(GeneaCommands.GENEACMD_GETCALIBINFO, GeneaCommands.GENEARESP_NUMBYTES_GETCALIBINFO, false), setupData, errorlog);
 		}
 
 		protected Boolean SendGetConfig(GeneaDeviceSetup setupData, IErrorLog errorlog)
 		{
-			return GeneaDataPacker.UnpackGetConfig(SendCommand(8, 45, false), setupData, errorlog);
+			return GeneaDataPacker.UnpackGetConfig(SendCommand(GeneaCommands.GENEACMD_GETCONFIG, GeneaCommands.GENEARESP_NUMBYTES_GETCONFIG, false), setupData, errorlog);
 		}
 
 		protected Boolean SendGetSubInfo(GeneaDeviceSetup setupData, IErrorLog errorlog)
 		{
-			return GeneaDataPacker.UnpackGetSubInfo(SendCommand(10, 131, true), setupData, errorlog);
+			return GeneaDataPacker.UnpackGetSubInfo(SendCommand(GeneaCommands.GENEACMD_GETSUBINFO, GeneaCommands.GENEARESP_NUMBYTES_GETSUBINFO, true), setupData, errorlog);
 		}
 
 		protected Boolean SendGetTrialInfo(GeneaDeviceSetup setupData, IErrorLog errorlog)
 		{
-			return GeneaDataPacker.UnpackGetTrialInfo(SendCommand(4, 180, true), setupData, errorlog);
+			return GeneaDataPacker.UnpackGetTrialInfo(SendCommand(GeneaCommands.GENEACMD_GETTRIALINFO, GeneaCommands.GENEARESP_NUMBYTES_GETTRIALINFO, true), setupData, errorlog);
 		}
 
 		protected Boolean SendGetMemory(GeneaDeviceSetup setupData, IErrorLog errorlog)
@@ -829,26 +829,26 @@ namespace VelmeFen.GeneaLibrary
 			if (Transport == GeneaDeviceIOTransport.Bluetooth)
 				return false;
 			
-			return GeneaDataPacker.UnpackGetMemory(SendCommand(5, 3, false), setupData, errorlog);
+			return GeneaDataPacker.UnpackGetMemory(SendCommand(GeneaCommands.GENEACMD_GETMEMORY, GeneaCommands.GENEARESP_NUMBYTES_GETMEMORY, false), setupData, errorlog);
 		}
 		
 		protected Boolean SendGetStatus(GeneaStatus statusData, IErrorLog errorlog)
 		{
-			return GeneaDataPacker.UnpackGetStatus(SendCommand(1, 18, false), statusData, GeneaDevice, errorlog);
+			return GeneaDataPacker.UnpackGetStatus(SendCommand(GeneaCommands.GENEACMD_GETSTATUS, GeneaCommands.GENEARESP_NUMBYTES_GETSTATUS, false), statusData, GeneaDevice, errorlog);
 		}
 
 		protected Boolean SendGetData(List<GeneaDataPage> dataPages, Int32 pageNum, Int32 numOfPages, IErrorLog errorlog)
 		{
 			// GetData control
-			byte[] getDataContrl = new Byte[1 + 3 + 3];
+			byte[] getDataCommand = new Byte[1 + GeneaCommands.GENEACMD_NUMBYTES_GETDATA];
 
-			getDataContrl[0] = 18;
+			getDataCommand[0] = GeneaCommands.GENEACMD_GETDATA;
 
-			GeneaDataPacker.PackInt(pageNum, getDataContrl, 1, 3);
-			GeneaDataPacker.PackInt(numOfPages, getDataContrl, 1 + 3, 3);
+			GeneaDataPacker.PackInt(pageNum, getDataCommand, 1, 3);
+			GeneaDataPacker.PackInt(numOfPages, getDataCommand, 1 + 3, 3);
 
 			// Raw data command
-			return GeneaDataPacker.UnpackGetData(SendRawDataCommand(getDataContrl, 1824 * numOfPages),
+			return GeneaDataPacker.UnpackGetData(SendRawDataCommand(getDataCommand, GeneaCommands.GENEARESP_NUMBYTES_GETDATA * numOfPages),
 				dataPages, numOfPages, GeneaDevice, errorlog);
 		}
 
@@ -860,7 +860,7 @@ namespace VelmeFen.GeneaLibrary
 			try
 			{
 				// SyncTime control
-				var bytes = SendCommand(21, 9, false);
+				var bytes = SendCommand(GeneaCommands.GENEACMD_SYNCTIME, GeneaCommands.GENEARESP_NUMBYTES_SYNCTIME, false);
 
 				return GeneaDataPacker.UnpackDateTime(bytes, 0);
 			}
@@ -879,7 +879,7 @@ namespace VelmeFen.GeneaLibrary
 			// ACK (done), NACK or timeout.
 			while (watch.ElapsedMilliseconds < timeout)
 			{
-				SendCommand(2, -1, false);
+				SendCommand(GeneaCommands.GENEACMD_ERASE, -1, false);
 
 				// A null reply is neither success nor failure; the loop waits and tries again.
 				Byte[] response = _device.ControlRead(2);
@@ -910,47 +910,47 @@ namespace VelmeFen.GeneaLibrary
 		protected void SendSetTime(GeneaDateTime time, IErrorLog errorlog)
 		{
 			// Command byte plus 9 time bytes, the same length SyncTime returns.
-			Byte[] setTimeContrl = new Byte[10];
+			Byte[] setTimeCommand = new Byte[1 + GeneaCommands.GENEACMD_NUMBYTES_SETTIME];
 
-			setTimeContrl[0] = 6;
+			setTimeCommand[0] = GeneaCommands.GENEACMD_SETTIME;
 
-			GeneaDataPacker.PackSetTime(time, setTimeContrl, 1, errorlog);
+			GeneaDataPacker.PackSetTime(time, setTimeCommand, 1, errorlog);
 
-			SendCommand(setTimeContrl, 0, false);
+			SendCommand(setTimeCommand, 0, false);
 		}
 		
 		protected void SendSetConfig(GeneaConfigInfo configInfo, IErrorLog errorlog)
 		{
 			// SetConfig control
-			byte[] setConfigContrl = new Byte[1 + 45];
+			byte[] setConfigCommand = new Byte[1 + GeneaCommands.GENEACMD_NUMBYTES_SETCONFIG];
 
-			setConfigContrl[0] = 9;
+			setConfigCommand[0] = GeneaCommands.GENEACMD_SETCONFIG;
 
-			GeneaDataPacker.PackSetConfig(configInfo, setConfigContrl, 1, errorlog);
+			GeneaDataPacker.PackSetConfig(configInfo, setConfigCommand, 1, errorlog);
 
-			SendCommand(setConfigContrl, 0, false);
+			SendCommand(setConfigCommand, 0, false);
 		}
 		
 		protected void SendSetSubInfo(GeneaSubjectInfo subjectInfo, IErrorLog errorlog)
 		{
-			byte[] setSubInfoContrl = new Byte[1 + 131];
+			byte[] setSubInfoCommand = new Byte[1 + GeneaCommands.GENEACMD_NUMBYTES_SETSUBINFO];
 
-			setSubInfoContrl[0] = 11;
+			setSubInfoCommand[0] = GeneaCommands.GENEACMD_SETSUBINFO;
 
-			GeneaDataPacker.PackSetSubInfo(subjectInfo, setSubInfoContrl, 1, errorlog);
+			GeneaDataPacker.PackSetSubInfo(subjectInfo, setSubInfoCommand, 1, errorlog);
 
-			SendCommand(setSubInfoContrl, 0, true);
+			SendCommand(setSubInfoCommand, 0, true);
 		}
 
 		protected void SendSetTrialInfo(GeneaTrialInfo trialInfo, IErrorLog errorlog)
 		{
-			byte[] setTrialInfoContrl = new Byte[1 + 180];
+			byte[] setTrialInfoCommand = new Byte[1 + GeneaCommands.GENEACMD_NUMBYTES_SETTRIALINFO];
 
-			setTrialInfoContrl[0] = 3;
+			setTrialInfoCommand[0] = GeneaCommands.GENEACMD_SETTRIALINFO;
 
-			GeneaDataPacker.PackSetTrialInfo(trialInfo, setTrialInfoContrl, 1, errorlog);
+			GeneaDataPacker.PackSetTrialInfo(trialInfo, setTrialInfoCommand, 1, errorlog);
 
-			SendCommand(setTrialInfoContrl, 0, true);
+			SendCommand(setTrialInfoCommand, 0, true);
 		}
 
 		#endregion

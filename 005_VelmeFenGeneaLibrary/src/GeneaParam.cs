@@ -13,7 +13,7 @@ namespace VelmeFen.GeneaLibrary
         /// <summary>
         /// The constant name is misspelled but the key text is correct; keep the key text as it is.
         /// </summary>
-        public const string BATTERY_SIZE_AND_TPE = "Battery Size and Type";
+        public const string BATTERY_SIZE_AND_TYPE = "Battery Size and Type";
 
         public const string DEVICE_CAPABILITIES = "Device Capabilities";
         public const string ACCELEROMETER_RANGE = "Accelerometer Range";

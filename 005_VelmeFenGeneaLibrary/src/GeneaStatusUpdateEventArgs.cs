@@ -10,10 +10,10 @@ namespace VelmeFen.GeneaLibrary
         public Guid GeneaDeviceID { get; private set; }
         public GeneaStatus Status { get; private set; }
 
-        public GeneaStatusUpdateEventArgs(Guid deviceID, GeneaStatus statuts)
+        public GeneaStatusUpdateEventArgs(Guid deviceID, GeneaStatus status)
         {
             GeneaDeviceID = deviceID;
-            Status = statuts;
+            Status = status;
         }
     }
 }
