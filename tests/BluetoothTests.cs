@@ -117,7 +117,7 @@ namespace JalsaVio.Tests
         {
             var manager = new GeneaDeviceManager();
             IGeneaDevice device = manager.AddFileDevice(BinMaker.Write(3));
-            Assert.Equal(GeneaDeviceIOTransport.GeneaDeviceIOTransportFile, device.Transport);
+            Assert.Equal(GeneaDeviceIOTransport.File, device.Transport);
             var points = new List<GeneaDataPoint>();
             device.DataPoint += (s, e) => { lock (points) points.Add(e.DataPoint); };
             device.BeginStreamData();

@@ -499,7 +499,7 @@ namespace JalsaVio
 			{
 				// Delete only removes devices loaded from a file. Bluetooth devices are removed
 				// through the manager's own events.
-				if(liveDeviceItem != null && liveDeviceItem.Device.Transport == GeneaDeviceIOTransport.GeneaDeviceIOTransportFile)
+				if(liveDeviceItem != null && liveDeviceItem.Device.Transport == GeneaDeviceIOTransport.File)
 				{
 					_manager.RemoveFileDevice(liveDeviceItem.Device.GeneaDeviceID);
 				}

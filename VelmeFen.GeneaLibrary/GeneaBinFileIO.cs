@@ -206,15 +206,15 @@ namespace VelmeFen.GeneaLibrary
                 setupData.ConfigInfo.ExtractNotes = ReadParam("Extract Notes", tmpErrorLog);
 
                 ReadParam("Subject Info", tmpErrorLog);
-                setupData.SubjectInfo.BodyLocation = ReadParam("Device Location Code", GeneaParser.ParseBodyLocation, GeneaBodyLocation.Unknown, tmpErrorLog);
+                setupData.SubjectInfo.BodyLocation = ReadParam("Device Location Code", GeneaParser.ParseBodyLocation, GeneaBodyLocation.None, tmpErrorLog);
                 setupData.SubjectInfo.SubjectCode = ReadParam("Subject Code", tmpErrorLog);
                 setupData.SubjectInfo.DateOfBirth = ReadParam("Date of Birth", GeneaDateTime.ParseDateTime, new GeneaDateTime(), tmpErrorLog);
-                setupData.SubjectInfo.Sex = ReadParam("Sex", GeneaParser.ParseSex, GeneaSex.Unknown, tmpErrorLog);
+                setupData.SubjectInfo.Sex = ReadParam("Sex", GeneaParser.ParseSex, GeneaSex.None, tmpErrorLog);
                 // A missing value parses to null and is stored as 0. A failed parse also falls
                 // back to 0.
                 setupData.SubjectInfo.Height = ReadParam("Height", GeneaParser.ParseSingleOrNull, (float?)0f, tmpErrorLog) ?? 0;
                 setupData.SubjectInfo.Weight = ReadParam("Weight", GeneaParser.ParseSingleOrNull, (float?)0f, tmpErrorLog) ?? 0;
-                setupData.SubjectInfo.Handedness = ReadParam("Handedness Code", GeneaParser.ParseHandedness, GeneaHandedness.Unknown, tmpErrorLog);
+                setupData.SubjectInfo.Handedness = ReadParam("Handedness Code", GeneaParser.ParseHandedness, GeneaHandedness.None, tmpErrorLog);
                 // Subject notes are written padded to at least 100 characters, so trailing padding
                 // is trimmed here.
                 setupData.SubjectInfo.SubjectNotes = ReadParam("Subject Notes", 100, tmpErrorLog).TrimEnd();

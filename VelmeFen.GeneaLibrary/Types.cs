@@ -20,7 +20,6 @@ namespace VelmeFen.GeneaLibrary
         USB,
         Bluetooth,
         File,
-        GeneaDeviceIOTransportFile = File,
     }
 
     // VelmeFene subject sex
@@ -29,18 +28,14 @@ namespace VelmeFen.GeneaLibrary
         Male = 0,
         Female = 1,
         None = 2,
-        Unknown = None,
     }
 
     // VelmeFene subject handedness
     public enum GeneaHandedness : byte
     {
         Left = 0,
-        // Declared before Right so that the name formatted for the value stays "Right"
-        RightHand = Right,
         Right = 1,
         None = 2,
-        Unknown = None,
     }
 
     // VelmeFene device body location
@@ -61,7 +56,6 @@ namespace VelmeFen.GeneaLibrary
         Back = 12,
         Head = 13,
         Other = 14, 
-        Unknown = None,
     }
 
     // VelmeFene recording start mode

@@ -313,11 +313,11 @@ namespace VelmeFen.GeneaLibrary
 
                 setupData.SubjectInfo.SubjectCode = ReadParam("Subject Code", whileValidateLog);
                 setupData.SubjectInfo.DateOfBirth = this.ReadParam("Date of Birth", GeneaDateTime.ParseDateTime, new GeneaDateTime(), whileValidateLog);
-                setupData.SubjectInfo.Sex = this.ReadParam("Sex", GeneaParser.ParseSex, GeneaSex.Unknown, whileValidateLog);
+                setupData.SubjectInfo.Sex = this.ReadParam("Sex", GeneaParser.ParseSex, GeneaSex.None, whileValidateLog);
                 // A blank height is read as null and stored as 0.
                 setupData.SubjectInfo.Height = this.ReadParam("Height", GeneaParser.ParseSingleOrNull, (float?)0f, whileValidateLog) ?? 0;
                 setupData.SubjectInfo.Weight = this.ReadParam("Weight", GeneaParser.ParseSingleOrNull, (float?)0f, whileValidateLog) ?? 0;
-                setupData.SubjectInfo.Handedness = this.ReadParam("Handedness Code", GeneaParser.ParseHandedness, GeneaHandedness.RightHand, whileValidateLog);
+                setupData.SubjectInfo.Handedness = this.ReadParam("Handedness Code", GeneaParser.ParseHandedness, GeneaHandedness.Right, whileValidateLog);
                 string subjectNotes = ReadParam("Subject Notes", whileValidateLog);
                 // Trailing whitespace is removed from the notes before they are stored.
                 setupData.SubjectInfo.SubjectNotes = subjectNotes.TrimEnd();
