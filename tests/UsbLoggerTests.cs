@@ -101,7 +101,7 @@ namespace JalsaVio.Tests
             Connect("300005");
             var capabilities = new DeviceCapabilities();
             DeviceData device;
-            Assert.Equal(eReturn.SUCCESS, capabilities.getDeviceCapabilitiesInfo("300005", out device));
+            Assert.Equal(eReturn.SUCCESS, capabilities.GetDeviceCapabilitiesInfo("300005", out device));
             Assert.Equal("VelmeFen", device.ObjDeviceInfo.DeviceType);
             Assert.Equal(100f, device.ObjDeviceInfo.MeasurementFreq);
             Assert.Equal(168, device.ObjDeviceInfo.MeasurementPeriod);
@@ -111,12 +111,12 @@ namespace JalsaVio.Tests
 
             Assert.Equal(eReturn.SUCCESS, capabilities.GetSensorOutputData("300005", device));
             float x = device.ObjDeviceStatusInfo.AccXaxis;
-            int second = device.ObjDeviceStatusInfo.deviceTime.Second;
-            Assert.Equal(DateTime.Now.Year, device.ObjDeviceStatusInfo.deviceTime.Year);
+            int second = device.ObjDeviceStatusInfo.DeviceTime.Second;
+            Assert.Equal(DateTime.Now.Year, device.ObjDeviceStatusInfo.DeviceTime.Year);
             Thread.Sleep(1100);
             Assert.Equal(eReturn.SUCCESS, capabilities.GetSensorOutputData("300005", device));
             Assert.NotEqual(x, device.ObjDeviceStatusInfo.AccXaxis);
-            Assert.NotEqual(second, device.ObjDeviceStatusInfo.deviceTime.Second);
+            Assert.NotEqual(second, device.ObjDeviceStatusInfo.DeviceTime.Second);
 
             // A logger with a button and a temperature sensor but no light sensor.
             using (var page = new DeviceCapabilitiesUI())
@@ -160,7 +160,7 @@ namespace JalsaVio.Tests
             subject.BodyLocation = "left wrist";
             subject.DateOfBirth = new DateTime(1980, 5, 6);
             subject.Sex = "female";
-            subject.Hight = 170;
+            subject.Height = 170;
             subject.Weight = 65.5f;
             subject.Handedness = "right";
             subject.SubjectNotes = "subject notes";
@@ -194,11 +194,11 @@ namespace JalsaVio.Tests
                 Assert.Equal("left wrist", device.ObjSubjectInfo.BodyLocation);
                 Assert.Equal(new DateTime(1980, 5, 6), device.ObjSubjectInfo.DateOfBirth);
                 Assert.Equal("female", device.ObjSubjectInfo.Sex);
-                Assert.Equal(170, device.ObjSubjectInfo.Hight);
+                Assert.Equal(170, device.ObjSubjectInfo.Height);
                 Assert.Equal(65.5f, device.ObjSubjectInfo.Weight);
                 Assert.Equal("right", device.ObjSubjectInfo.Handedness);
                 Assert.Equal("subject notes", device.ObjSubjectInfo.SubjectNotes);
-                PageTime clock = device.ObjDeviceStatusInfo.deviceTime;
+                PageTime clock = device.ObjDeviceStatusInfo.DeviceTime;
                 Assert.InRange((new DateTime(clock.Year, clock.Month, clock.Date, clock.Hour, clock.Minute, clock.Second) - now).TotalSeconds, -5, 60);
             }
         }

@@ -119,7 +119,7 @@ namespace JalsaVio
 
             // Height is scaled by ten and sent big-endian, so 172.5 becomes 1725, which is 0x06BD
             // and is written as {0x06, 0xBD}. A value of 6553.5 or more does not fit in UInt16.
-            byte[] height = BitConverter.GetBytes((UInt16)(deviceData.ObjSubjectInfo.Hight * 10));
+            byte[] height = BitConverter.GetBytes((UInt16)(deviceData.ObjSubjectInfo.Height * 10));
             byte[] heightBytes = new byte[2] { height[1], height[0] };
 
             // Weight uses the same tenths scaling and big-endian byte order as height.
@@ -433,16 +433,16 @@ namespace JalsaVio
         private byte[] IntToBCD(int input)
         {
             int tempinput;
-            int twnh = input / 1000;
-            tempinput = input - twnh * 1000;
-            int hnd = tempinput / 100;
-            tempinput = tempinput - hnd * 100;
-            int dec = tempinput / 10;
-            tempinput = tempinput - dec * 10;
-            int one = tempinput;
+            int thousands = input / 1000;
+            tempinput = input - thousands * 1000;
+            int hundreds = tempinput / 100;
+            tempinput = tempinput - hundreds * 100;
+            int tens = tempinput / 10;
+            tempinput = tempinput - tens * 10;
+            int ones = tempinput;
             // Each byte holds two decimal digits, so 2024 becomes {0x20, 0x24}. Values of 10000 or
             // more overflow the top nibble, so inputs are expected to lie in 0..9999.
-            byte[] output = { (byte)(twnh << 4 | hnd), (byte)(dec << 4 | one) };
+            byte[] output = { (byte)(thousands << 4 | hundreds), (byte)(tens << 4 | ones) };
             return output;
         }
 

@@ -28,7 +28,7 @@ namespace JalsaVio
             }
         }
 
-        public List<string> ConectedDevices { get; set; }
+        public List<string> ConnectedDevices { get; set; }
 
         public string[] DevicesConnected { get; set; }
 
@@ -77,7 +77,7 @@ namespace JalsaVio
                 m_DateOfBirthPicker.Value = subject.DateOfBirth;
             }
             m_SexComboBox.SelectedIndex = Math.Max(0, m_SexComboBox.FindStringExact(subject.Sex));
-            m_HeightUpDown.Value = Math.Min(m_HeightUpDown.Maximum, subject.Hight);
+            m_HeightUpDown.Value = Math.Min(m_HeightUpDown.Maximum, subject.Height);
             m_WeightUpDown.Value = Math.Min(m_WeightUpDown.Maximum, (decimal)subject.Weight);
             m_HandednessComboBox.SelectedIndex = Math.Max(0, m_HandednessComboBox.FindStringExact(subject.Handedness));
             m_SubjectNotesTextBox.Text = subject.SubjectNotes;
@@ -116,7 +116,7 @@ namespace JalsaVio
                 subject.DateOfBirth = m_DateOfBirthPicker.Value.Date;
             }
             subject.Sex = m_SexComboBox.Text.Trim();
-            subject.Hight = (ushort)m_HeightUpDown.Value;
+            subject.Height = (ushort)m_HeightUpDown.Value;
             subject.Weight = (float)m_WeightUpDown.Value;
             subject.Handedness = m_HandednessComboBox.Text.Trim();
             subject.SubjectNotes = m_SubjectNotesTextBox.Text;

@@ -198,7 +198,7 @@ namespace JalsaVio
             eReturn result = GetSensorOutputData(deviceId, status);
             if (result == eReturn.SUCCESS)
             {
-                deviceClock = ToDateTime(status.ObjDeviceStatusInfo.deviceTime);
+                deviceClock = ToDateTime(status.ObjDeviceStatusInfo.DeviceTime);
             }
             return result;
         }
@@ -330,7 +330,7 @@ namespace JalsaVio
                     for (int point = 0; point < 300; point += 300 / PREVIEW_POINTS_PER_PAGE)
                     {
                         preview.TimeStamp.Add(start.AddSeconds(point / frequency));
-                        new DeviceCapabilities().ParseAndPackRecodedData(p.Skip(22 + point * 6).Take(6).ToArray(), device);
+                        new DeviceCapabilities().ParseAndPackRecordedData(p.Skip(22 + point * 6).Take(6).ToArray(), device);
                         preview.ArrTemperature.Add(temperature);
                     }
                 }
@@ -583,7 +583,7 @@ namespace JalsaVio
             info.DeviceUniqueSerialCode = Text(id, 0, 6);
             info.CalibrationDate = BcdTime(id, 6);
             info.AccRange = Field(id, 187);
-            info.accResolution = Field(id, 207);
+            info.AccResolution = Field(id, 207);
             info.DeviceType = Text(id, 227, 20);
             info.DeviceModel = Text(id, 247, 20);
             info.FirmwareVersion = Text(id, 267, 20);
@@ -630,7 +630,7 @@ namespace JalsaVio
                 info.DateOfBirth = new DateTime();
             }
             info.Sex = subject[25] == 0 ? "male" : subject[25] == 1 ? "female" : "";
-            info.Hight = (ushort)((subject[26] << 8 | subject[27]) / 10);
+            info.Height = (ushort)((subject[26] << 8 | subject[27]) / 10);
             info.Weight = (subject[28] << 8 | subject[29]) / 10f;
             info.Handedness = subject[30] == 0 ? "left" : subject[30] == 1 ? "right" : "";
             info.SubjectNotes = Text(subject, 31, 100);
@@ -660,7 +660,7 @@ namespace JalsaVio
             info.ButtonStatus = (status[8] & 0x20) != 0 ? "1" : "0";
             info.BatteryVoltage = GeneaCalibrator.CalibrateVoltage((ushort)((status[7] << 2) | ((status[8] & 0xc0) >> 6)));
             info.DeviceStatus = GeneaParser.FormatDeviceStatus((GeneaDeviceStatus)(status[8] & 0x0f));
-            info.deviceTime = BcdTime(status, 9);
+            info.DeviceTime = BcdTime(status, 9);
             return eReturn.SUCCESS;
         }
 

@@ -15,12 +15,12 @@ namespace JalsaVio
         /// </summary>
         private const ushort m_NoOfPageDataPoints = 300;
         private const ushort m_PageHeaderLength = 22;
-        private const ushort m_NoOfRecordeDataBytes = m_NoOfPageDataPoints * 6;
+        private const ushort m_NoOfRecordedDataBytes = m_NoOfPageDataPoints * 6;
         /// <summary>
         /// This value is written as a literal, so it must be kept equal to 22 + 300 * 6 by hand if
         /// either part changes.
         /// </summary>
-        private const ushort m_NoOfBytesPerPage = 1822;// m_PageHeaderLength + m_NoOfRecordeDataBytes
+        private const ushort m_NoOfBytesPerPage = 1822;// m_PageHeaderLength + m_NoOfRecordedDataBytes
         private const ushort m_LengthOfDataPoints = 6;
 
 
@@ -240,7 +240,7 @@ namespace JalsaVio
                             sWriter.WriteLine();
                             sWriter.WriteLine("Device Capabilities");
                             sWriter.WriteLine("Accelerometer Range:{0}", recordedData.ObjDeviceInfo.AccRange);
-                            sWriter.WriteLine("Accelerometer Resolution:{0}", recordedData.ObjDeviceInfo.accResolution);
+                            sWriter.WriteLine("Accelerometer Resolution:{0}", recordedData.ObjDeviceInfo.AccResolution);
                             sWriter.WriteLine("Accelerometer Units:{0}",recordedData.ObjDeviceInfo.AccUnits);
 
                             sWriter.WriteLine("Light Meter Range:{0}",recordedData.ObjDeviceInfo.LightmeterRange);
@@ -303,13 +303,13 @@ namespace JalsaVio
 
                             // A value of zero means the field was not recorded, so the line is
                             // written with an empty value rather than 0.
-                            if (recordedData.ObjSubjectInfo.Hight == 0)
+                            if (recordedData.ObjSubjectInfo.Height == 0)
                             {
                                 sWriter.WriteLine("Height:");
                             }
                             else
                             {
-                                sWriter.WriteLine("Height:{0}", recordedData.ObjSubjectInfo.Hight);
+                                sWriter.WriteLine("Height:{0}", recordedData.ObjSubjectInfo.Height);
                             }
 
                             if (recordedData.ObjSubjectInfo.Weight == 0.0f)

@@ -26,7 +26,7 @@ namespace JalsaVio
         /// <summary>
         /// The data held of a connected logger.
         /// </summary>
-        public eReturn getDeviceCapabilitiesInfo(string deviceId, out DeviceData deviceData)
+        public eReturn GetDeviceCapabilitiesInfo(string deviceId, out DeviceData deviceData)
         {
             deviceData = deviceId != null ? (DeviceData)DataManager.dataManager.deviceIDTable[deviceId] : null;
             if (deviceData == null)
@@ -75,7 +75,7 @@ namespace JalsaVio
         /// <summary>
         /// Appends a recorded point's calibrated x, y, z, light and button to outData as CSV.
         /// </summary>
-        public void ParseRecodedData(byte[] data, DeviceData deviceData, ref string outData)
+        public void ParseRecordedData(byte[] data, DeviceData deviceData, ref string outData)
         {
             float x, y, z;
             ushort light;
@@ -87,7 +87,7 @@ namespace JalsaVio
         /// <summary>
         /// Adds a recorded point's calibrated values to deviceData's RecordedData.
         /// </summary>
-        public void ParseAndPackRecodedData(byte[] data, DeviceData deviceData)
+        public void ParseAndPackRecordedData(byte[] data, DeviceData deviceData)
         {
             float x, y, z;
             ushort light;

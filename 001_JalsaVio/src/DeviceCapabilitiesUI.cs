@@ -211,7 +211,7 @@ namespace JalsaVio
         {
             eReturn Result = eReturn.FAILURE;
             DeviceData deviceObject = new DeviceData();
-            Result = m_DeviceCapabilitiesObject.getDeviceCapabilitiesInfo(selectedDeviceId, out deviceObject);
+            Result = m_DeviceCapabilitiesObject.GetDeviceCapabilitiesInfo(selectedDeviceId, out deviceObject);
 
             if (Result == eReturn.SUCCESS)
             {
@@ -305,7 +305,7 @@ namespace JalsaVio
 
             try
             {
-                DateTime deviceDateTime = new DateTime(deviceObject.ObjDeviceStatusInfo.deviceTime.Year, deviceObject.ObjDeviceStatusInfo.deviceTime.Month, deviceObject.ObjDeviceStatusInfo.deviceTime.Date, deviceObject.ObjDeviceStatusInfo.deviceTime.Hour, deviceObject.ObjDeviceStatusInfo.deviceTime.Minute, deviceObject.ObjDeviceStatusInfo.deviceTime.Second, deviceObject.ObjDeviceStatusInfo.deviceTime.Millisecond);
+                DateTime deviceDateTime = new DateTime(deviceObject.ObjDeviceStatusInfo.DeviceTime.Year, deviceObject.ObjDeviceStatusInfo.DeviceTime.Month, deviceObject.ObjDeviceStatusInfo.DeviceTime.Date, deviceObject.ObjDeviceStatusInfo.DeviceTime.Hour, deviceObject.ObjDeviceStatusInfo.DeviceTime.Minute, deviceObject.ObjDeviceStatusInfo.DeviceTime.Second, deviceObject.ObjDeviceStatusInfo.DeviceTime.Millisecond);
                 m_CurrentDeviceTimeTextBox.Text = deviceDateTime.ToString("yyyy-MM-dd HH:mm:ss:fff");
                 //if system culture doesnt use ':" as TimeSeparator then replace it with normal ":"
 
@@ -385,9 +385,9 @@ namespace JalsaVio
                 m_WeightTextBox.Text = null;
             }
 
-            if (deviceObject.ObjSubjectInfo.Hight != 0.0f)
+            if (deviceObject.ObjSubjectInfo.Height != 0.0f)
             {
-                m_HeightTextBox.Text = deviceObject.ObjSubjectInfo.Hight.ToString();
+                m_HeightTextBox.Text = deviceObject.ObjSubjectInfo.Height.ToString();
             }
             else
             {
@@ -400,7 +400,7 @@ namespace JalsaVio
             if ((m_WeightTextBox.Text != "") && (m_HeightTextBox.Text != ""))
             {
                 float BMI = 0.0f;
-                BMI = m_GeneralUtility.CalculateBMI(deviceObject.ObjSubjectInfo.Weight, deviceObject.ObjSubjectInfo.Hight);
+                BMI = m_GeneralUtility.CalculateBMI(deviceObject.ObjSubjectInfo.Weight, deviceObject.ObjSubjectInfo.Height);
                 // BMI is shown with two decimals, using the stored weight and height rather than
                 // the displayed text.
                 m_BMITextBox.Text = BMI.ToString("#0.00");
@@ -481,24 +481,24 @@ namespace JalsaVio
             //if system culture doesnt use '.' as NumberDecimalSeparator update the values accordingly
             if (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
             {
-                // With a non-'.' decimal separator, values go through GetValueAccordingtoCulture.
+                // With a non-'.' decimal separator, values go through GetValueAccordingToCulture.
                 // The live values use 4 decimals.
-                m_SensorInfoDataGrid.Rows[0].Cells[1].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.ObjDeviceInfo.accResolution).Trim();
-                m_SensorInfoDataGrid.Rows[0].Cells[3].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.ObjDeviceStatusInfo.AccXaxis, 4);
-                m_SensorInfoDataGrid.Rows[1].Cells[1].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.ObjDeviceInfo.accResolution).Trim();
-                m_SensorInfoDataGrid.Rows[1].Cells[3].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.ObjDeviceStatusInfo.AccYaxis, 4);
-                m_SensorInfoDataGrid.Rows[2].Cells[1].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.ObjDeviceInfo.accResolution).Trim();
-                m_SensorInfoDataGrid.Rows[2].Cells[3].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.DeviceAccZAxisTempCompensated(LIVE_TEMP_COMP), 4);
+                m_SensorInfoDataGrid.Rows[0].Cells[1].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.ObjDeviceInfo.AccResolution).Trim();
+                m_SensorInfoDataGrid.Rows[0].Cells[3].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.ObjDeviceStatusInfo.AccXaxis, 4);
+                m_SensorInfoDataGrid.Rows[1].Cells[1].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.ObjDeviceInfo.AccResolution).Trim();
+                m_SensorInfoDataGrid.Rows[1].Cells[3].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.ObjDeviceStatusInfo.AccYaxis, 4);
+                m_SensorInfoDataGrid.Rows[2].Cells[1].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.ObjDeviceInfo.AccResolution).Trim();
+                m_SensorInfoDataGrid.Rows[2].Cells[3].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.DeviceAccZAxisTempCompensated(LIVE_TEMP_COMP), 4);
             }
             else
             {
                 // The resolution text is parsed with the invariant culture, so the device's '.'
                 // decimal is read correctly before it is formatted to 4 places.
-                m_SensorInfoDataGrid.Rows[0].Cells[1].Value = Convert.ToDouble(deviceObject.ObjDeviceInfo.accResolution, CultureInfo.InvariantCulture).ToString("#0.0000"); ;
+                m_SensorInfoDataGrid.Rows[0].Cells[1].Value = Convert.ToDouble(deviceObject.ObjDeviceInfo.AccResolution, CultureInfo.InvariantCulture).ToString("#0.0000"); ;
                 m_SensorInfoDataGrid.Rows[0].Cells[3].Value = deviceObject.ObjDeviceStatusInfo.AccXaxis.ToString("#0.0000");
-                m_SensorInfoDataGrid.Rows[1].Cells[1].Value = Convert.ToDouble(deviceObject.ObjDeviceInfo.accResolution, CultureInfo.InvariantCulture).ToString("#0.0000"); ;
+                m_SensorInfoDataGrid.Rows[1].Cells[1].Value = Convert.ToDouble(deviceObject.ObjDeviceInfo.AccResolution, CultureInfo.InvariantCulture).ToString("#0.0000"); ;
                 m_SensorInfoDataGrid.Rows[1].Cells[3].Value = deviceObject.ObjDeviceStatusInfo.AccYaxis.ToString("#0.0000");
-                m_SensorInfoDataGrid.Rows[2].Cells[1].Value = Convert.ToDouble(deviceObject.ObjDeviceInfo.accResolution, CultureInfo.InvariantCulture).ToString("#0.0000"); ;
+                m_SensorInfoDataGrid.Rows[2].Cells[1].Value = Convert.ToDouble(deviceObject.ObjDeviceInfo.AccResolution, CultureInfo.InvariantCulture).ToString("#0.0000"); ;
                 m_SensorInfoDataGrid.Rows[2].Cells[3].Value = deviceObject.DeviceAccZAxisTempCompensated(LIVE_TEMP_COMP).ToString("#0.0000");
 
             }
@@ -570,9 +570,9 @@ namespace JalsaVio
                 if (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
                 {
                     //Temp Resolution
-                    m_SensorInfoDataGrid.Rows[5].Cells[1].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.ObjDeviceInfo.TemperatureResolution).Trim();
+                    m_SensorInfoDataGrid.Rows[5].Cells[1].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.ObjDeviceInfo.TemperatureResolution).Trim();
                     //Live Temperature Current Output 
-                    m_SensorInfoDataGrid.Rows[5].Cells[3].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.ObjDeviceStatusInfo.Temperature, 1).Trim();
+                    m_SensorInfoDataGrid.Rows[5].Cells[3].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.ObjDeviceStatusInfo.Temperature, 1).Trim();
                 }
                 else
                 {
@@ -600,7 +600,7 @@ namespace JalsaVio
             // Each tick reads the capabilities again and then the sensor output. Nothing is
             // updated unless both calls succeed.
             DeviceData deviceObject = new DeviceData();
-            eReturn caps = m_DeviceCapabilitiesObject.getDeviceCapabilitiesInfo(m_SelectedDeviceId, out deviceObject);
+            eReturn caps = m_DeviceCapabilitiesObject.GetDeviceCapabilitiesInfo(m_SelectedDeviceId, out deviceObject);
             if ((caps == eReturn.SUCCESS) && (m_DeviceCapabilitiesObject.GetSensorOutputData(m_SelectedDeviceId, deviceObject) == eReturn.SUCCESS))
             {
                 // Rolling window of the latest readings per axis, never more than 10. When full,
@@ -627,9 +627,9 @@ namespace JalsaVio
                 {
                     // The Current Output column shows the average of the window, not the single
                     // latest reading. This smooths the displayed accelerometer values.
-                    m_SensorInfoDataGrid.Rows[0].Cells[3].Value = m_GeneralUtility.GetValueAccordingtoCulture((m_AvGData.ArrXaxis.Average()), 4); ;
-                    m_SensorInfoDataGrid.Rows[1].Cells[3].Value = m_GeneralUtility.GetValueAccordingtoCulture((m_AvGData.ArrYaxis.Average()), 4); ;
-                    m_SensorInfoDataGrid.Rows[2].Cells[3].Value = m_GeneralUtility.GetValueAccordingtoCulture((m_AvGData.ArrZaxis.Average()), 4); ;
+                    m_SensorInfoDataGrid.Rows[0].Cells[3].Value = m_GeneralUtility.GetValueAccordingToCulture((m_AvGData.ArrXaxis.Average()), 4); ;
+                    m_SensorInfoDataGrid.Rows[1].Cells[3].Value = m_GeneralUtility.GetValueAccordingToCulture((m_AvGData.ArrYaxis.Average()), 4); ;
+                    m_SensorInfoDataGrid.Rows[2].Cells[3].Value = m_GeneralUtility.GetValueAccordingToCulture((m_AvGData.ArrZaxis.Average()), 4); ;
 
                 }
                 else
@@ -652,7 +652,7 @@ namespace JalsaVio
                     //if system culture doesnt use '.' as NumberDecimalSeparator update the values accordingly
                     if (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
                     {
-                        m_SensorInfoDataGrid.Rows[5].Cells[3].Value = m_GeneralUtility.GetValueAccordingtoCulture(deviceObject.ObjDeviceStatusInfo.Temperature, 1);
+                        m_SensorInfoDataGrid.Rows[5].Cells[3].Value = m_GeneralUtility.GetValueAccordingToCulture(deviceObject.ObjDeviceStatusInfo.Temperature, 1);
                     }
                     else
                     {
@@ -662,7 +662,7 @@ namespace JalsaVio
 
                 // Fields are joined without padding. For example, 9:05:03.007 appears as
                 // "9:5:3:7".
-                string deviceTime = deviceObject.ObjDeviceStatusInfo.deviceTime.Year + "-" + deviceObject.ObjDeviceStatusInfo.deviceTime.Month + "-" + deviceObject.ObjDeviceStatusInfo.deviceTime.Date + " " + deviceObject.ObjDeviceStatusInfo.deviceTime.Hour + ":" + deviceObject.ObjDeviceStatusInfo.deviceTime.Minute + ":" + deviceObject.ObjDeviceStatusInfo.deviceTime.Second + ":" + deviceObject.ObjDeviceStatusInfo.deviceTime.Millisecond;
+                string deviceTime = deviceObject.ObjDeviceStatusInfo.DeviceTime.Year + "-" + deviceObject.ObjDeviceStatusInfo.DeviceTime.Month + "-" + deviceObject.ObjDeviceStatusInfo.DeviceTime.Date + " " + deviceObject.ObjDeviceStatusInfo.DeviceTime.Hour + ":" + deviceObject.ObjDeviceStatusInfo.DeviceTime.Minute + ":" + deviceObject.ObjDeviceStatusInfo.DeviceTime.Second + ":" + deviceObject.ObjDeviceStatusInfo.DeviceTime.Millisecond;
                 m_DeviceCapabilitiesObject.m_DataTraceDateList = deviceTime;
                 // The accelerometer traces use the library's normalised values, while the grid
                 // shows the raw averages.

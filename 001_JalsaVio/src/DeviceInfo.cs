@@ -25,7 +25,7 @@ namespace JalsaVio
         public string BatterySizeAndType { get; set; }
 
         public string AccRange { get; set; }
-        public string accResolution { get; set; }
+        public string AccResolution { get; set; }
         public string AccUnits { get; set; }
         public bool LightSensorPresent { get; set; }
         public string LightmeterRange { get; set; }

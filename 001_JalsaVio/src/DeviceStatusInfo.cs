@@ -9,7 +9,7 @@ namespace JalsaVio
 
         public DeviceStatusInfo()
         {
-            deviceTime = new PageTime();
+            DeviceTime = new PageTime();
         }
 
         public uint NoPagesAvailable
@@ -26,7 +26,7 @@ namespace JalsaVio
         public float Temperature { get; set; }
         public float BatteryVoltage { get; set; }
         public string DeviceStatus { get; set; }
-        public PageTime deviceTime { get; set; }
+        public PageTime DeviceTime { get; set; }
         public string BinFilePath { get; set; }
         public bool SaveAsCSV { get; set; }
         public string ExtractNotes { get; set; }

@@ -64,7 +64,7 @@ namespace JalsaVio
         /// A number written with the user's decimal separator, as text that the invariant culture
         /// reads.
         /// </summary>
-        public string GetValueAccordingtoCulture(string value)
+        public string GetValueAccordingToCulture(string value)
         {
             string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             return separator == "." ? value : value.Replace(separator, ".");
@@ -73,7 +73,7 @@ namespace JalsaVio
         /// <summary>
         /// The number with the given decimals, in the user's culture.
         /// </summary>
-        public string GetValueAccordingtoCulture(double value, int decimals)
+        public string GetValueAccordingToCulture(double value, int decimals)
         {
             return value.ToString("F" + decimals, CultureInfo.CurrentCulture);
         }

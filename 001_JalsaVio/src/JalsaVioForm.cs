@@ -18,7 +18,7 @@ namespace JalsaVio
     public partial class JalsaVioForm : Form
     {
         //variable declarations
-        #region DataMemebers
+        #region DataMembers
 
         Color m_ForeColour = Color.FromArgb(57, 57, 57);
         Color m_BackColour = Color.FromArgb(138, 138, 138);
@@ -71,7 +71,7 @@ namespace JalsaVio
             About,
         };
 
-        #endregion DataMemebers
+        #endregion DataMembers
 
         //Constructor
         public JalsaVioForm()
@@ -98,7 +98,7 @@ namespace JalsaVio
         public delegate void StatusUpdation();
 
         // add a progress event so that we can update a progress bar
-        public event EventHandler LoadProgressIncrcemented;
+        public event EventHandler LoadProgressIncremented;
 
         /*To create Delegate Functions for background worker thread*/
         public void DoWork(object sender, DoWorkEventArgs e)
@@ -154,8 +154,8 @@ namespace JalsaVio
             Process currentProcess = Process.GetCurrentProcess();
             // Every process with this executable's name counts as a copy, so a renamed executable
             // escapes the check, and an unrelated program with the same name blocks startup.
-            Process[] procGEActiv = Process.GetProcessesByName(currentProcess.ProcessName);
-            foreach (Process proc in procGEActiv)
+            Process[] sameNameProcesses = Process.GetProcessesByName(currentProcess.ProcessName);
+            foreach (Process proc in sameNameProcesses)
             {
                 if (proc.Id != currentProcess.Id)
                 {
@@ -166,11 +166,11 @@ namespace JalsaVio
                 }
             }
 
-            Process[] procGDC = Process.GetProcessesByName("VelmeFen Device Calibration");
+            Process[] calibrationProcesses = Process.GetProcessesByName("VelmeFen Device Calibration");
 
             // The calibration tool is matched by exact process name. Only the first match is
             // checked, which is enough because every entry has that name.
-            if ((procGDC != null) && (procGDC.Count() > 0) && (procGDC[0].ProcessName == "VelmeFen Device Calibration"))
+            if ((calibrationProcesses != null) && (calibrationProcesses.Count() > 0) && (calibrationProcesses[0].ProcessName == "VelmeFen Device Calibration"))
             {
                 MessageBox.Show(this, "Cannot launch VelmeFen PC Software Application as VelmeFen Device Calibration Application is running", "VelmeFen PC Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Utility.TaskBar.Show();

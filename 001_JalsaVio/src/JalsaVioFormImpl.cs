@@ -163,7 +163,7 @@ namespace JalsaVio
         }
 
         //Set rounded panel images on the existing controls
-        private void SetExsitingControlProperties()
+        private void SetExistingControlProperties()
         {
             Func<Size, Images.Settings> panelSettings = imageSize => new Images.Settings
             {
@@ -453,15 +453,15 @@ namespace JalsaVio
         //Initilaize Components on form load
         private void JalsaVioForm_Load(object sender, EventArgs e)
         {
-            SetExsitingControlProperties();
+            SetExistingControlProperties();
             try
             {
                 // The window handle is created when it is first read, so this forces a real HWND
                 // before it is given to the connection manager, which presumably uses it to
                 // register for device notifications.
                 m_JalsaVioForm = this;
-                if (LoadProgressIncrcemented != null)
-                    LoadProgressIncrcemented(this, new EventArgs());
+                if (LoadProgressIncremented != null)
+                    LoadProgressIncremented(this, new EventArgs());
 
                 m_ConnectionManagerObject.SetGeneaFormHandle(m_JalsaVioForm.Handle);
 
@@ -476,9 +476,9 @@ namespace JalsaVio
 
                 KeyPreview = true;
 
-                if (LoadProgressIncrcemented != null)
+                if (LoadProgressIncremented != null)
                 {
-                    LoadProgressIncrcemented(this, new EventArgs());
+                    LoadProgressIncremented(this, new EventArgs());
                 }
             }
             catch (Exception ex)
@@ -713,13 +713,13 @@ namespace JalsaVio
             bool isRightMostButtonSelected = false;
 
             int removedDevicePosition = -1;
-            bool isleftToselectedButtonRemoved = false;
+            bool isLeftToSelectedButtonRemoved = false;
 
             int selectedButtonPos = m_ConnectedDeviceIDs.IndexOf(m_SelectedDevice);
             removedDevicePosition = m_ConnectedDeviceIDs.IndexOf(m_RemovedDeviceID);
             if (selectedButtonPos <= removedDevicePosition)
             {
-                isleftToselectedButtonRemoved = true;
+                isLeftToSelectedButtonRemoved = true;
             }
 
             if (m_RemovedDeviceID == m_SelectedDevice)
@@ -758,7 +758,7 @@ namespace JalsaVio
                             }
                             else
                             {
-                                if (!isleftToselectedButtonRemoved)
+                                if (!isLeftToSelectedButtonRemoved)
                                 {
                                     radioButton.Checked = true;
                                     // display battery status without button click
@@ -812,7 +812,7 @@ namespace JalsaVio
                     var getScans = new DeviceCapabilities();
                     // The subject fields are updated on success. If the read fails, they are
                     // cleared, so the extractor does not name the file after the previous device.
-                    var status = getScans.getDeviceCapabilitiesInfo(m_SelectedDevice, out deviceData);
+                    var status = getScans.GetDeviceCapabilitiesInfo(m_SelectedDevice, out deviceData);
                     if (status == eReturn.SUCCESS)
                     {
                         this.m_BodyLocation = deviceData.ObjSubjectInfo.BodyLocation;
@@ -970,7 +970,7 @@ namespace JalsaVio
                 {
 
                     var getScans = new DeviceCapabilities();
-                    statusUpdate = getScans.getDeviceCapabilitiesInfo(m_SelectedDevice, out deviceData);
+                    statusUpdate = getScans.GetDeviceCapabilitiesInfo(m_SelectedDevice, out deviceData);
                     if (statusUpdate == eReturn.SUCCESS)
                     {
                         statusUpdate = getScans.GetSensorOutputData(m_SelectedDevice, deviceData);

@@ -517,7 +517,7 @@ namespace JalsaVio
             // m_configurationSetupUI
             // 
             this.m_configurationSetupUI.BackColor = Color.FromArgb(57, 57, 57);
-            this.m_configurationSetupUI.ConectedDevices = ((System.Collections.Generic.List<string>)(resources.GetObject("m_configurationSetupUI.ConectedDevices")));
+            this.m_configurationSetupUI.ConnectedDevices = ((System.Collections.Generic.List<string>)(resources.GetObject("m_configurationSetupUI.ConnectedDevices")));
             this.m_configurationSetupUI.DevicesConnected = new string[10];
             this.m_configurationSetupUI.Location = new System.Drawing.Point(159, 100);
             this.m_configurationSetupUI.Name = "m_configurationSetupUI";
@@ -591,7 +591,7 @@ namespace JalsaVio
             this.PerformLayout();
         }
 
-        #region DataMemebers
+        #region DataMembers
 
         private SaveFileDialog saveFileDialog1;
         private PictureBox m_LogoPictureBox;
@@ -649,7 +649,7 @@ namespace JalsaVio
         private TabPage tabPageDataStreaming;
         private Button m_DataStreamingButton;
 
-        #endregion DataMemebers
+        #endregion DataMembers
 
     }
 }

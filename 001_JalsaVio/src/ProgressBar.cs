@@ -15,11 +15,11 @@ namespace JalsaVio
         {
             InitializeComponent();
             m_MainForm = mainForm;
-            m_MainForm.LoadProgressIncrcemented += MainForm_LoadProgressIncrcemented;
+            m_MainForm.LoadProgressIncremented += MainForm_LoadProgressIncremented;
             m_MainForm.Shown += MainForm_Shown;
         }
 
-        private void MainForm_LoadProgressIncrcemented(object sender, EventArgs e)
+        private void MainForm_LoadProgressIncremented(object sender, EventArgs e)
         {
             if (m_LoadProgressBar.Value < m_LoadProgressBar.Maximum)
             {
@@ -31,7 +31,7 @@ namespace JalsaVio
         private void MainForm_Shown(object sender, EventArgs e)
         {
             m_LoadProgressBar.Value = m_LoadProgressBar.Maximum;
-            m_MainForm.LoadProgressIncrcemented -= MainForm_LoadProgressIncrcemented;
+            m_MainForm.LoadProgressIncremented -= MainForm_LoadProgressIncremented;
             m_MainForm.Shown -= MainForm_Shown;
             m_MainForm.Opacity = 1;
             m_MainForm.Activate();

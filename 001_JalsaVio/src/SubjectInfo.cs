@@ -12,7 +12,7 @@ namespace JalsaVio
         private DateTime m_DateOfBirth;
         private  String m_Sex;
         private  UInt16 m_Age;
-        private  UInt16 m_Hight;
+        private  UInt16 m_Height;
         private  float m_Weight;
         private float m_BMI;
         private  String m_Handedness;
@@ -46,10 +46,10 @@ namespace JalsaVio
             get { return m_Age; }
             set { m_Age = value; }
         }
-        public UInt16 Hight
+        public UInt16 Height
         {
-            get { return m_Hight; }
-            set { m_Hight = value; }
+            get { return m_Height; }
+            set { m_Height = value; }
         }
         public float Weight
         {
@@ -68,7 +68,7 @@ namespace JalsaVio
         }
 
         /// <summary>
-        /// Stored as given and never recalculated from Weight or Hight, so it must be set again
+        /// Stored as given and never recalculated from Weight or Height, so it must be set again
         /// whenever either changes.
         /// </summary>
         public float Bmi

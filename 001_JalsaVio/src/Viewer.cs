@@ -169,7 +169,7 @@ namespace JalsaVio
             bool isDataPointAvailable = false;
             double minSelectedPoint = 0;
             double maxSelectedPoint = 0;
-            DataSet dataSetToExprorts = dataAnalysisChart.DataManipulator.ExportSeriesValues();
+            DataSet dataSetToExport = dataAnalysisChart.DataManipulator.ExportSeriesValues();
             // The selection may be dragged in either direction. Equal ends leave both bounds at 0,
             // which reports NODATAPOINTFOUND.
             if (selectionStartPoint < selectionEndPoint)
@@ -193,7 +193,7 @@ namespace JalsaVio
             }
             // A selection covering only the gap after the last point, from Count to Count + 1, is
             // treated as empty.
-            if (maxSelectedPoint == dataSetToExprorts.Tables[0].Rows.Count + 1 && minSelectedPoint == dataSetToExprorts.Tables[0].Rows.Count)
+            if (maxSelectedPoint == dataSetToExport.Tables[0].Rows.Count + 1 && minSelectedPoint == dataSetToExport.Tables[0].Rows.Count)
             {
                 isDataPointAvailable = false;
             }
@@ -208,14 +208,14 @@ namespace JalsaVio
                 m_ButtonStatusYValue.Clear();
                 m_TempYValue.Clear();
                 m_DateList.Clear();
-                for (int tableRowCounter = 0; tableRowCounter < dataSetToExprorts.Tables.Count; tableRowCounter++)
+                for (int tableRowCounter = 0; tableRowCounter < dataSetToExport.Tables.Count; tableRowCounter++)
                 {
-                    String tableName = dataSetToExprorts.Tables[tableRowCounter].TableName;
+                    String tableName = dataSetToExport.Tables[tableRowCounter].TableName;
                     switch (tableName)
                     {
                         case "AccX":
                             dataValueRowCounter = 1;
-                            foreach (DataRow dataRow in dataSetToExprorts.Tables[tableRowCounter].Rows)
+                            foreach (DataRow dataRow in dataSetToExport.Tables[tableRowCounter].Rows)
                             {
                                 if (dataValueRowCounter >= minSelectedPoint && dataValueRowCounter <= maxSelectedPoint)
                                 {
@@ -237,7 +237,7 @@ namespace JalsaVio
                             break;
                         case "AccY":
                             dataValueRowCounter = 1;
-                            foreach (DataRow dataRow in dataSetToExprorts.Tables[tableRowCounter].Rows)
+                            foreach (DataRow dataRow in dataSetToExport.Tables[tableRowCounter].Rows)
                             {
                                 if (dataValueRowCounter >= minSelectedPoint && dataValueRowCounter <= maxSelectedPoint)
                                 {
@@ -256,7 +256,7 @@ namespace JalsaVio
                             break;
                         case "AccZ":
                             dataValueRowCounter = 1;
-                            foreach (DataRow dataRow in dataSetToExprorts.Tables[tableRowCounter].Rows)
+                            foreach (DataRow dataRow in dataSetToExport.Tables[tableRowCounter].Rows)
                             {
                                 if (dataValueRowCounter >= minSelectedPoint && dataValueRowCounter <= maxSelectedPoint)
                                 {
@@ -275,7 +275,7 @@ namespace JalsaVio
                             break;
                         case "LightMeter":
                             dataValueRowCounter = 1;
-                            foreach (DataRow dataRow in dataSetToExprorts.Tables[tableRowCounter].Rows)
+                            foreach (DataRow dataRow in dataSetToExport.Tables[tableRowCounter].Rows)
                             {
                                 if (dataValueRowCounter >= minSelectedPoint && dataValueRowCounter <= maxSelectedPoint)
                                 {
@@ -294,7 +294,7 @@ namespace JalsaVio
                             break;
                         case "ButtonStatus":
                             dataValueRowCounter = 1;
-                            foreach (DataRow dataRow in dataSetToExprorts.Tables[tableRowCounter].Rows)
+                            foreach (DataRow dataRow in dataSetToExport.Tables[tableRowCounter].Rows)
                             {
                                 if (dataValueRowCounter >= minSelectedPoint && dataValueRowCounter <= maxSelectedPoint)
                                 {
@@ -313,7 +313,7 @@ namespace JalsaVio
                             break;
                         case "Temp":
                             dataValueRowCounter = 1;
-                            foreach (DataRow dataRow in dataSetToExprorts.Tables[tableRowCounter].Rows)
+                            foreach (DataRow dataRow in dataSetToExport.Tables[tableRowCounter].Rows)
                             {
                                 if (dataValueRowCounter >= minSelectedPoint && dataValueRowCounter <= maxSelectedPoint)
                                 {
@@ -351,7 +351,7 @@ namespace JalsaVio
             bool isDataPointAvailable = false;
             double minSelectedPoint = 0;
             double maxSelectedPoint = 0;
-            DataSet dataSetToExprorts = dataAnalysisChart.DataManipulator.ExportSeriesValues();
+            DataSet dataSetToExport = dataAnalysisChart.DataManipulator.ExportSeriesValues();
             if (selectionStartPoint < selectionEndPoint)
             {
                 minSelectedPoint = selectionStartPoint;
@@ -371,7 +371,7 @@ namespace JalsaVio
                 minSelectedPoint = 1;
                 isDataPointAvailable = true;
             }
-            if (maxSelectedPoint == dataSetToExprorts.Tables[0].Rows.Count + 1 && minSelectedPoint == dataSetToExprorts.Tables[0].Rows.Count)
+            if (maxSelectedPoint == dataSetToExport.Tables[0].Rows.Count + 1 && minSelectedPoint == dataSetToExport.Tables[0].Rows.Count)
             {
                 isDataPointAvailable = false;
             }
@@ -379,11 +379,11 @@ namespace JalsaVio
             {
                 int dataValueRowCounter = 1;
                 String strEndDate = "";
-                if (dataSetToExprorts.Tables.Count > 0)
+                if (dataSetToExport.Tables.Count > 0)
                 {
                     dataValueRowCounter = 1;
                     bool bFirstDateAdded = true;
-                    foreach (DataRow dataRow in dataSetToExprorts.Tables[0].Rows)
+                    foreach (DataRow dataRow in dataSetToExport.Tables[0].Rows)
                     {
                         if (dataValueRowCounter >= minSelectedPoint && dataValueRowCounter <= maxSelectedPoint)
                         {
@@ -883,7 +883,7 @@ namespace JalsaVio
                         data += ",";
 
 
-                        objDeviceCap.ParseRecodedData(btTempData, m_ObjdeviceData, ref data);
+                        objDeviceCap.ParseRecordedData(btTempData, m_ObjdeviceData, ref data);
                         // The page temperature from the "Temperature" line is appended to every
                         // sample on that page. This means a Temperature line must come before the
                         // page data.
@@ -1180,10 +1180,10 @@ namespace JalsaVio
                                                     btDataCounter++;
                                                 }
                                                 // Get Datatime for each 5 sec
-                                                objDeviceCap.ParseAndPackRecodedData(btTempData, objData);
+                                                objDeviceCap.ParseAndPackRecordedData(btTempData, objData);
                                                 // The temperature list is filled once per sample so
                                                 // that it stays index-aligned with the axis lists
-                                                // that ParseAndPackRecodedData appends to.
+                                                // that ParseAndPackRecordedData appends to.
                                                 objData.ObjRecordedData.ArrTemperature.Add(dTemperature);
                                                 String date = "";
                                                 date = pageStartTime.ToString("yyyy-MM-dd HH:mm:ss:fff");
@@ -1459,7 +1459,7 @@ namespace JalsaVio
                                         // frequency line met.
                                         TimeSpan TotalTime = EndDate_i - StartDate_i;
                                         String[] sArrayDataFrequency = strData.Split(':');
-                                        dFrequency = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(sArrayDataFrequency[1]),
+                                        dFrequency = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(sArrayDataFrequency[1]),
                                                                                     CultureInfo.InvariantCulture);
                                         dFrequency = 1000 / (dFrequency);
 
@@ -1539,7 +1539,7 @@ namespace JalsaVio
                                         btDataCounter++;
                                     }
 
-                                    objDeviceCap.ParseRecodedData(btTempData, m_ObjdeviceData, ref data);
+                                    objDeviceCap.ParseRecordedData(btTempData, m_ObjdeviceData, ref data);
                                     // sArrayData is only set by a Temperature line, so a page
                                     // without one makes this line throw, and the catch below ends
                                     // the load.
@@ -2268,7 +2268,7 @@ namespace JalsaVio
                         GeneralUtility generalUtility = new GeneralUtility();
                         if ((strArrData[1] != null) && (strArrData[1] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[1]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[1]),
                                 CultureInfo.InvariantCulture); // acceleration value of x axis
                             // Axis values are normalised through the device info, which depends on
                             // the DeviceType stored in m_ObjdeviceData. The header read must
@@ -2286,7 +2286,7 @@ namespace JalsaVio
                         }
                         if ((strArrData[2] != null) && (strArrData[2] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[2]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[2]),
                                 CultureInfo.InvariantCulture);// Acceleration value of y axis
                             //Norm the value
                             usevalue = m_ObjdeviceData.ObjDeviceInfo.NormaliseAxisValue((float)xyvalue);
@@ -2303,7 +2303,7 @@ namespace JalsaVio
                         }
                         if ((strArrData[3] != null) && (strArrData[3] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[3]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[3]),
                                 CultureInfo.InvariantCulture); // acceleration value of z axis
                             //Norm the value
                             usevalue = m_ObjdeviceData.ObjDeviceInfo.NormaliseAxisValue((float)xyvalue);
@@ -2321,7 +2321,7 @@ namespace JalsaVio
                         //Get light meter data in the list
                         if ((strArrData[4] != null) && (strArrData[4] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[4]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[4]),
                                 CultureInfo.InvariantCulture);
                             // Light is scaled by 1/5000 and clamped to 0..1, so 2500 plots as 0.5
                             // and anything above 5000 plots as 1. SaveDataSubset multiplies by
@@ -2340,7 +2340,7 @@ namespace JalsaVio
                         //Get button Data in the file
                         if ((strArrData[5] != null) && (strArrData[5] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[5]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[5]),
                                 CultureInfo.InvariantCulture);
                             // Button values are mapped as (value * 2 + 5) / 8 and then clamped to
                             // 0..1. For example, 0 gives 0.625 and 1 gives 0.875. SaveDataSubset
@@ -2360,7 +2360,7 @@ namespace JalsaVio
                         //Get temperarture for Csv file
                         if ((strArrData[6] != null) && (strArrData[6] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[6]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[6]),
                                 CultureInfo.InvariantCulture);
                             // Temperature is scaled by 1/70 and clamped, so 35 plots as 0.5.
                             // Values below 0 or above 70 are flattened to the limits and cannot be
@@ -2426,7 +2426,7 @@ namespace JalsaVio
                         GeneralUtility generalUtility = new GeneralUtility();
                         if ((strArrData[1] != null) && (strArrData[1] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[1]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[1]),
                                 CultureInfo.InvariantCulture); // acceleration value of x axis
                             usevalue = m_ObjdeviceData.ObjDeviceInfo.NormaliseAxisValue((float)xyvalue);
                             if (usevalue < 0)
@@ -2445,7 +2445,7 @@ namespace JalsaVio
                         }
                         if ((strArrData[2] != null) && (strArrData[2] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[2]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[2]),
                                 CultureInfo.InvariantCulture);// Acceleration value of y axis
                             //Norm the value
                             usevalue = m_ObjdeviceData.ObjDeviceInfo.NormaliseAxisValue((float)xyvalue);
@@ -2465,7 +2465,7 @@ namespace JalsaVio
                         }
                         if ((strArrData[3] != null) && (strArrData[3] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[3]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[3]),
                                 CultureInfo.InvariantCulture); // acceleration value of z axis
                             //Norm the value
                             usevalue = m_ObjdeviceData.ObjDeviceInfo.NormaliseAxisValue((float)xyvalue);
@@ -2488,7 +2488,7 @@ namespace JalsaVio
                         //Get light meter data in the list
                         if ((strArrData[4] != null) && (strArrData[4] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[4]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[4]),
                                 CultureInfo.InvariantCulture);
                             usevalue = xyvalue / 5000;
                             if (usevalue < 0)
@@ -2510,7 +2510,7 @@ namespace JalsaVio
                         //Get button Data in the file
                         if ((strArrData[5] != null) && (strArrData[5] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[5]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[5]),
                                 CultureInfo.InvariantCulture);
                             usevalue = ((xyvalue * 2) + 5) / 8;
                             if (usevalue < 0)
@@ -2527,7 +2527,7 @@ namespace JalsaVio
                         //Get temperarture for Csv file
                         if ((strArrData[6] != null) && (strArrData[6] != ""))
                         {
-                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingtoCulture(strArrData[6]),
+                            xyvalue = Convert.ToDouble(generalUtility.GetValueAccordingToCulture(strArrData[6]),
                                 CultureInfo.InvariantCulture);
                             usevalue = xyvalue / 70;
                             if (usevalue < 0)
@@ -2639,7 +2639,7 @@ namespace JalsaVio
 
             DateTime objStartTime = Convert.ToDateTime(startDateTime);
             DateTime objEndTime = Convert.ToDateTime(stopDateTime);
-            DataSet dataSetToExprorts = dataAnalysisChart.DataManipulator.ExportSeriesValues();
+            DataSet dataSetToExport = dataAnalysisChart.DataManipulator.ExportSeriesValues();
 
             System.Windows.Forms.DataVisualization.Charting.Series objSeriesTemp = dataAnalysisChart.Series.FindByName("AccX");
             System.Windows.Forms.DataVisualization.Charting.Series objSeriesTemp_1 = dataAnalysisChart.Series.FindByName("AccY");
@@ -2655,22 +2655,22 @@ namespace JalsaVio
             m_ButtonStatusYValue.Clear();
             m_TempYValue.Clear();
             m_DateList.Clear();
-            if (dataSetToExprorts.Tables.Count != 0)
+            if (dataSetToExport.Tables.Count != 0)
             {
-                Char[] cArrySeperator1 = { ' ' };
-                Char[] cArrySeperator2 = { '-' };
-                Char[] cArrySeperator3 = { ':' };
+                Char[] cArraySeparator1 = { ' ' };
+                Char[] cArraySeparator2 = { '-' };
+                Char[] cArraySeparator3 = { ':' };
                 DateTime eTime;
                 String[] szDT;
                 String[] szD;
                 String[] szT;
                 // Table 0 supplies the time axis. Each channel is then filtered by its own
                 // timestamps, so the lists line up only when all series share the same points.
-                foreach (DataRow dataRow in dataSetToExprorts.Tables[0].Rows)
+                foreach (DataRow dataRow in dataSetToExport.Tables[0].Rows)
                 {
-                    szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArrySeperator1);
-                    szD = szDT[0].Split(cArrySeperator2);
-                    szT = szDT[1].Split(cArrySeperator3);
+                    szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArraySeparator1);
+                    szD = szDT[0].Split(cArraySeparator2);
+                    szT = szDT[1].Split(cArraySeparator3);
 
                     // Chart timestamps must be "yyyy-MM-dd HH:mm:ss:fff", with milliseconds as the
                     // fourth ':' part.
@@ -2682,11 +2682,11 @@ namespace JalsaVio
                 }
                 if (objSeriesTemp != null)
                 {
-                    foreach (DataRow dataRow in dataSetToExprorts.Tables["AccX"].Rows)
+                    foreach (DataRow dataRow in dataSetToExport.Tables["AccX"].Rows)
                     {
-                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArrySeperator1);
-                        szD = szDT[0].Split(cArrySeperator2);
-                        szT = szDT[1].Split(cArrySeperator3);
+                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArraySeparator1);
+                        szD = szDT[0].Split(cArraySeparator2);
+                        szT = szDT[1].Split(cArraySeparator3);
                         eTime = new DateTime(Convert.ToInt32(szD[0]), Convert.ToInt32(szD[1]), Convert.ToInt32(szD[2]), Convert.ToInt32(szT[0]), Convert.ToInt32(szT[1]), Convert.ToInt32(szT[2]), Convert.ToInt32(szT[3]));
                         if (eTime >= objStartTime && eTime <= objEndTime)
                         {
@@ -2696,11 +2696,11 @@ namespace JalsaVio
                 }
                 if (objSeriesTemp_1 != null)
                 {
-                    foreach (DataRow dataRow in dataSetToExprorts.Tables["AccY"].Rows)
+                    foreach (DataRow dataRow in dataSetToExport.Tables["AccY"].Rows)
                     {
-                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArrySeperator1);
-                        szD = szDT[0].Split(cArrySeperator2);
-                        szT = szDT[1].Split(cArrySeperator3);
+                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArraySeparator1);
+                        szD = szDT[0].Split(cArraySeparator2);
+                        szT = szDT[1].Split(cArraySeparator3);
                         eTime = new DateTime(Convert.ToInt16(szD[0]), Convert.ToInt16(szD[1]), Convert.ToInt16(szD[2]), Convert.ToInt16(szT[0]), Convert.ToInt16(szT[1]), Convert.ToInt16(szT[2]), Convert.ToInt16(szT[3]));
                         if (eTime >= objStartTime && eTime <= objEndTime)
                         {
@@ -2710,11 +2710,11 @@ namespace JalsaVio
                 }
                 if (objSeriesTemp_2 != null)
                 {
-                    foreach (DataRow dataRow in dataSetToExprorts.Tables["AccZ"].Rows)
+                    foreach (DataRow dataRow in dataSetToExport.Tables["AccZ"].Rows)
                     {
-                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArrySeperator1);
-                        szD = szDT[0].Split(cArrySeperator2);
-                        szT = szDT[1].Split(cArrySeperator3);
+                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArraySeparator1);
+                        szD = szDT[0].Split(cArraySeparator2);
+                        szT = szDT[1].Split(cArraySeparator3);
                         eTime = new DateTime(Convert.ToInt16(szD[0]), Convert.ToInt16(szD[1]), Convert.ToInt16(szD[2]), Convert.ToInt16(szT[0]), Convert.ToInt16(szT[1]), Convert.ToInt16(szT[2]), Convert.ToInt16(szT[3]));
                         if (eTime >= objStartTime && eTime <= objEndTime)
                         {
@@ -2724,11 +2724,11 @@ namespace JalsaVio
                 }
                 if (objSeriesTemp_3 != null)
                 {
-                    foreach (DataRow dataRow in dataSetToExprorts.Tables["LightMeter"].Rows)
+                    foreach (DataRow dataRow in dataSetToExport.Tables["LightMeter"].Rows)
                     {
-                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArrySeperator1);
-                        szD = szDT[0].Split(cArrySeperator2);
-                        szT = szDT[1].Split(cArrySeperator3);
+                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArraySeparator1);
+                        szD = szDT[0].Split(cArraySeparator2);
+                        szT = szDT[1].Split(cArraySeparator3);
                         eTime = new DateTime(Convert.ToInt16(szD[0]), Convert.ToInt16(szD[1]), Convert.ToInt16(szD[2]), Convert.ToInt16(szT[0]), Convert.ToInt16(szT[1]), Convert.ToInt16(szT[2]), Convert.ToInt16(szT[3]));
                         if (eTime >= objStartTime && eTime <= objEndTime)
                         {
@@ -2738,11 +2738,11 @@ namespace JalsaVio
                 }
                 if (objSeriesTemp_4 != null)
                 {
-                    foreach (DataRow dataRow in dataSetToExprorts.Tables["ButtonStatus"].Rows)
+                    foreach (DataRow dataRow in dataSetToExport.Tables["ButtonStatus"].Rows)
                     {
-                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArrySeperator1);
-                        szD = szDT[0].Split(cArrySeperator2);
-                        szT = szDT[1].Split(cArrySeperator3);
+                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArraySeparator1);
+                        szD = szDT[0].Split(cArraySeparator2);
+                        szT = szDT[1].Split(cArraySeparator3);
                         eTime = new DateTime(Convert.ToInt16(szD[0]), Convert.ToInt16(szD[1]), Convert.ToInt16(szD[2]), Convert.ToInt16(szT[0]), Convert.ToInt16(szT[1]), Convert.ToInt16(szT[2]), Convert.ToInt16(szT[3]));
                         if (eTime >= objStartTime && eTime <= objEndTime)
                         {
@@ -2753,11 +2753,11 @@ namespace JalsaVio
 
                 if (objSeriesTemp_5 != null)
                 {
-                    foreach (DataRow dataRow in dataSetToExprorts.Tables["Temp"].Rows)
+                    foreach (DataRow dataRow in dataSetToExport.Tables["Temp"].Rows)
                     {
-                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArrySeperator1);
-                        szD = szDT[0].Split(cArrySeperator2);
-                        szT = szDT[1].Split(cArrySeperator3);
+                        szDT = Convert.ToString(dataRow.ItemArray[0]).Split(cArraySeparator1);
+                        szD = szDT[0].Split(cArraySeparator2);
+                        szT = szDT[1].Split(cArraySeparator3);
                         eTime = new DateTime(Convert.ToInt16(szD[0]), Convert.ToInt16(szD[1]), Convert.ToInt16(szD[2]), Convert.ToInt16(szT[0]), Convert.ToInt16(szT[1]), Convert.ToInt16(szT[2]), Convert.ToInt16(szT[3]));
                         if (eTime >= objStartTime && eTime <= objEndTime)
                         {
@@ -2786,7 +2786,7 @@ namespace JalsaVio
             StreamWriter streamWriter = new StreamWriter(saveFilePath);
             streamWriter.Write(m_DataSubsetHeader);
 
-            DataSet dataSetToExprorts = dataSubsetChart.DataManipulator.ExportSeriesValues();
+            DataSet dataSetToExport = dataSubsetChart.DataManipulator.ExportSeriesValues();
 
             System.Windows.Forms.DataVisualization.Charting.Series objSeriesTemp = dataSubsetChart.Series.FindByName("AccX");
             System.Windows.Forms.DataVisualization.Charting.Series objSeriesTemp_1 = dataSubsetChart.Series.FindByName("AccY");
@@ -2796,7 +2796,7 @@ namespace JalsaVio
             System.Windows.Forms.DataVisualization.Charting.Series objSeriesTemp_5 = dataSubsetChart.Series.FindByName("Temp");
 
             GeneralUtility generalUtility = new GeneralUtility();
-            int rowCounter = dataSetToExprorts.Tables[0].Rows.Count;
+            int rowCounter = dataSetToExport.Tables[0].Rows.Count;
             try
             {
                 // If any data is already loaded and being analysed
@@ -2854,7 +2854,7 @@ namespace JalsaVio
                     for (int iTraverse = 0; iTraverse < rowCounter; iTraverse++)
                     {
 
-                        szData = dataSetToExprorts.Tables[0].Rows[iTraverse].ItemArray[0].ToString();
+                        szData = dataSetToExport.Tables[0].Rows[iTraverse].ItemArray[0].ToString();
                         string[] dateTime = szData.Split(' ');
                         string[] date = dateTime[0].Split('-');
                         string[] time = dateTime[1].Split(':');
@@ -2864,25 +2864,25 @@ namespace JalsaVio
 
                         if (objSeriesTemp != null)
                         {
-                            dVal = Convert.ToDouble(dataSetToExprorts.Tables["AccX"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
+                            dVal = Convert.ToDouble(dataSetToExport.Tables["AccX"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
                             dValTemp = objDeviceData.ObjDeviceInfo.DenormaliseAxisValue((float)dVal);
                             objDeviceData.ObjRecordedData.ArrXaxis.Add((float)dValTemp);
                         }
                         if (objSeriesTemp_1 != null)
                         {
-                            dVal = Convert.ToDouble(dataSetToExprorts.Tables["AccY"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
+                            dVal = Convert.ToDouble(dataSetToExport.Tables["AccY"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
                             dValTemp = objDeviceData.ObjDeviceInfo.DenormaliseAxisValue((float)dVal);
                             objDeviceData.ObjRecordedData.ArrYaxis.Add((float)dValTemp);
                         }
                         if (objSeriesTemp_2 != null)
                         {
-                            dVal = Convert.ToDouble(dataSetToExprorts.Tables["AccZ"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
+                            dVal = Convert.ToDouble(dataSetToExport.Tables["AccZ"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
                             dValTemp = objDeviceData.ObjDeviceInfo.DenormaliseAxisValue((float)dVal);
                             objDeviceData.ObjRecordedData.ArrZaxis.Add((float)dValTemp);
                         }
                         if (objSeriesTemp_3 != null)
                         {
-                            dVal = Convert.ToDouble(dataSetToExprorts.Tables["LightMeter"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
+                            dVal = Convert.ToDouble(dataSetToExport.Tables["LightMeter"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
                             // These reverse the ParseCSVFile scaling. For example, a light value
                             // of 0.5 becomes 2500, a button value of 0.875 becomes 1, and a
                             // temperature of 0.5 becomes 35.
@@ -2891,14 +2891,14 @@ namespace JalsaVio
                         }
                         if (objSeriesTemp_4 != null)
                         {
-                            dVal = Convert.ToDouble(dataSetToExprorts.Tables["ButtonStatus"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
+                            dVal = Convert.ToDouble(dataSetToExport.Tables["ButtonStatus"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
                             dValTemp = ((dVal * 8) - 5) / 2;
                             objDeviceData.ObjRecordedData.ArrButtonStatus.Add(dValTemp.ToString());
 
                         }
                         if (objSeriesTemp_5 != null)
                         {
-                            dVal = Convert.ToDouble(dataSetToExprorts.Tables["Temp"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
+                            dVal = Convert.ToDouble(dataSetToExport.Tables["Temp"].Rows[iTraverse].ItemArray[1], CultureInfo.InvariantCulture);
                             dValTemp = dVal * 70;
                             objDeviceData.ObjRecordedData.ArrTemperature.Add((float)dValTemp);
                         }
@@ -2914,10 +2914,10 @@ namespace JalsaVio
                         // time. A channel that is not plotted averages to 0.
                         if (tempDateTime >= pStartTime)
                         {
-                            float temp = objDeviceData.ObjRecordedData.ArrXaxis.DefaultIfEmpty().Average();
-                            float temp1 = objDeviceData.ObjRecordedData.ArrYaxis.DefaultIfEmpty().Average();
-                            float temp2 = objDeviceData.ObjRecordedData.ArrZaxis.DefaultIfEmpty().Average();
-                            float tempTemperature = objDeviceData.ObjRecordedData.ArrTemperature.DefaultIfEmpty().Average();
+                            float xAverage = objDeviceData.ObjRecordedData.ArrXaxis.DefaultIfEmpty().Average();
+                            float yAverage = objDeviceData.ObjRecordedData.ArrYaxis.DefaultIfEmpty().Average();
+                            float zAverage = objDeviceData.ObjRecordedData.ArrZaxis.DefaultIfEmpty().Average();
+                            float temperatureAverage = objDeviceData.ObjRecordedData.ArrTemperature.DefaultIfEmpty().Average();
                             Int32 iCount = 0;
                             foreach (string value in objDeviceData.ObjRecordedData.ArrButtonStatus)
                             {
@@ -2939,13 +2939,13 @@ namespace JalsaVio
 
                             if (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
                             {
-                                streamWriter.WriteLine("{0},{1},{2},{3},{4},{5},{6}", szData, generalUtility.ConvertCultureToDot(temp, 4), generalUtility.ConvertCultureToDot(temp1, 4),
-                                    generalUtility.ConvertCultureToDot(temp2, 4), iLightMeterAvg, iCount.ToString(), generalUtility.ConvertCultureToDot(tempTemperature, 1));
+                                streamWriter.WriteLine("{0},{1},{2},{3},{4},{5},{6}", szData, generalUtility.ConvertCultureToDot(xAverage, 4), generalUtility.ConvertCultureToDot(yAverage, 4),
+                                    generalUtility.ConvertCultureToDot(zAverage, 4), iLightMeterAvg, iCount.ToString(), generalUtility.ConvertCultureToDot(temperatureAverage, 1));
                             }
                             else
                             {
-                                streamWriter.WriteLine("{0},{1},{2},{3},{4},{5},{6}", szData, temp.ToString("#0.0000"), temp1.ToString("#0.0000"),
-                                   temp2.ToString("#0.0000"), iLightMeterAvg, iCount.ToString(), tempTemperature.ToString("#0.0"));
+                                streamWriter.WriteLine("{0},{1},{2},{3},{4},{5},{6}", szData, xAverage.ToString("#0.0000"), yAverage.ToString("#0.0000"),
+                                   zAverage.ToString("#0.0000"), iLightMeterAvg, iCount.ToString(), temperatureAverage.ToString("#0.0"));
                             }
 
                             objDeviceData.ObjRecordedData.ArrXaxis.Clear();
