@@ -38,7 +38,3 @@ namespace JalsaVio
         DATABINDEXCEPTION,
     }
 }
-
-namespace VelmeFen.eReturn
-{
-}

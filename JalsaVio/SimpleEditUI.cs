@@ -1,6 +1,3 @@
-using GeneaLibrary.DeviceInterface;
-using GeneaLibrary.PCSoftware.Excel;
-using GeneaLibrary.Utility;
 using System;
 using System.Windows.Forms;
 

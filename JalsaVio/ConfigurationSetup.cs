@@ -1,5 +1,4 @@
 using JalsaVio.Utility;
-using VelmeFen.eReturn;
 using System;
 using System.Collections.Generic;
 
@@ -7,7 +6,6 @@ using System.Collections.Generic;
  * This class is used to take the input from UI like Select devices, Configuration form
  * and configure the device by using DotNetLibrary
  */
-using Formatting = JalsaVio.Utility.Formatting;
 
 namespace JalsaVio
 {
