@@ -196,7 +196,7 @@ namespace GeneaPCDriver {
 
         //Sets the policy for the specified policy type on an endpoint
         [DllImport("winusb.dll", EntryPoint = "WinUsb_SetPipePolicy", SetLastError = true)]
-        internal static extern bool WinUsb_SetPipePolicy1(IntPtr InterfaceHandle,
+        internal static extern bool WinUsb_SetPipePolicy(IntPtr InterfaceHandle,
          byte PipeID,
          uint PolicyType,
          uint ValueLength,
@@ -817,9 +817,9 @@ namespace GeneaPCDriver {
 
             try
             {
-                // WinUsb_SetPipePolicy1 binds the same native entry point with a ref uint, so
+                // This overload binds the same native entry point with a ref uint, so
                 // millisecond timeouts can be passed as 4-byte values.
-                retVal = WinUsb_SetPipePolicy1(m_GeneaDevInfo.winUsbHandle, pipeId, policyType, 4, ref value);
+                retVal = WinUsb_SetPipePolicy(m_GeneaDevInfo.winUsbHandle, pipeId, policyType, 4, ref value);
             }
             catch
             {
