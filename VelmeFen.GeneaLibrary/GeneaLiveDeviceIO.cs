@@ -131,7 +131,7 @@ namespace VelmeFen.GeneaLibrary
 					// resynchronisation can match this serial.
 					_deviceSerialCode = setupData.DeviceIdentity.DeviceUniqueSerialCode;
 
-					SendGetSCalibInfo(setupData, errorLog);
+					SendGetCalibInfo(setupData, errorLog);
 
 					SendGetConfig(setupData, errorLog);
 					
@@ -802,7 +802,7 @@ namespace VelmeFen.GeneaLibrary
 			return GeneaDataPacker.UnpackGetID(SendCommand(GeneaCommands.GENEACMD_GETID, GeneaCommands.GENEARESP_NUMBYTES_GETID, true), setupData, errorlog);
 		}
 
-		protected Boolean SendGetSCalibInfo(GeneaDeviceSetup setupData, IErrorLog errorlog)
+		protected Boolean SendGetCalibInfo(GeneaDeviceSetup setupData, IErrorLog errorlog)
 		{
 			return GeneaDataPacker.UnpackGetCalibInfo(SendCommand(GeneaCommands.GENEACMD_GETCALIBINFO, GeneaCommands.GENEARESP_NUMBYTES_GETCALIBINFO, false), setupData, errorlog);
 		}
