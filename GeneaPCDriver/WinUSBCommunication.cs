@@ -195,7 +195,7 @@ namespace GeneaPCDriver {
          ref byte Value);
 
         //Sets the policy for the specified policy type on an endpoint
-        [DllImport("winusb.dll", EntryPoint = "WinUsb_SetPipePolicy", SetLastError = true)]
+        [DllImport("winusb.dll", SetLastError = true)]
         internal static extern bool WinUsb_SetPipePolicy(IntPtr InterfaceHandle,
          byte PipeID,
          uint PolicyType,
